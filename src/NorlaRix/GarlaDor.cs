@@ -1,0 +1,66 @@
+using System;
+using System.Xml.Serialization;
+using System.Configuration.Assemblies;
+using System.Resources;
+using System.Drawing.Design;
+using System.Security;
+using System.Security.Principal;
+using System.Runtime.InteropServices;
+using Microsoft;
+using Microsoft.Win32;
+using System.Windows.Forms;
+using Microsoft.Office.Core;
+using Microsoft.Office.Tools.Ribbon;
+using Microsoft.Office.Interop.PowerPoint;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+
+namespace NorlaRix
+{
+  public partial class GarlaDor
+  {
+    internal RibbonGroup SlideGroup;
+    internal RibbonGroup ViewGroup;
+    internal RibbonButton InsertButton;
+    internal RibbonButton PreviewButton;
+    internal RibbonGroup OptionsGroup;
+    internal RibbonComboBox FontComboBox;
+    internal RibbonComboBox SizeComboBox;
+    internal RibbonSplitButton ExportSplitButton;
+    internal RibbonSplitButton ImportSplitButton;
+    internal RibbonButton StartButton;
+    internal RibbonButton StopButton;
+    internal RibbonGroup SettingsGroup;
+    internal RibbonSplitButton ColorSplitButton;
+    internal RibbonSplitButton StyleSplitButton;
+    internal RibbonButton HelpButton;
+    internal RibbonButton ResetButton;
+    internal RibbonButton ApplyButton;
+    internal RibbonSplitButton AlignSplitButton;
+    internal RibbonSplitButton LayerSplitButton;
+    internal RibbonGroup CameraGroup;
+    internal RibbonToggleButton GridToggleButton;
+
+    /// <summary>
+    /// Auto layout rules out marshalling. Copying a ShapeState copies only the shape references, so
+    /// every copy points at the same shape objects.
+    /// </summary>
+    [StructLayout(LayoutKind.Auto)]
+    internal struct ShapeState
+    {
+      /// <summary>
+      /// These references are stored without being released. Whoever fills the struct controls how
+      /// long the shapes stay referenced.
+      /// </summary>
+      internal PowerPoint.Shape SourceShape;
+      internal PowerPoint.Shape TargetShape;
+      internal string SourceName;
+      internal string TargetName;
+      internal float OffsetX;
+      internal float OffsetY;
+      internal float Width;
+      internal float Height;
+      internal int Index;
+      internal powerpoint.IxlarelPresentation Presentation;
+    }
+  }
+}

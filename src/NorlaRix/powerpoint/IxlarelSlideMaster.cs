@@ -1,0 +1,59 @@
+namespace NorlaRix.powerpoint
+{
+    using NorlaRix.progress;
+    using System;
+    using System.Collections.Generic;
+
+    public class IxlarelSlideMaster
+    {
+        private ProgressManager.ShapeEntry entry;
+
+        /// <summary>
+        /// The list is created here so importers can add shapes without a null check.
+        /// </summary>
+        public IxlarelSlideMaster()
+        {
+            this.shapes = new List<IxlarelShape>();
+            this.SlideMasterId = -1;
+        }
+
+        /// <summary>
+        /// All three properties read and write the one entry field.
+        /// </summary>
+        public int SlideMasterId
+        {
+            get
+            {
+                return this.entry.Index;
+            }
+            set
+            {
+                this.entry.Index = value;
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return this.entry.Label;
+            }
+            set
+            {
+                this.entry.Label = value;
+            }
+        }
+
+        public List<IxlarelShape> shapes
+        {
+            get
+            {
+                return this.entry.Shapes;
+            }
+            set
+            {
+                this.entry.Shapes = value;
+            }
+        }
+    }
+}

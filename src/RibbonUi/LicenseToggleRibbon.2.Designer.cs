@@ -1,0 +1,83 @@
+namespace RibbonUi {
+    using System;
+    using System.IO;
+    using System.Security;
+    using System.Windows.Forms;
+    using Microsoft.VisualStudio.Tools.Applications.Runtime;
+    using reg = Microsoft.Win32.Registry;
+    using QlmLicenseLib;
+    using System.Security.Cryptography;
+    using System.Security.Cryptography.X509Certificates;
+    using NorlaRix.license;
+    using NorlaRix.registry;
+    using System.Diagnostics;
+    using Microsoft.Office.Interop.PowerPoint;
+    using System.Runtime.InteropServices;
+
+    internal sealed partial class LicenseToggleRibbon {
+
+        [SecuritySafeCritical]
+        internal static DialogResult ShowMessage(IWin32Window owner, string text, string caption, int key, int check) {
+            return ((check ^ key) == 83) ? MessageBox.Show(owner, text, caption) : default(DialogResult);
+        }
+
+        [SecuritySafeCritical]
+        internal static bool AreEqual(string left, string right, int key, int check) {
+            return ((check ^ key) == 66) ? left == right : default(bool);
+        }
+
+        [SecuritySafeCritical]
+        internal static void SetControlBox(Form form, bool value, int key, int check) {
+            if ((check ^ key) == 48) form.ControlBox = value;
+        }
+
+        [SecuritySafeCritical]
+        internal static StreamReader GetStandardOutput(Process process, int key, int check) {
+            return ((check ^ key) == 68) ? process.StandardOutput : default(StreamReader);
+        }
+    }
+
+    internal sealed partial class LicenseToggleRibbon {
+        [StructLayout(LayoutKind.Auto)]
+        internal struct ActivationFormState {
+            internal NorlaRix.license.Licenser LicenseService;
+            internal NorlaRix.license.AboutDialog AboutForm;
+            internal System.ComponentModel.IContainer Components;
+            internal NorlaRix.progress.PictureBoxEx Logo;
+            internal System.Windows.Forms.Label TitleLabel;
+            internal System.Windows.Forms.Button OkButton;
+            internal System.Windows.Forms.Button CancelButton;
+            internal System.Windows.Forms.Button RegisterButton;
+            internal System.Windows.Forms.Button ActivateButton;
+            internal System.Windows.Forms.TextBox KeyTextBox;
+            internal System.Windows.Forms.TextBox NameTextBox;
+            internal System.Windows.Forms.TextBox CompanyTextBox;
+            internal System.Windows.Forms.Label NameLabel;
+            internal System.Windows.Forms.Label KeyLabel;
+            internal System.Windows.Forms.Label StatusLabel;
+        }
+
+        [StructLayout(LayoutKind.Auto)]
+        internal struct RegistryEntry {
+            internal bool IsEnabled;
+            internal string ValueName;
+            internal Microsoft.Win32.RegistryKey Key;
+        }
+
+        [StructLayout(LayoutKind.Auto)]
+        internal struct ExportState {
+            internal System.Windows.Forms.SaveFileDialog SaveDialog;
+            internal System.Windows.Forms.OpenFileDialog OpenDialog;
+            internal NorlaRix.GarlaDor Ixlarelr;
+            internal Microsoft.Office.Interop.PowerPoint.SlideRange Slides;
+            internal IxlarelRibbon Exporter;
+            internal RibbonToggleController Progress;
+            internal RibbonController Writer;
+            internal RibbonController2 Source;
+            internal RibbonHandler Resolver;
+            internal LicenseToggleRibbon Coordinator;
+            internal NorlaRix.registry.ModifyRegistry RegistryWriter;
+            internal System.Object Context;
+        }
+    }
+}

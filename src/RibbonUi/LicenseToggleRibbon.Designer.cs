@@ -1,0 +1,32 @@
+namespace RibbonUi {
+    using System;
+    using System.Windows.Forms;
+
+    internal sealed partial class LicenseToggleRibbon {
+
+        public LicenseToggleRibbon(NorlaRix.IxlarelAddIn addIn) {
+            this.Ⴍ.Ⴅ = addIn;
+        }
+
+        public bool HookToggleClick(Microsoft.Office.Tools.Ribbon.RibbonToggleButton toggleButton)
+        {
+            toggleButton.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(OnToggleClick);
+            return true;
+        }
+
+        public void OnToggleClick(System.Object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e)
+        {
+            Microsoft.Office.Tools.Ribbon.RibbonToggleButton toggleButton = (Microsoft.Office.Tools.Ribbon.RibbonToggleButton)sender;
+            if (toggleButton.Checked)
+            {
+                RibbonState.ActiveIndex = 1;
+                TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.Ⴄ(1322399263, 8), NorlaRix.registry.ModifyRegistry.Ⴄ(1322399336, 8), 803, 807));
+            }
+            else
+            {
+                RibbonState.ActiveIndex = 0;
+                TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.Ⴄ(1322399263, 8), RibbonHandler.DecodeString(1497726802, 8), 803, 807));
+            }
+        }
+    }
+}

@@ -1,0 +1,323 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Microsoft.Office.Interop.PowerPoint;
+using NorlaRix.license;
+using NorlaRix.powerpoint;
+using NorlaRix.progress;
+using NorlaRix.registry;
+using Microsoft.Office.Tools.Ribbon;
+
+namespace RibbonUi {
+internal sealed partial class RibbonController {
+    private enum ShiftStep
+    {
+        Level,
+        Up2,
+        Up4,
+        Down2,
+        Down4
+    }
+
+    public void BuildRibbonControls(IList<RibbonControl> controls)
+    {
+        bg.Ⴀ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        bg.Ⴀ.Label = LazyStringDecoder.DecodeString(2030990191, 1);
+        bg.Ⴀ.Tag = ShiftStep.Level;
+        bg.Ⴀ.Click += this.HandleButtonClick;
+        bg.Ⴀ.Image = ImageResources.BitmapResource39();
+        bg.Ⴀ.ShowImage = true;
+        bg.Ⴀ.Description = LicenseToggleRibbon.DecodeString(1381110238, 4);
+
+        bg.Ⴍ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        bg.Ⴍ.Label = RibbonHandler.DecodeString(1497726479, 2);
+        bg.Ⴍ.Tag = ShiftStep.Up2;
+        bg.Ⴍ.Click += this.HandleButtonClick;
+        bg.Ⴍ.Image = ImageResources.BitmapResource40();
+        bg.Ⴍ.ShowImage = true;
+        bg.Ⴍ.Description = NorlaRix.progress.ProgressManager.DecryptString(41554099, 1);
+
+        bg.Ⴈ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        bg.Ⴈ.Label = LazyStringDecoder.DecodeString(2030989994, 5);
+        bg.Ⴈ.Tag = ShiftStep.Up4;
+        bg.Ⴈ.Click += this.HandleButtonClick;
+        bg.Ⴈ.Image = ImageResources.BitmapResource41();
+        bg.Ⴈ.ShowImage = true;
+        bg.Ⴈ.Description = RibbonHandler.DecodeString(1497726493, 0);
+
+        bg.Ⴜ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        bg.Ⴜ.Label = NorlaRix.registry.ModifyRegistry.Ⴄ(1322399147, 0);
+        bg.Ⴜ.Tag = ShiftStep.Down2;
+        bg.Ⴜ.Click += this.HandleButtonClick;
+        bg.Ⴜ.Image = ImageResources.BitmapResource43();
+        bg.Ⴜ.ShowImage = true;
+        bg.Ⴜ.Description = NorlaRix.progress.ProgressManager.DecryptString(41554106, 8);
+
+        bg.ႷႳ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        bg.ႷႳ.Label = LicenseToggleRibbon.DecodeString(1381110215, 4);
+        bg.ႷႳ.Tag = ShiftStep.Down4;
+        bg.ႷႳ.Click += this.HandleButtonClick;
+        bg.ႷႳ.Image = ImageResources.BitmapResource45();
+        bg.ႷႳ.ShowImage = true;
+        bg.ႷႳ.Description = RibbonHandler.DecodeString(1497726493, 0);
+
+        // The order of these Add calls sets the order of the buttons on the ribbon. The numbered
+        // menu comes last.
+        controls.Add(bg.Ⴀ);
+        controls.Add(bg.Ⴍ);
+        controls.Add(bg.Ⴈ);
+        controls.Add(bg.Ⴜ);
+        controls.Add(bg.ႷႳ);
+        this.BuildShiftMenu(controls);
+    }
+    private void BuildShiftMenu(IList<RibbonControl> controls)
+    {
+        RibbonMenu menu = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonMenu();
+        menu.Dynamic = true;
+        menu.Label = NorlaRix.registry.ModifyRegistry.Ⴄ(1322399575, 3);
+        menu.Image = (Image)ImageResources.BitmapResource52();
+
+        bg.ႷႤ = menu;
+
+        for (int index = 0; index <= 10; index++) {
+            menu.Items.Add(NorlaRix.Globals.GetFactory().
+                GetRibbonFactory().CreateRibbonToggleButton());
+            ((RibbonToggleButton)menu.Items.Last()).Label = index.ToString();
+            ((RibbonToggleButton)menu.Items.Last()).
+                Tag = (ShiftStep)index;
+            ((RibbonToggleButton)menu.Items.Last()).Click += this.HandleButtonClick;
+        }
+
+        controls.Add(menu);
+        bg.ႷႷ = menu;
+    }
+    public void HandleButtonClick(object sender, RibbonControlEventArgs e)
+    {
+        ShiftStep step = ShiftStep.Level;
+        float shift = 0f;
+        // All five toggles are cleared first, so that only the one matching the clicked step ends
+        // up checked.
+        bg.Ⴀ.Checked = bg.Ⴍ.Checked = bg.Ⴈ.Checked = bg.Ⴜ.Checked = bg.ႷႳ.Checked = false;
+        var tag = ((Microsoft.Office.Tools.Ribbon.RibbonToggleButton)sender).Tag;
+        step = (ShiftStep)tag;
+
+        if (step == ShiftStep.Level)
+        {
+            shift = 0;
+            bg.Ⴀ.Checked = true;
+        }
+        else if (step == ShiftStep.Up2)
+        {
+            shift = 2f;
+            bg.Ⴍ.Checked = true;
+        }
+        else if (step == ShiftStep.Up4)
+        {
+            shift = 4;
+            bg.Ⴈ.Checked = true;
+        }
+        else if (step == ShiftStep.Down2)
+        {
+            shift = -2;
+            bg.Ⴜ.Checked = true;
+        }
+        else if (step == ShiftStep.Down4)
+        {
+            shift = -4;
+            bg.ႷႳ.Checked = true;
+        }
+
+        var presentation = bg.Ⴓ.Application.ActivePresentation;
+        var selectionType = presentation.Application.ActiveWindow.Selection.Type;
+        // Both shape and text selections expose a ShapeRange. Any other selection type only logs
+        // and leaves the shapes unchanged.
+        switch (selectionType)
+        {
+            case PpSelectionType.ppSelectionShapes:
+            case PpSelectionType.ppSelectionText:
+                this.ApplyShift(presentation.Application.ActiveWindow.Selection.ShapeRange, shift);
+                break;
+            default:
+                TraceLog.Instance().LogError(NorlaRix.progress.ProgressManager.DecryptString(41554053, 7));
+                break;
+        }
+    }
+    public void ConfigureComboBox(RibbonComboBox comboBox)
+    {
+        comboBox.TextChanged += this.OnShiftTextChanged;
+        comboBox.Text = RibbonHandler.DecodeString(1497726652, 2);
+
+        TraceLog.Instance().LogError(NorlaRix.license.Nag.ConcatObjects
+            (NorlaRix.progress.ProgressManager.DecryptString(41554722, 8), 11, 548, 632));
+
+        // The 11 presets must be added before any custom item, because RemoveExtraItems keeps
+        // exactly the first 11.
+        for (int index = 0; index < 11; index++)
+        {
+            this.AddDropDownItem(comboBox, bg.Ⴄ[index], bg.Ⴅ[index]);
+        }
+    }
+    public void CollectShapeSizes(Presentation presentation)
+    {
+        Microsoft.Office.Tools.Ribbon.RibbonComboBox comboBox
+            = bg.Ⴓ.getGuiInstance().FontComboBox;
+        // Custom items are stripped here before the scan so that AddCustomItems can add them again
+        // without doubling the list.
+        this.RemoveExtraItems(comboBox);
+
+        foreach (Slide slide in presentation.Slides)
+        {
+            foreach (Shape shape in slide.Shapes)
+            {
+                float shapeShift = CustomXmlStore.ReadShift(shape);
+                // The offset is stored as a float and turned into an int in tenths. Adding 0.05
+                // away from zero before truncating absorbs float error. For example, 1.96 gives
+                // 20.1 and then 20, and -1.96 gives -20. A stored 0 takes the negative branch,
+                // giving -0.5, which truncates to 0.
+                int value = ((int)((shapeShift + ((shapeShift <= 0) ? -1 : 1) * 0.05f) * 10f));
+
+                if (this.IndexOfPreset(value) == -1)
+                    bg.Ⴐ.Add(value);
+            }
+        }
+
+        this.AddCustomItems(comboBox);
+    }
+    private void AddDropDownItem(RibbonComboBox comboBox, Image image, string label)
+    {
+        RibbonDropDownItem item = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonDropDownItem();
+        item.Image = image;
+        item.Label = label;
+        comboBox.Items.Add(item);
+    }
+    public string GetLabelForValue(int value)
+    {
+        for (int index = 0; index < 11; index++)
+            if (value == bg.Ⴃ[index]) return bg.Ⴅ[index];
+
+        // A value that is not a preset is shown as an invariant-culture number, so that the combo
+        // box can parse it back.
+        return value.ToString(IxlarelRibbon.GetInvariantCulture(73, 120));
+    }
+    private int IndexOfPreset(int value)
+    {
+        for (int index = 0; index < 11; index++)
+            if (value == bg.Ⴃ[index]) return index;
+        return -1;
+    }
+    private void RemoveExtraItems(RibbonComboBox comboBox)
+    {
+        // The first 11 items are the presets added by ConfigureComboBox, so that method must run
+        // first. Everything after them is a custom entry that AddCustomItems rebuilds.
+        while (comboBox.Items.Count > 11)
+            comboBox.Items.Remove(comboBox.Items.Last());
+    }
+    private void AddCustomItems(RibbonComboBox comboBox)
+    {
+        foreach (int value in bg.Ⴐ)
+            this.AddDropDownItem(comboBox, this.GetImageForValue(value), value.ToString(IxlarelRibbon.GetInvariantCulture(957, 908)));
+    }
+    private System.Drawing.Image GetImageForValue(int value)
+    {
+        // Values at or beyond ±50 (±5.0) share one end image each, which keeps the array index in
+        // range.
+        if (value <= -50)
+            return ImageResources.BitmapResource46();
+        if (value >= 50)
+            return ImageResources.BitmapResource52();
+
+        // Only values from -49 to 49 reach this line, so the index runs from 0 to 9. For example,
+        // -49 maps to 0, 0 maps to 5 and 49 maps to 9.
+        return bg.Ⴗ[(value + 50) / 10];
+    }
+    private void OnShiftTextChanged(object sender, RibbonControlEventArgs e)
+    {
+        RibbonComboBox comboBox = (RibbonComboBox)sender;
+        int value = 0;
+
+        try
+        {
+            int spaceIndex = -1;
+            string text = NorlaRix.powerpoint.IxlarelShape.ႰႤ(comboBox.Text, 148, 213);
+            // Anything from the first space onward is dropped before parsing.
+            if ((spaceIndex = RibbonToggleController.FindCharIndex(text, ' ', 812, 822)) != -1)
+                text = NorlaRix.GarlaDor.RemoveFrom(text, spaceIndex, 212, 169);
+
+            value = RibbonToggleController.ParseInt(text, IxlarelRibbon.GetInvariantCulture(833, 880), 137, 252);
+
+            // A value that matches no preset is kept as a custom entry and shown in the drop-down
+            // list. A preset value instead replaces the typed text with that preset's label.
+            if (this.IndexOfPreset(value) == -1)
+            {
+                bg.Ⴐ.Add(value);
+                this.RemoveExtraItems(comboBox);
+                this.AddCustomItems(comboBox);
+            }
+            else
+            {
+                for (int index = 0; index < 11; index++)
+                    if (value == bg.Ⴃ[index])
+                    {
+                        comboBox.Text = bg.Ⴅ[index];
+                        break;
+                    }
+            }
+        }
+        catch (System.Exception)
+        {
+            // If the text fails to parse, the value falls back to preset index 5, and the text
+            // shows that preset's label.
+            value = bg.Ⴃ[5];
+            comboBox.Text = bg.Ⴅ[5];
+        }
+
+        TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate
+            (NorlaRix.registry.ModifyRegistry.Ⴄ(1322399167, 5), comboBox.Text, 583, 579));
+
+        var presentation = bg.Ⴓ.Application.ActivePresentation;
+        var selectionType = presentation.Application.ActiveWindow.Selection.Type;
+        switch (selectionType)
+        {
+            case PpSelectionType.ppSelectionShapes:
+            case PpSelectionType.ppSelectionText:
+                // Combo box values are in tenths, so a value of 25 applies a shift of 2.5.
+                this.ApplyShift(presentation.Application.ActiveWindow.Selection.ShapeRange, value / 10f);
+                break;
+            default:
+                TraceLog.Instance().LogWarning(LazyStringDecoder.DecodeString(2030989986, 2));
+                break;
+        }
+    }
+    private void ApplyShift(ShapeRange shapes, float shift)
+    {
+        foreach (Shape shape in shapes)
+        {
+            TraceLog.Instance().LogError(SizeSetter.Ⴃ(RibbonHandler.DecodeString(1497726484, 6), shape.Name, LazyStringDecoder.DecodeString(2030989835, 4),
+                shift.ToString(), 386, 437));
+            // Each shape keeps its own offset, written through CustomXmlStore. CollectShapeSizes
+            // later reads it back with ReadShift.
+            CustomXmlStore.WriteShift(shape, shift);
+        }
+    }
+    internal static string GetAssemblyCodeBase(Assembly assembly, int first, int second)
+    {
+        return assembly.CodeBase;
+    }
+    internal static string GetUriLocalPath(Uri uri, int first, int second)
+    {
+        return uri.LocalPath;
+    }
+    internal static void AddLinkClickedHandler(LinkLabel linkLabel, LinkLabelLinkClickedEventHandler handler, int first, int second)
+    {
+        linkLabel.LinkClicked += handler;
+    }
+    internal static string GetXmlInnerText(XmlNode node, int first, int second)
+    {
+        return node.InnerText;
+    }
+}
+}
