@@ -40,6 +40,24 @@ namespace NorlaRix
     internal RibbonGroup CameraGroup;
     internal RibbonToggleButton GridToggleButton;
 
+    internal static string RemoveFrom(string text, int startIndex, int key1, int key2)
+    {
+      return text.Remove(startIndex);
+    }
+
+    /// <summary>
+    /// The keys pick the part: 11 gives the year, 12 the month.
+    /// </summary>
+    internal static int GetDateComponent(ref DateTime date, int key1, int key2)
+    {
+      return (key1 ^ key2) == 11 ? date.Year : date.Month;
+    }
+
+    internal static void StoreLicenseKeys(QlmLicenseLib.QlmLicense license, string activationKey, string computerKey, int key1, int key2)
+    {
+      license.StoreKeys(activationKey, computerKey);
+    }
+
     /// <summary>
     /// Auto layout rules out marshalling. Copying a ShapeState copies only the shape references, so
     /// every copy points at the same shape objects.

@@ -449,6 +449,13 @@ namespace NorlaRix
             addInState.TemplateSlides = slides;
         }
 
+        public void InitSelectionHandler()
+        {
+            Application.WindowSelectionChange += new EApplication_WindowSelectionChangeEventHandler(onSelectionChanged);
+            Application.AfterPresentationOpen += new EApplication_AfterPresentationOpenEventHandler(updateShapeSizes);
+            Application.AfterNewPresentation += new EApplication_AfterNewPresentationEventHandler(refreshShapeSizes);
+        }
+
         private void updateShapeSizes(Presentation presentation)
         {
             addInState.SizeController.CollectShapeSizes(presentation);

@@ -13,7 +13,8 @@ namespace RibbonUi
     internal sealed class CustomXmlStore
     {
         /// <summary>
-        /// These keys become the root element names of the stored parts. Changing one stops
+        /// These keys, encoded as XML names (a leading digit is escaped), become the root element
+        /// names of the stored parts. Changing one stops
         /// existing documents from finding their values, and two properties sharing a key would
         /// overwrite each other.
         /// </summary>
@@ -135,7 +136,7 @@ namespace RibbonUi
             return null;
         }
 
-        public static void WriteProgress( Microsoft.Office.Interop.PowerPoint.Presentation _pres, RibbonState.ProgressState _state )
+        public static void WriteProgress( Microsoft.Office.Interop.PowerPoint.Presentation _pres, RibbonState.OptionKind _state )
         {
             WriteXmlPart( _pres.CustomerData, ProgressKey, _state.ToString() );
         }
@@ -190,7 +191,8 @@ namespace RibbonUi
             CustomXMLPart myXmlPart = FindXmlPart( _custData, _key );
             // Escape turns <, >, &, quotes and apostrophes into entities, so a value cannot close
             // or break the element.
-            string xml = "<" + _key + ">" + SecurityElement.Escape( val ) + "</" + _key + ">";
+            string name = System.Xml.XmlConvert.EncodeLocalName( _key );
+            string xml = "<" + name + ">" + SecurityElement.Escape( val ) + "</" + name + ">";
             try
             {
                 // Deleting before adding keeps at most one part per key, so FindXmlPart's first
@@ -219,7 +221,7 @@ namespace RibbonUi
             {
                 try
                 {
-                    if( xmlPart.DocumentElement != null && xmlPart.DocumentElement.BaseName == _key )
+                    if( xmlPart.DocumentElement != null && xmlPart.DocumentElement.BaseName == System.Xml.XmlConvert.EncodeLocalName( _key ) )
                     {
                         return xmlPart;
                     }

@@ -11,6 +11,16 @@ namespace RibbonUi
 {
 internal sealed partial class IxlarelRibbon
 {
+    private NorlaRix.IxlarelAddIn addIn;
+    private RibbonToggleButton option1Button;
+    private RibbonToggleButton option2Button;
+    private RibbonToggleButton option3Button;
+    private RibbonToggleButton option4Button;
+    private RibbonToggleButton option5Button;
+    private RibbonToggleButton option6Button;
+    private RibbonToggleButton option7Button;
+    private RibbonToggleButton option8Button;
+
     public IxlarelRibbon(NorlaRix.IxlarelAddIn addIn)
     {
       this.addIn = addIn;
@@ -157,6 +167,16 @@ private void SelectOption(RibbonState.OptionKind option)
         /// Auto layout lets the runtime order the fields, so this struct cannot be marshaled to
         /// unmanaged code.
         /// </summary>
+        internal static System.Globalization.CultureInfo GetInvariantCulture(int key1, int key2)
+        {
+            return System.Globalization.CultureInfo.InvariantCulture;
+        }
+
+        internal static int GetExtendedStyle(System.Windows.Forms.CreateParams createParams, int key1, int key2)
+        {
+            return createParams.ExStyle;
+        }
+
         [StructLayout(LayoutKind.Auto)]
         internal struct SettingsContainer
         {

@@ -59,24 +59,24 @@ namespace RibbonUi {
 
         [StructLayout(LayoutKind.Auto)]
         internal struct RegistryEntry {
-            internal bool IsEnabled;
-            internal string ValueName;
+            internal bool ShowError;
+            internal string SubKey;
             internal Microsoft.Win32.RegistryKey Key;
         }
 
         [StructLayout(LayoutKind.Auto)]
         internal struct ExportState {
             internal System.Windows.Forms.SaveFileDialog SaveDialog;
-            internal System.Windows.Forms.OpenFileDialog OpenDialog;
-            internal NorlaRix.GarlaDor Ixlarelr;
-            internal Microsoft.Office.Interop.PowerPoint.SlideRange Slides;
-            internal IxlarelRibbon Exporter;
-            internal RibbonToggleController Progress;
-            internal RibbonController Writer;
-            internal RibbonController2 Source;
-            internal RibbonHandler Resolver;
-            internal LicenseToggleRibbon Coordinator;
-            internal NorlaRix.registry.ModifyRegistry RegistryWriter;
+            internal System.Windows.Forms.OpenFileDialog ConverterFileDialog;
+            internal NorlaRix.GarlaDor Ribbon;
+            internal Microsoft.Office.Interop.PowerPoint.SlideRange TemplateSlides;
+            internal IxlarelRibbon MainRibbon;
+            internal RibbonToggleController ToggleController;
+            internal RibbonController DistanceController;
+            internal RibbonController2 SizeController;
+            internal RibbonHandler HelpHandler;
+            internal LicenseToggleRibbon GridToggle;
+            internal NorlaRix.registry.ModifyRegistry Registry;
             internal System.Object Context;
         }
     }

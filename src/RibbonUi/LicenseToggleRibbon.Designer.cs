@@ -4,6 +4,21 @@ namespace RibbonUi {
 
     internal sealed partial class LicenseToggleRibbon {
 
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
+        private struct ToggleState {
+            internal NorlaRix.IxlarelAddIn Ⴅ;
+        }
+
+        private ToggleState Ⴍ;
+
+        /// <summary>
+        /// The table behind these records is not part of the source, so nothing is decoded: each
+        /// record gives a placeholder made of the hex digits of its position.
+        /// </summary>
+        internal static string DecodeString(int token, int salt) {
+            return (token ^ salt).ToString("x");
+        }
+
         public LicenseToggleRibbon(NorlaRix.IxlarelAddIn addIn) {
             this.Ⴍ.Ⴅ = addIn;
         }
@@ -20,12 +35,12 @@ namespace RibbonUi {
             if (toggleButton.Checked)
             {
                 RibbonState.ActiveIndex = 1;
-                TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.Ⴄ(1322399263, 8), NorlaRix.registry.ModifyRegistry.Ⴄ(1322399336, 8), 803, 807));
+                TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.DecodeString(1322399263, 8), NorlaRix.registry.ModifyRegistry.DecodeString(1322399336, 8), 803, 807));
             }
             else
             {
                 RibbonState.ActiveIndex = 0;
-                TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.Ⴄ(1322399263, 8), RibbonHandler.DecodeString(1497726802, 8), 803, 807));
+                TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.DecodeString(1322399263, 8), RibbonHandler.DecodeString(1497726802, 8), 803, 807));
             }
         }
     }

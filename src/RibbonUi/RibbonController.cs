@@ -23,6 +23,58 @@ internal sealed partial class RibbonController {
         Down4
     }
 
+    /// <summary>
+    /// The shift toggles and menus, the 11 presets (values in tenths from -50 to 50 with their
+    /// images and labels), the images of the ranges between presets, the custom values and the
+    /// add-in.
+    /// </summary>
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
+    private struct ShiftState
+    {
+        internal RibbonToggleButton Ⴀ;
+        internal RibbonToggleButton Ⴍ;
+        internal RibbonToggleButton Ⴈ;
+        internal RibbonToggleButton Ⴜ;
+        internal RibbonToggleButton ႷႳ;
+        internal RibbonMenu ႷႤ;
+        internal RibbonMenu ႷႷ;
+        internal List<Image> Ⴄ;
+        internal List<string> Ⴅ;
+        internal List<int> Ⴃ;
+        internal List<Image> Ⴗ;
+        internal List<int> Ⴐ;
+        internal NorlaRix.IxlarelAddIn Ⴓ;
+    }
+
+    private ShiftState bg;
+
+    /// <summary>
+    /// A preset's label is its value in the invariant culture, so typing a label parses back to
+    /// the preset. Index 5 is the level value, 0.
+    /// </summary>
+    public RibbonController(NorlaRix.IxlarelAddIn addIn)
+    {
+        bg.Ⴓ = addIn;
+        bg.Ⴃ = new List<int>();
+        bg.Ⴅ = new List<string>();
+        for (int value = -50; value <= 50; value += 10)
+        {
+            bg.Ⴃ.Add(value);
+            bg.Ⴅ.Add(value.ToString(IxlarelRibbon.GetInvariantCulture(73, 120)));
+        }
+        // Each preset image matches the toggle or end image of the same value.
+        bg.Ⴄ = new List<Image>
+        {
+            ImageResources.BitmapResource46(), ImageResources.BitmapResource45(), ImageResources.BitmapResource44(),
+            ImageResources.BitmapResource43(), ImageResources.BitmapResource42(), ImageResources.BitmapResource39(),
+            ImageResources.BitmapResource47(), ImageResources.BitmapResource40(), ImageResources.BitmapResource48(),
+            ImageResources.BitmapResource41(), ImageResources.BitmapResource52()
+        };
+        // A value between two presets shows the image of the lower one.
+        bg.Ⴗ = bg.Ⴄ.GetRange(0, 10);
+        bg.Ⴐ = new List<int>();
+    }
+
     public void BuildRibbonControls(IList<RibbonControl> controls)
     {
         bg.Ⴀ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
@@ -50,7 +102,7 @@ internal sealed partial class RibbonController {
         bg.Ⴈ.Description = RibbonHandler.DecodeString(1497726493, 0);
 
         bg.Ⴜ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-        bg.Ⴜ.Label = NorlaRix.registry.ModifyRegistry.Ⴄ(1322399147, 0);
+        bg.Ⴜ.Label = NorlaRix.registry.ModifyRegistry.DecodeString(1322399147, 0);
         bg.Ⴜ.Tag = ShiftStep.Down2;
         bg.Ⴜ.Click += this.HandleButtonClick;
         bg.Ⴜ.Image = ImageResources.BitmapResource43();
@@ -78,7 +130,7 @@ internal sealed partial class RibbonController {
     {
         RibbonMenu menu = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonMenu();
         menu.Dynamic = true;
-        menu.Label = NorlaRix.registry.ModifyRegistry.Ⴄ(1322399575, 3);
+        menu.Label = NorlaRix.registry.ModifyRegistry.DecodeString(1322399575, 3);
         menu.Image = (Image)ImageResources.BitmapResource52();
 
         bg.ႷႤ = menu;
@@ -242,7 +294,7 @@ internal sealed partial class RibbonController {
         try
         {
             int spaceIndex = -1;
-            string text = NorlaRix.powerpoint.IxlarelShape.ႰႤ(comboBox.Text, 148, 213);
+            string text = NorlaRix.powerpoint.IxlarelShape.TrimText(comboBox.Text, 148, 213);
             // Anything from the first space onward is dropped before parsing.
             if ((spaceIndex = RibbonToggleController.FindCharIndex(text, ' ', 812, 822)) != -1)
                 text = NorlaRix.GarlaDor.RemoveFrom(text, spaceIndex, 212, 169);
@@ -276,7 +328,7 @@ internal sealed partial class RibbonController {
         }
 
         TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate
-            (NorlaRix.registry.ModifyRegistry.Ⴄ(1322399167, 5), comboBox.Text, 583, 579));
+            (NorlaRix.registry.ModifyRegistry.DecodeString(1322399167, 5), comboBox.Text, 583, 579));
 
         var presentation = bg.Ⴓ.Application.ActivePresentation;
         var selectionType = presentation.Application.ActiveWindow.Selection.Type;
@@ -296,7 +348,7 @@ internal sealed partial class RibbonController {
     {
         foreach (Shape shape in shapes)
         {
-            TraceLog.Instance().LogError(SizeSetter.Ⴃ(RibbonHandler.DecodeString(1497726484, 6), shape.Name, LazyStringDecoder.DecodeString(2030989835, 4),
+            TraceLog.Instance().LogError(SizeSetter.ConcatStrings(RibbonHandler.DecodeString(1497726484, 6), shape.Name, LazyStringDecoder.DecodeString(2030989835, 4),
                 shift.ToString(), 386, 437));
             // Each shape keeps its own offset, written through CustomXmlStore. CollectShapeSizes
             // later reads it back with ReadShift.

@@ -14,6 +14,65 @@ namespace RibbonUi
 {
     sealed partial class RibbonController2
     {
+        /// <summary>
+        /// Values 0 to 2 are the preset toggles; the numbered menu carries the values 3 to 13.
+        /// </summary>
+        internal enum ScaleOption
+        {
+            Small,
+            Medium,
+            Large
+        }
+
+        /// <summary>
+        /// The split button, its toggles and menus, the 9 preset sizes in percent with their images
+        /// and labels, the 11 images of the sizes 0 to 10 and above, and the sizes found in use.
+        /// </summary>
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
+        private struct ScaleState
+        {
+            internal RibbonSplitButton SplitButton;
+            internal RibbonToggleButton SmallButton;
+            internal RibbonToggleButton MediumButton;
+            internal RibbonToggleButton LargeButton;
+            internal RibbonMenu CustomMenu;
+            internal RibbonMenu NumberMenu;
+            internal IxlarelAddIn AddIn;
+            internal List<Image> PresetImages;
+            internal List<string> PresetLabels;
+            internal List<int> PresetSizes;
+            internal List<Image> SizeImages;
+            internal List<int> UsedSizes;
+        }
+
+        private ScaleState state;
+
+        /// <summary>
+        /// A preset's label is its size in the invariant culture, so typing a label parses back to
+        /// the preset. Index 0, no extrusion, is the size that bad text falls back to; 35 and 65
+        /// are the Medium and Large toggles.
+        /// </summary>
+        public RibbonController2(IxlarelAddIn addIn)
+        {
+            state.AddIn = addIn;
+            state.PresetSizes = new List<int> { 0, 25, 35, 50, 65, 75, 100, 150, 200 };
+            state.PresetLabels = state.PresetSizes.Select(size => size.ToString(CultureInfo.InvariantCulture)).ToList();
+            state.PresetImages = new List<Image>
+            {
+                ImageResources.BitmapResource10(), ImageResources.BitmapResource13(), ImageResources.BitmapResource11(),
+                ImageResources.BitmapResource14(), ImageResources.BitmapResource12(), ImageResources.BitmapResource15(),
+                ImageResources.BitmapResource16(), ImageResources.BitmapResource17(), ImageResources.BitmapResource18()
+            };
+            state.SizeImages = new List<Image>
+            {
+                ImageResources.BitmapResource13(), ImageResources.BitmapResource14(), ImageResources.BitmapResource15(),
+                ImageResources.BitmapResource16(), ImageResources.BitmapResource17(), ImageResources.BitmapResource18(),
+                ImageResources.BitmapResource19(), ImageResources.BitmapResource20(), ImageResources.BitmapResource21(),
+                ImageResources.BitmapResource22(), ImageResources.BitmapResource23()
+            };
+            state.UsedSizes = new List<int>();
+        }
+
         public void AddRibbonButtons(RibbonSplitButton splitButton)
         {
             this.state.SplitButton = splitButton;
@@ -324,6 +383,20 @@ namespace RibbonUi
 
             // The box holds a percentage, so 35 becomes a scale of 0.35.
             this.ApplyScale(presentation.Application.ActiveWindow.Selection.ShapeRange, size / 100f);
+        }
+
+        internal static System.Diagnostics.TraceListenerCollection GetTraceListeners(int key1, int key2)
+        {
+            return System.Diagnostics.Trace.Listeners;
+        }
+
+        /// <summary>
+        /// The runtime's directory lies on the system drive as the system directory does, and it is
+        /// also known under Mono, where Environment.SystemDirectory is empty.
+        /// </summary>
+        internal static string GetSystemDirectory(int key1, int key2)
+        {
+            return System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory();
         }
 
         /// <summary>

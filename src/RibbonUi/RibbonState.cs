@@ -10,5 +10,20 @@ internal sealed partial class RibbonState {
 	public static RibbonState.OptionKind SelectedOption = RibbonState.OptionKind.Option1;
 	public static int RetryCount;
 	public static int ActiveIndex;
+
+	/// <summary>
+	/// The eight display modes, one for each option button.
+	/// </summary>
+	internal enum OptionKind
+	{
+		Option1,
+		Option2,
+		Option3,
+		Option4,
+		Option5,
+		Option6,
+		Option7,
+		Option8
+	}
 }
 }

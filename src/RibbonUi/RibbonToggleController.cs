@@ -48,7 +48,7 @@ namespace RibbonUi
             images.Add(ImageResources.BitmapResource30());
             labels.Add(RibbonHandler.DecodeString(1497726554, 8));
             labels.Add(LazyStringDecoder.DecodeString(2030989978, 6));
-            labels.Add(ModifyRegistry.Ⴄ(1322398743, 1));
+            labels.Add(ModifyRegistry.DecodeString(1322398743, 1));
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace RibbonUi
             RibbonToggleButton clicked = (RibbonToggleButton)sender;
             clicked.Checked = true;
             ZoomSize size = (ZoomSize)clicked.Tag;
-            TraceLog.Instance().LogError(ActivationDialog.Concatenate(ModifyRegistry.Ⴄ(1322398828, 5), ProgressCancelException.ObjectToText((object)size, 283, 263), 396, 392));
+            TraceLog.Instance().LogError(ActivationDialog.Concatenate(ModifyRegistry.DecodeString(1322398828, 5), ProgressCancelException.ObjectToText((object)size, 283, 263), 396, 392));
             Microsoft.Office.Interop.PowerPoint.Presentation presentation = addIn.Application.ActivePresentation;
             // Worked numbers: Small gives 2 × 0.5 = 1, Large gives 2 and Giant gives 2.6. Any Tag
             // outside the enum keeps 1 and yields 2.

@@ -99,7 +99,7 @@ namespace RibbonUi
                 // numbered, so the throw below becomes a false return.
                 if (index == -1)
                 {
-                    string message = ModifyRegistry.Ⴄ(1322399672, 4);
+                    string message = ModifyRegistry.DecodeString(1322399672, 4);
                     TraceLog.Instance().LogWarning(message);
                     throw new Exception(message);
                 }
@@ -109,7 +109,7 @@ namespace RibbonUi
                 }
                 else if (this.state.SourceShape.Parent is CustomLayout)
                 {
-                    path = ActivationDialog.Concatenate(path, ModifyRegistry.Ⴄ(1322399628, 1), 731, 735);
+                    path = ActivationDialog.Concatenate(path, ModifyRegistry.DecodeString(1322399628, 1), 731, 735);
                 }
                 else if (this.state.SourceShape.Parent is Master)
                 {
@@ -138,7 +138,7 @@ namespace RibbonUi
                     LazyStringDecoder.DecodeString(2030990228, 3),
                     name,
                     this.state.SourceShape.Id.ToString(),
-                    ModifyRegistry.Ⴄ(1322399350, 4)
+                    ModifyRegistry.DecodeString(1322399350, 4)
                 });
                 // TargetName becomes the export directory, and SaveStereoModel later confines
                 // stereo files to it.
@@ -182,7 +182,7 @@ namespace RibbonUi
                     }
                     if (PropertySites.ParentSite == null)
                     {
-                        PropertySites.ParentSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.Ⴄ(1322399630, 8), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 218, 160), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 583, 631) }));
+                        PropertySites.ParentSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399630, 8), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 218, 160), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 583, 631) }));
                     }
                     width = PropertySites.FloatReadSite.Target(PropertySites.FloatReadSite, PropertySites.WidthSite.Target(PropertySites.WidthSite, PropertySites.HeightSite.Target(PropertySites.HeightSite, PropertySites.ParentSite.Target(PropertySites.ParentSite, this.state.SourceShape.Parent))));
 
@@ -200,7 +200,7 @@ namespace RibbonUi
                     }
                     if (PropertySites.GlowRadiusSite == null)
                     {
-                        PropertySites.GlowRadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.Ⴄ(1322399618, 4), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 237, 151), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 553, 537) }));
+                        PropertySites.GlowRadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399618, 4), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 237, 151), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 553, 537) }));
                     }
                     height = PropertySites.DepthFloatSite.Target(PropertySites.DepthFloatSite, PropertySites.ShadowSizeSite.Target(PropertySites.ShadowSizeSite, PropertySites.ShadowVisibleSite.Target(PropertySites.ShadowVisibleSite, PropertySites.GlowRadiusSite.Target(PropertySites.GlowRadiusSite, this.state.SourceShape.Parent))));
                 }
@@ -220,11 +220,11 @@ namespace RibbonUi
                     }
                     if (PropertySites.TopSite == null)
                     {
-                        PropertySites.TopSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.Ⴄ(1322399616, 6), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 521, 627), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 437, 389) }));
+                        PropertySites.TopSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399616, 6), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 521, 627), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 437, 389) }));
                     }
                     if (PropertySites.NameSite == null)
                     {
-                        PropertySites.NameSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.Ⴄ(1322399622, 0), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 1011, 905), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 173, 157) }));
+                        PropertySites.NameSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399622, 0), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 1011, 905), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 173, 157) }));
                     }
                     width = PropertySites.FloatWriteSite.Target(PropertySites.FloatWriteSite, PropertySites.RotationSite.Target(PropertySites.RotationSite, PropertySites.LeftSite.Target(PropertySites.LeftSite, PropertySites.TopSite.Target(PropertySites.TopSite, PropertySites.NameSite.Target(PropertySites.NameSite, this.state.SourceShape.Parent)))));
 
@@ -242,11 +242,11 @@ namespace RibbonUi
                     }
                     if (PropertySites.LineSite == null)
                     {
-                        PropertySites.LineSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.Ⴄ(1322399616, 6), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 343, 301), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 260, 308) }));
+                        PropertySites.LineSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399616, 6), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 343, 301), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 260, 308) }));
                     }
                     if (PropertySites.ForeColorSite == null)
                     {
-                        PropertySites.ForeColorSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.Ⴄ(1322399621, 3), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 135, 253), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 811, 795) }));
+                        PropertySites.ForeColorSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399621, 3), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 135, 253), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 811, 795) }));
                     }
                     height = PropertySites.FloatReadSiteTwo.Target(PropertySites.FloatReadSiteTwo, PropertySites.TextSite.Target(PropertySites.TextSite, PropertySites.FontSite.Target(PropertySites.FontSite, PropertySites.LineSite.Target(PropertySites.LineSite, PropertySites.ForeColorSite.Target(PropertySites.ForeColorSite, this.state.SourceShape.Parent)))));
                 }
@@ -266,7 +266,7 @@ namespace RibbonUi
                     }
                     if (PropertySites.RadiusSite == null)
                     {
-                        PropertySites.RadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.Ⴄ(1322399617, 7), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 428, 470), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 758, 710) }));
+                        PropertySites.RadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399617, 7), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 428, 470), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 758, 710) }));
                     }
                     width = PropertySites.FloatGlowSite.Target(PropertySites.FloatGlowSite, PropertySites.GlowSite.Target(PropertySites.GlowSite, PropertySites.TransparencySite.Target(PropertySites.TransparencySite, PropertySites.RadiusSite.Target(PropertySites.RadiusSite, this.state.SourceShape.Parent))));
 
@@ -284,7 +284,7 @@ namespace RibbonUi
                     }
                     if (PropertySites.ValueSite == null)
                     {
-                        PropertySites.ValueSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.Ⴄ(1322399616, 6), typeof(ShapeConverter), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                        PropertySites.ValueSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399616, 6), typeof(ShapeConverter), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                     }
                     height = PropertySites.FloatOpacitySite.Target(PropertySites.FloatOpacitySite, PropertySites.TypeSite.Target(PropertySites.TypeSite, PropertySites.ClassSite.Target(PropertySites.ClassSite, PropertySites.ValueSite.Target(PropertySites.ValueSite, this.state.SourceShape.Parent))));
                 }
@@ -351,7 +351,7 @@ namespace RibbonUi
             }
             catch (Exception exception)
             {
-                TraceLog.Instance().LogWarning(ActivationDialog.Concatenate(ModifyRegistry.Ⴄ(1322399641, 6), Globals.GetMessage(exception, 588, 581), 221, 217));
+                TraceLog.Instance().LogWarning(ActivationDialog.Concatenate(ModifyRegistry.DecodeString(1322399641, 6), Globals.GetMessage(exception, 588, 581), 221, 217));
             }
             return false;
         }
@@ -415,10 +415,10 @@ namespace RibbonUi
             // The argument order is file name, format, width, height. The pixel size comes from
             // ComputeScale.
             object[] arguments = new object[] { this.state.SourceName, ShapeExportFormat.Png, this.state.OffsetX, this.state.OffsetY };
-            RibbonHandler.FindMethod(declaringType, ModifyRegistry.Ⴄ(1322399728, 8), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod, 893, 877);
+            RibbonHandler.FindMethod(declaringType, ModifyRegistry.DecodeString(1322399728, 8), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod, 893, 877);
             try
             {
-                RibbonHandler.InvokeMethod(declaringType, ModifyRegistry.Ⴄ(1322399738, 2), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod, null, this.state.SourceShape, arguments, 1000, 1002);
+                RibbonHandler.InvokeMethod(declaringType, ModifyRegistry.DecodeString(1322399738, 2), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod, null, this.state.SourceShape, arguments, 1000, 1002);
                 return true;
             }
             catch (Exception exception)
@@ -438,7 +438,7 @@ namespace RibbonUi
             {
                 return;
             }
-            string path = RibbonHandler.ReplaceOrJoin(this.state.TargetName, ModifyRegistry.Ⴄ(1322399731, 2), fileName, 418, 422);
+            string path = RibbonHandler.ReplaceOrJoin(this.state.TargetName, ModifyRegistry.DecodeString(1322399731, 2), fileName, 418, 422);
             // A stored file name that resolves outside the export directory, including an absolute
             // one, is skipped and StereoPairPath stays unset.
             if (!IsInsideDirectory(path, this.state.TargetName))
@@ -534,13 +534,13 @@ namespace RibbonUi
             {
                 try
                 {
-                    TraceLog.Instance().LogError(RibbonHandler.ReplaceOrJoin(ModifyRegistry.Ⴄ(1322399687, 7), this.state.SourceShape.Name, ModifyRegistry.Ⴄ(1322399243, 3), 1000, 1004));
+                    TraceLog.Instance().LogError(RibbonHandler.ReplaceOrJoin(ModifyRegistry.DecodeString(1322399687, 7), this.state.SourceShape.Name, ModifyRegistry.DecodeString(1322399243, 3), 1000, 1004));
                     // The path comes first because ExportImage writes to SourceName.
                     if (!this.CreateUniquePath())
                     {
                         return null;
                     }
-                    TraceLog.Instance().LogError(RibbonHandler.ReplaceOrJoin(LicenseToggleRibbon.DecodeString(1381109943, 7), this.state.TargetName, ModifyRegistry.Ⴄ(1322399240, 0), 613, 609));
+                    TraceLog.Instance().LogError(RibbonHandler.ReplaceOrJoin(LicenseToggleRibbon.DecodeString(1381109943, 7), this.state.TargetName, ModifyRegistry.DecodeString(1322399240, 0), 613, 609));
                     if (!this.ComputeScale())
                     {
                         return null;
@@ -551,7 +551,7 @@ namespace RibbonUi
                         this.state.OffsetX.ToString(),
                         RibbonHandler.DecodeString(1497726723, 3),
                         this.state.OffsetY.ToString(),
-                        ModifyRegistry.Ⴄ(1322399247, 7)
+                        ModifyRegistry.DecodeString(1322399247, 7)
                     }, 613, 623));
                     // Rotation, shadows and glow must be removed before ExportImage, which
                     // captures the copy as it stands.
@@ -572,7 +572,7 @@ namespace RibbonUi
                 }
                 catch (Exception exception)
                 {
-                    TraceLog.Instance().LogWarning(ActivationDialog.Concatenate(ModifyRegistry.Ⴄ(1322399535, 7), Globals.GetMessage(exception, 9, 0), 253, 249));
+                    TraceLog.Instance().LogWarning(ActivationDialog.Concatenate(ModifyRegistry.DecodeString(1322399535, 7), Globals.GetMessage(exception, 9, 0), 253, 249));
                 }
             }
             finally
@@ -584,7 +584,7 @@ namespace RibbonUi
                 TraceLog.Instance().LogError(LicenseToggleRibbon.DecodeString(1381109960, 3));
                 this.state.TargetShape.Visible = MsoTriState.msoTrue;
             }
-            TraceLog.Instance().LogWarning(LazyStringDecoder.DecodeString(2030990307, 1) + this.state.SourceShape.Name + ModifyRegistry.Ⴄ(1322399245, 5));
+            TraceLog.Instance().LogWarning(LazyStringDecoder.DecodeString(2030990307, 1) + this.state.SourceShape.Name + ModifyRegistry.DecodeString(1322399245, 5));
             return null;
         }
 

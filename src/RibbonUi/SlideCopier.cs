@@ -33,7 +33,7 @@ namespace RibbonUi
 			IxlarelSlideCustomLayout layout = new IxlarelSlideCustomLayout();
 
 			// This uses LogError, so the line is written even while info logging is off.
-			TraceLog.Instance().LogError(ActivationDialog.Concatenate(ModifyRegistry.Ⴄ(1322399361, 0), slide.CustomLayout.Name, 724, 720));
+			TraceLog.Instance().LogError(ActivationDialog.Concatenate(ModifyRegistry.DecodeString(1322399361, 0), slide.CustomLayout.Name, 724, 720));
 			this.CopyLayoutProperties(layout, slide);
 
 			IEnumerator i = slide.CustomLayout.Shapes.GetEnumerator();
@@ -70,7 +70,7 @@ namespace RibbonUi
 						}
 						catch (Exception)
 						{
-							TraceLog.Instance().LogWarning(SizeSetter.Ⴃ(LazyStringDecoder.DecodeString(2030990642, 4), shape.Name, ModifyRegistry.Ⴄ(1322399466, 4), slide.Name, 428, 411));
+							TraceLog.Instance().LogWarning(SizeSetter.ConcatStrings(LazyStringDecoder.DecodeString(2030990642, 4), shape.Name, ModifyRegistry.DecodeString(1322399466, 4), slide.Name, 428, 411));
 						}
 					}
 

@@ -98,7 +98,7 @@ namespace RibbonUi
             }
 
             // Get the configured Logging level if available or 0 if not
-            string loggingValue = (string)ConfigStore.Instance().GetValue(ProgressManager.DecryptString(41554274, 7));
+            string loggingValue = (string)UserSettings.Instance().Read(ProgressManager.DecryptString(41554274, 7));
 
             // Stays 0 when the value is missing or cannot be read.
             int loggingLevel = 0;

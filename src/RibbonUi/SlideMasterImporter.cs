@@ -18,7 +18,7 @@ namespace RibbonUi
         public IxlarelSlideMaster ImportSlideMaster(Slide slide, Presentation presentation, IxlarelPresentation ixlarelPresentation, IProgressManager progressManager)
         {
             IxlarelSlideMaster master = new IxlarelSlideMaster();
-            TraceLog.Instance().LogError(ActivationDialog.Concatenate(ModifyRegistry.Ⴄ(1322399430, 0), slide.Design.SlideMaster.Name, 328, 332));
+            TraceLog.Instance().LogError(ActivationDialog.Concatenate(ModifyRegistry.DecodeString(1322399430, 0), slide.Design.SlideMaster.Name, 328, 332));
             this.CopySlideMasterName(master, slide);
             foreach (Shape shape in slide.Design.SlideMaster.Shapes)
             {
@@ -45,7 +45,7 @@ namespace RibbonUi
                         }
                         catch (Exception)
                         {
-                            TraceLog.Instance().LogWarning(SizeSetter.Ⴃ(LazyStringDecoder.DecodeString(2030990654, 8), shape.Name, ModifyRegistry.Ⴄ(1322399467, 5), slide.Name, 680, 671));
+                            TraceLog.Instance().LogWarning(SizeSetter.ConcatStrings(LazyStringDecoder.DecodeString(2030990654, 8), shape.Name, ModifyRegistry.DecodeString(1322399467, 5), slide.Name, 680, 671));
                         }
                     }
                 }
@@ -62,6 +62,11 @@ namespace RibbonUi
         protected void CopySlideMasterName(IxlarelSlideMaster master, Slide slide)
         {
             master.Name = slide.Design.Name;
+        }
+
+        internal static string JoinObjects(string first, object value, string last, int key1, int key2)
+        {
+            return string.Concat(first, value, last);
         }
 
         [StructLayout(LayoutKind.Auto)]

@@ -41,7 +41,7 @@ namespace RibbonUi
       string messageInformation = null;
       try
       {
-        messageInformation = ImageResources.FormatText(ModifyRegistry.Ⴄ(1322397739, 2), this.GetTimestamp(), this.GetCallerInfo(), message, 277, 286);
+        messageInformation = ImageResources.FormatText(ModifyRegistry.DecodeString(1322397739, 2), this.GetTimestamp(), this.GetCallerInfo(), message, 277, 286);
         IxlarelPresentation.Ⴃ(messageInformation, 694, 694);
       }
       catch (Exception)

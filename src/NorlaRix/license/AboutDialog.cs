@@ -228,7 +228,7 @@ namespace NorlaRix.license
         // Activation status dialog
         private void PS_ButtonActivate_Click(object sender, EventArgs e)
         {
-            ActivationDialog dialog = new ActivationDialog(m_aps, this);
+            OfflineActivationDialog dialog = new OfflineActivationDialog(m_aps, this);
             // ShowDialog blocks, so the fields are refreshed only after the activation dialog has
             // closed, picking up any new keys.
             dialog.ShowDialog();

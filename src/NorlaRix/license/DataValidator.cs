@@ -38,7 +38,7 @@ namespace NorlaRix.license
 			}
 			try
 			{
-				return Regex.IsMatch(strIn, NorlaRix.registry.ModifyRegistry.DecryptString(1322398265, 7), RegexOptions.IgnoreCase);
+				return Regex.IsMatch(strIn, NorlaRix.registry.ModifyRegistry.DecodeString(1322398265, 7), RegexOptions.IgnoreCase);
 			}
 			catch (Exception ex2)
 			{

@@ -139,6 +139,19 @@ namespace NorlaRix.powerpoint
                 get { return camera.slideIndex; }
                 set { camera.slideIndex = value; }
             }
+
+            /// <summary>
+            /// The keys pick the part: 56 gives the major version, 57 the minor.
+            /// </summary>
+            internal static int GetLicenseVersion(QlmLicenseLib.QlmLicense license, int key1, int key2)
+            {
+                return (key1 ^ key2) == 56 ? license.MajorVersion : license.MinorVersion;
+            }
+
+            internal static System.Diagnostics.StackFrame GetStackFrame(System.Diagnostics.StackTrace trace, int index, int key1, int key2)
+            {
+                return trace.GetFrame(index);
+            }
         }
 #endregion
 
@@ -172,6 +185,11 @@ namespace NorlaRix.powerpoint
             set { shapeList = value; }
         }
         #endregion
+
+        internal static string FormatText(string format, object arg0, object arg1, int key1, int key2)
+        {
+            return string.Format(format, arg0, arg1);
+        }
 
         #region Constructor
         /// <summary>

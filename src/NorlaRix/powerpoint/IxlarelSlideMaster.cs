@@ -55,5 +55,10 @@ namespace NorlaRix.powerpoint
                 this.entry.Shapes = value;
             }
         }
+
+        internal static void SetDialogTitle(System.Windows.Forms.FileDialog dialog, string title, int key1, int key2)
+        {
+            dialog.Title = title;
+        }
     }
 }
