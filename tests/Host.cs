@@ -1,104 +1,32 @@
 using System;
-using System.ComponentModel.Design;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Microsoft.Office.Core;
-using Microsoft.Office.Interop.PowerPoint;
-using Microsoft.Office.Tools;
-using Microsoft.Office.Tools.Ribbon;
-using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using NorlaRix;
-using PowerPointApplication = Microsoft.Office.Interop.PowerPoint.Application;
 using Shape = Microsoft.Office.Interop.PowerPoint.Shape;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
-    /// <summary>
-    /// The add-in loaded as example/ loads it: a host window, PowerPoint's Application with one open
-    /// deck, the runtime's lifecycle and the ribbon's Load.
-    /// </summary>
-    internal sealed class Host
+    /// <summary>What the tests add to the host's part of example/.</summary>
+    internal static class Host
     {
-        public readonly PowerPointApplication Application;
-        public readonly IxlarelAddIn AddIn;
-        public readonly RibbonManager Ribbon;
-
-        public Host()
+        /// <summary>A shape on the last slide, which is made first when the deck has none.</summary>
+        public static Shape AddShape(this PowerPointHost host, string name)
         {
-            Application = new PowerPointApplication(new Form().Handle.ToInt32());
-            ServiceContainer services = new ServiceContainer();
-            services.AddService(typeof(PowerPointApplication), Application);
-            AddIn = new IxlarelAddIn(new Factory(), services);
-            IEntryPoint entry = AddIn;
-            entry.Initialize();
-            entry.InitializeDataBindings();
-            entry.FinishInitialization();
-            Ribbon = (RibbonManager)entry.CreateRibbonExtensibilityObject();
-            Ribbon.OnLoad();
-            Application.Presentations.Open("deck.pptx");
-        }
-
-        public Presentation Deck
-        {
-            get { return Application.ActivePresentation; }
-        }
-
-        /// <summary>A control by its Name, or an item (from 1) of its items, or of that item's items.</summary>
-        public RibbonControl Control(string name, params int[] items)
-        {
-            RibbonControl control = Ribbon.Controls().Single(c => c.Name == name);
-            foreach (int item in items)
+            if (host.Deck.Slides.Count == 0)
             {
-                control = (control is RibbonMenu ? ((RibbonMenu)control).Items : ((RibbonSplitButton)control).Items)[item - 1];
+                host.AddSlide("Title", "Office");
             }
-            return control;
+            return host.AddShape(name, 10, 20, 100, 50);
         }
 
-        public void Click(string name, params int[] items)
+        public static void Select(this PowerPointHost host, params Shape[] shapes)
         {
-            ((RibbonButton)Control(name, items)).PerformClick();
-        }
-
-        public RibbonComboBox Type(string name, string text)
-        {
-            RibbonComboBox comboBox = (RibbonComboBox)Control(name);
-            comboBox.TypeText(text);
-            return comboBox;
-        }
-
-        public Slide AddSlide(string layout, string master, bool hidden = false)
-        {
-            Design design = Deck.Designs.Cast<Design>().FirstOrDefault(d => d.SlideMaster.Name == master) ?? Deck.Designs.Add(master);
-            CustomLayout custom = design.SlideMaster.CustomLayouts.Cast<CustomLayout>().FirstOrDefault(l => l.Name == layout);
-            if (custom == null)
-            {
-                custom = design.SlideMaster.CustomLayouts.Add(design.SlideMaster.CustomLayouts.Count + 1);
-                custom.Name = layout;
-            }
-            Slide slide = Deck.Slides.AddSlide(Deck.Slides.Count + 1, custom);
-            slide.SlideShowTransition.Hidden = hidden ? MsoTriState.msoTrue : MsoTriState.msoFalse;
-            return slide;
-        }
-
-        public Shape AddShape(string name)
-        {
-            if (Deck.Slides.Count == 0)
-            {
-                AddSlide("Title", "Office");
-            }
-            Shape shape = Deck.Slides[Deck.Slides.Count].Shapes.AddShape(10, 20, 100, 50);
-            shape.Name = name;
-            return shape;
-        }
-
-        public void Select(params Shape[] shapes)
-        {
-            Application.ActiveWindow.Select(shapes);
+            host.Application.ActiveWindow.Select(shapes);
         }
 
         /// <summary>Replaces the add-in's dice, so that the nag screen after a conversion shows or not.</summary>

@@ -27,10 +27,10 @@ namespace Tests
             }
         }
 
-        internal static int[] Checked(Host host, string name, params int[] items)
+        internal static int[] Checked(PowerPointHost host, string name, params int[] items)
         {
             RibbonControl control = host.Control(name, items);
-            var list = control is RibbonMenu ? ((RibbonMenu)control).Items : ((RibbonSplitButton)control).Items;
+            var list = PowerPointHost.Items(control);
             return Enumerable.Range(1, list.Count).Where(i => list[i - 1] is RibbonToggleButton && ((RibbonToggleButton)list[i - 1]).Checked).ToArray();
         }
 
@@ -47,7 +47,7 @@ namespace Tests
                 Directory.Delete(IxlarelAddIn.GetGarlaDorDocumentsFolder(), true);
             }
 
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
 
             Assert.True(Directory.Exists(IxlarelAddIn.GetGarlaDorDocumentsFolder()));
             Assert.Equal("/opt/viewer/run", RibbonState.ConfigPath);
@@ -60,7 +60,7 @@ namespace Tests
         [Fact]
         public void PreviewExportsTheShownSlidesWithAProgressWindowAndLaunchesTheConverter()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             host.AddSlide("Title", "Office");
             host.AddShape("Box");
             host.AddSlide("Content", "Office", hidden: true);
@@ -82,7 +82,7 @@ namespace Tests
         [Fact]
         public void InsertExportsTheFirstSlideWhenNoTemplateIsSet()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             host.AddSlide("Title", "Office", hidden: true);
             host.AddSlide("Content", "Office");
             RibbonState.ConfigPath = "/opt/viewer/run";
@@ -96,7 +96,7 @@ namespace Tests
         [Fact]
         public void CheckForUpdateSaysItIsOffline()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             var seen = Dialogs.Answer(Dialogs.IsMessageBox, f => f.Text);
 
             host.Click("ResetButton");
@@ -107,7 +107,7 @@ namespace Tests
         [Fact]
         public void AboutShowsVersionAndStatusAndActivateRefusesATypedKey()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             var seen = Dialogs.Answer(f => f is AboutDialog, f =>
             {
                 var activation = Dialogs.Answer(a => a is OfflineActivationDialog, a =>
@@ -131,7 +131,7 @@ namespace Tests
         [Fact]
         public void DisplayModeChecksOneOptionAndStoresItInTheDeck()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
 
             host.Click("ExportSplitButton", 3);
 
@@ -142,7 +142,7 @@ namespace Tests
         [Fact]
         public void ZoomSizeSetsTheExportZoom()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
 
             host.Click("ImportSplitButton", 1);
 
@@ -153,7 +153,7 @@ namespace Tests
         [Fact]
         public void DepthStoresTheShiftOnTheSelectedShapes()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape shape = host.AddShape("Box");
             Shape other = host.AddShape("Other");
             host.Select(shape);
@@ -168,7 +168,7 @@ namespace Tests
         [Fact]
         public void ExtrusionStoresTheScaleOnTheSelectedShapes()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape shape = host.AddShape("Box");
             host.Select(shape);
 
@@ -181,7 +181,7 @@ namespace Tests
         [Fact]
         public void AttachAModelStoresTheChosenFileInEachSelectedShape()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape first = host.AddShape("Box");
             Shape second = host.AddShape("Other");
             host.Select(first, second);
@@ -208,7 +208,7 @@ namespace Tests
         [Fact]
         public void AutoScaleFollowsTheToggle()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
 
             host.Click("GridToggleButton");
             int on = RibbonState.ActiveIndex;
@@ -220,7 +220,7 @@ namespace Tests
         [Fact]
         public void SelectionShowsTheShapesScaleAndShiftOrTheMixedText()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape raised = host.AddShape("Raised");
             Shape flat = host.AddShape("Flat");
             CustomXmlStore.WriteScale(raised, 0.35f);
@@ -242,7 +242,7 @@ namespace Tests
         [Fact]
         public void NagAfterAConversionOpensAboutAndItsActivateButtonClosesIt()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             host.AddSlide("Title", "Office");
             RibbonState.ConfigPath = "/opt/viewer/run";
             Host.NagAfterConversion(true);
@@ -263,7 +263,7 @@ namespace Tests
         [Fact]
         public void TracingIsSwitchedByEveryFifthClickOnTheAboutLogo()
         {
-            new Host();
+            new PowerPointHost();
             AboutDialog about = new AboutDialog();
             PictureBoxEx logo = (PictureBoxEx)Host.Field(about, "m_pictureBoxLogo");
             var click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
@@ -295,7 +295,7 @@ namespace Tests
         {
             UserSettings.Instance().Write(ProgressManager.DecryptString(41554274, 7), "2");
             UserSettings nextRun = (UserSettings)Activator.CreateInstance(typeof(UserSettings), true);
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             host.AddSlide("Title", "Office");
             RibbonState.ConfigPath = "/opt/viewer/run";
             Host.NagAfterConversion(false);

@@ -22,7 +22,7 @@ namespace Tests
         [Fact]
         public void DepthComboCutsAtTheFirstSpaceShowsPresetsByLabelAndFallsBackToLevel()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape shape = host.AddShape("Box");
             host.Select(shape);
 
@@ -42,7 +42,7 @@ namespace Tests
         [Fact]
         public void ExtrusionComboTakesPercentsAndFallsBackToNoneOnNegativeOrBadText()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape shape = host.AddShape("Box");
             host.Select(shape);
 
@@ -58,7 +58,7 @@ namespace Tests
         [Fact]
         public void ComboTextWithNothingSelectedChangesNoShape()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape shape = host.AddShape("Box");
             host.Select();
 
@@ -71,7 +71,7 @@ namespace Tests
         [Fact]
         public void TogglesLeaveExactlyOneChecked()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
 
             host.Click("ExportSplitButton", 2);
             host.Click("ExportSplitButton", 2);
@@ -90,7 +90,7 @@ namespace Tests
         [Fact]
         public void ZoomAndScaleArithmetic()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape shape = host.AddShape("Box");
             host.Select(shape);
 
@@ -110,7 +110,7 @@ namespace Tests
         [Fact]
         public void CustomXmlStoreReplacesAPartAndReadsAMissingOneAsZero()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Shape shape = host.AddShape("Box");
 
             float missing = CustomXmlStore.ReadShift(shape);
@@ -126,7 +126,7 @@ namespace Tests
         [Fact]
         public void ExportNumbersLayoutsAndMastersOnceAndSkipsHiddenSlides()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             host.AddSlide("A", "M1");
             host.AddSlide("B", "M1");
             host.AddSlide("A", "M1");
@@ -151,7 +151,7 @@ namespace Tests
         [Fact]
         public void CancellingStopsTheExportAndTheProgressWindowsButtonCancels()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             Slide slide = host.AddSlide("A", "M1");
             host.AddShape("Box");
             ProgressManager progress = new ProgressManager(1);
@@ -169,7 +169,7 @@ namespace Tests
         [Fact]
         public void CameraSettingsFromTheConverterAreWrittenOntoTheirSlidesAndReadBack()
         {
-            Host host = new Host();
+            PowerPointHost host = new PowerPointHost();
             host.AddSlide("A", "M1");
             Slide second = host.AddSlide("A", "M1");
             SlideCapture.ClearCameraSettings();
