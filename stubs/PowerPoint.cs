@@ -17,9 +17,9 @@ namespace Microsoft.Office.Core
 
     public enum MsoLineStyle { msoLineStyleMixed = -2, msoLineSingle = 1 }
 
+    /// <summary>What an add-in hands the host for its ribbon.</summary>
     public interface IRibbonExtensibility
     {
-        string GetCustomUI(string RibbonID);
     }
 
     public class CustomXMLNode
@@ -232,10 +232,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         private readonly List<Design> designs = new List<Design>();
 
-        public int Count { get { return designs.Count; } }
-
-        public Design this[int index] { get { return designs[index - 1]; } }
-
         /// <summary>A design comes with a slide master of the same name.</summary>
         public Design Add(string designName)
         {
@@ -266,14 +262,12 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         internal Master(Design design, string name)
         {
-            Design = design;
             Name = name;
             Shapes = new Shapes(this);
             CustomLayouts = new CustomLayouts(design);
         }
 
         public string Name { get; set; }
-        public Design Design { get; }
         public Shapes Shapes { get; }
         public CustomLayouts CustomLayouts { get; }
     }
@@ -289,8 +283,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
 
         public int Count { get { return layouts.Count; } }
-
-        public CustomLayout this[int index] { get { return layouts[index - 1]; } }
 
         public CustomLayout Add(int Index)
         {
@@ -473,8 +465,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         {
             this.shapes = new List<Shape>(shapes);
         }
-
-        public int Count { get { return shapes.Count; } }
 
         public Shape this[int index] { get { return shapes[index - 1]; } }
 

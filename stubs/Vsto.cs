@@ -16,10 +16,7 @@ namespace Microsoft.VisualStudio.Tools.Applications.Runtime
     {
         public StartupObjectAttribute(int index)
         {
-            Index = index;
         }
-
-        public int Index { get; }
     }
 
     /// <summary>What the runtime calls on a loaded add-in, in this order.</summary>
@@ -152,12 +149,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     public class RibbonControlEventArgs : EventArgs
     {
-        public RibbonControlEventArgs(RibbonControl control)
-        {
-            Control = control;
-        }
-
-        public RibbonControl Control { get; }
     }
 
     public class RibbonUIEventArgs : EventArgs
@@ -188,22 +179,17 @@ namespace Microsoft.Office.Tools.Ribbon
     /// <summary>What the host holds of the add-in's ribbons: it loads them and finds their controls.</summary>
     public class RibbonManager : IRibbonExtensibility
     {
+        private readonly IRibbonExtension[] ribbons;
+
         internal RibbonManager(IRibbonExtension[] ribbons)
         {
-            Ribbons = ribbons;
-        }
-
-        public IRibbonExtension[] Ribbons { get; }
-
-        public string GetCustomUI(string RibbonID)
-        {
-            return "";
+            this.ribbons = ribbons;
         }
 
         /// <summary>The host's ribbon is up: every ribbon raises Load.</summary>
         public void OnLoad()
         {
-            foreach (RibbonBase ribbon in Ribbons)
+            foreach (RibbonBase ribbon in ribbons)
             {
                 ribbon.RaiseLoad();
             }
@@ -211,7 +197,7 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public IEnumerable<RibbonControl> Controls()
         {
-            foreach (RibbonBase ribbon in Ribbons)
+            foreach (RibbonBase ribbon in ribbons)
             {
                 foreach (RibbonTab tab in ribbon.Tabs)
                 {
@@ -289,7 +275,7 @@ namespace Microsoft.Office.Tools.Ribbon
         /// <summary>What a user's click does: Click is raised.</summary>
         public virtual void PerformClick()
         {
-            Click?.Invoke(this, new RibbonControlEventArgs(this));
+            Click?.Invoke(this, new RibbonControlEventArgs());
         }
     }
 
@@ -328,7 +314,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public void TypeText(string text)
         {
             Text = text;
-            TextChanged?.Invoke(this, new RibbonControlEventArgs(this));
+            TextChanged?.Invoke(this, new RibbonControlEventArgs());
         }
     }
 }

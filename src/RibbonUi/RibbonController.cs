@@ -60,7 +60,7 @@ internal sealed partial class RibbonController {
         for (int value = -50; value <= 50; value += 10)
         {
             bg.Ⴃ.Add(value);
-            bg.Ⴅ.Add(value.ToString(IxlarelRibbon.GetInvariantCulture(73, 120)));
+            bg.Ⴅ.Add(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         // Each preset image matches the toggle or end image of the same value.
         bg.Ⴄ = new List<Image>
