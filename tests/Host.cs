@@ -78,11 +78,17 @@ namespace Tests
                     {
                         if ((bool)Host.Field(form, "shown_raised"))
                         {
-                            result = answer(form);
-                            answered = true;
-                            if (!form.IsDisposed && form.Visible)
+                            try
                             {
-                                form.Close();
+                                result = answer(form);
+                                answered = true;
+                            }
+                            finally
+                            {
+                                if (!form.IsDisposed && form.Visible)
+                                {
+                                    form.Close();
+                                }
                             }
                         }
                     }));

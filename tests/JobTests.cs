@@ -267,11 +267,12 @@ namespace Tests
             AboutDialog about = new AboutDialog();
             PictureBoxEx logo = (PictureBoxEx)Host.Field(about, "m_pictureBoxLogo");
             var click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            // An info line is the placeholder of its format, whatever else other threads log.
             Func<int> lines = () =>
             {
                 using (var reader = new StreamReader(new FileStream(IxlarelAddIn.GetLogPath(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
-                    return reader.ReadToEnd().Split('\n').Length;
+                    return reader.ReadToEnd().Split('\n').Count(line => line == LicenseToggleRibbon.DecodeString(1381111329, 5));
                 }
             };
 
