@@ -163,10 +163,6 @@ private void SelectOption(RibbonState.OptionKind option)
             TraceLog.Instance().LogError(ModifyRegistry.DecodeString(1322399585, 1) + Tag);
         }
 
-        /// <summary>
-        /// Auto layout lets the runtime order the fields, so this struct cannot be marshaled to
-        /// unmanaged code.
-        /// </summary>
         internal static System.Globalization.CultureInfo GetInvariantCulture(int key1, int key2)
         {
             return System.Globalization.CultureInfo.InvariantCulture;
@@ -177,6 +173,10 @@ private void SelectOption(RibbonState.OptionKind option)
             return createParams.ExStyle;
         }
 
+        /// <summary>
+        /// Auto layout lets the runtime order the fields, so this struct cannot be marshaled to
+        /// unmanaged code.
+        /// </summary>
         [StructLayout(LayoutKind.Auto)]
         internal struct SettingsContainer
         {
