@@ -41,7 +41,6 @@ namespace Tests
             {
                 key.SetValue(LicenseToggleRibbon.DecodeString(1381111338, 3), "/opt/viewer/run");
             }
-            Directory.CreateDirectory("/tmp/norlarix-tests");
             if (Directory.Exists(IxlarelAddIn.GetGarlaDorDocumentsFolder()))
             {
                 Directory.Delete(IxlarelAddIn.GetGarlaDorDocumentsFolder(), true);
@@ -185,7 +184,7 @@ namespace Tests
             Shape first = host.AddShape("Box");
             Shape second = host.AddShape("Other");
             host.Select(first, second);
-            string model = Path.Combine(Path.GetTempPath(), "model.obj");
+            string model = Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "model.obj");
             File.WriteAllBytes(model, new byte[] { 1, 2, 3, 250 });
             FileDialog dialog = (FileDialog)Host.Field(Host.Field(Host.Field(Host.Field(host.AddIn, "addInState"), "HelpHandler"), "Ⴗ"), "Ⴄ");
             var chosen = Dialogs.Answer(f => f.GetType().Name == "DialogForm", f =>

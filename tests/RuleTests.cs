@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Tools.Ribbon;
+using NorlaRix;
 using NorlaRix.license;
 using NorlaRix.powerpoint;
 using NorlaRix.progress;
@@ -133,8 +134,8 @@ namespace Tests
             host.AddSlide("C", "M2", hidden: true);
             host.AddSlide("C", "M2");
             host.AddShape("Box");
-            Directory.CreateDirectory("/tmp/norlarix-tests/export");
-            RibbonState.ProductName = "/tmp/norlarix-tests/export/deck.xml";
+            Directory.CreateDirectory(Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "export"));
+            RibbonState.ProductName = Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "export", "deck.xml");
 
             IxlarelPresentation shown = new SlideExporter().ExportPresentation(host.Deck, null, true);
             IxlarelPresentation all = new SlideExporter().ExportPresentation(host.Deck, null, false);
@@ -228,7 +229,8 @@ namespace Tests
         [Fact]
         public void ThePresentationFileReadsBackWhole()
         {
-            RibbonState.ProductName = Path.Combine(Path.GetTempPath(), "roundtrip.xml");
+            Directory.CreateDirectory(IxlarelAddIn.GetGarlaDorDocumentsFolder());
+            RibbonState.ProductName = Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "roundtrip.xml");
             IxlarelPresentation written = new IxlarelPresentation { Name = "deck", Width = 960, Height = 540, DisplayMode = 4, AutoScale = 1 };
             IxlarelSlide slide = new IxlarelSlide { SlideIndex = 2, SlideCustomLayoutId = 1, FaceFilePath = "face.png", camera = new IxlarelSlide.CameraSettings { CamOriW = 0.5f, CamRotSet = true } };
             slide.shapes.Add(new IxlarelShape { Name = "Box", ShapeType = IxlarelShapeType.PST_TEXT_SHAPE, OutlineType = IxlarelShapeOutlineType.PSO_SIMPLE, ZDepth = -2f, Extrudness = 0.35f, StereoPairPath = "m.obj" });
