@@ -134,8 +134,8 @@ namespace Tests
             host.AddSlide("C", "M2", hidden: true);
             host.AddSlide("C", "M2");
             host.AddShape("Box");
-            Directory.CreateDirectory(Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "export"));
-            RibbonState.ProductName = Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "export", "deck.xml");
+            string folder = Directory.CreateDirectory(Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "export")).FullName;
+            RibbonState.ProductName = Path.Combine(folder, "deck.xml");
 
             IxlarelPresentation shown = new SlideExporter().ExportPresentation(host.Deck, null, true);
             IxlarelPresentation all = new SlideExporter().ExportPresentation(host.Deck, null, false);
