@@ -1,6 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Microsoft.Office.Core;
@@ -34,6 +38,15 @@ namespace Tests
             return Enumerable.Range(1, list.Count).Where(i => list[i - 1] is RibbonToggleButton && ((RibbonToggleButton)list[i - 1]).Checked).ToArray();
         }
 
+        /// <summary>The log's lines of one kind: a line is the placeholder of its format, whatever else other threads log.</summary>
+        internal static int LogLines(string format)
+        {
+            using (var reader = new StreamReader(new FileStream(IxlarelAddIn.GetLogPath(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd().Split('\n').Count(line => line == format);
+            }
+        }
+
         [Fact]
         public void StartCreatesTheWorkingFolderReadsTheConverterPathAndBuildsTheRibbon()
         {
@@ -64,18 +77,26 @@ namespace Tests
             host.AddShape("Box");
             host.AddSlide("Content", "Office", hidden: true);
             host.AddSlide("Content", "Office");
-            RibbonState.ConfigPath = "/opt/viewer/run";
+            // A converter that exits at once; its last line, where camera settings start, comes a second later.
+            RibbonState.ConfigPath = "/viewer/run";
+            string converter = ProgressManager.DecryptString(41555491, 4) + RibbonState.ConfigPath + ProgressManager.DecryptString(41555490, 5);
+            Directory.CreateDirectory(Path.GetDirectoryName(converter));
+            File.WriteAllText(converter, "#!/bin/sh\n(sleep 1; echo; echo '" + LazyStringDecoder.DecodeString(2030990934, 4) + "') &\nprintf first\n");
+            Process.Start("chmod", "+x " + converter).WaitForExit();
             Host.NagAfterConversion(false);
             var progress = Dialogs.Answer(f => f is ProgressDlg, f => ((ProgressBar)Host.Field(Host.Field(f, "controls"), "ProgressBar")).Maximum);
 
             host.Click("PreviewButton");
+            int warnings = LogLines(LicenseToggleRibbon.DecodeString(1381111346, 4));
 
             IxlarelPresentation exported = Exported();
             Assert.Equal(new[] { 1, 3 }, exported.slides.Select(s => s.SlideIndex));
             Assert.True(File.Exists(exported.slides[0].FaceFilePath));
             Assert.Equal(1, progress.Result);
             Assert.Contains(RibbonState.ProductName, (string)Host.Field(host.AddIn, "converterArguments"));
-            Assert.Contains("/opt/viewer/run", (string)Host.Field(host.AddIn, "converterPath"));
+            Assert.Contains("/viewer/run", (string)Host.Field(host.AddIn, "converterPath"));
+            // The placeholder start tag opens no camera settings that parse, so reading it is logged as a warning.
+            Assert.True(SpinWait.SpinUntil(() => LogLines(LicenseToggleRibbon.DecodeString(1381111346, 4)) > warnings, 30000));
         }
 
         [Fact]
@@ -93,7 +114,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CheckForUpdateSaysItIsOffline()
+        public void CheckForUpdateSaysItCannotWhenOfflineOrServedNoVersion()
         {
             PowerPointHost host = new PowerPointHost();
             var seen = Dialogs.Answer(Dialogs.IsMessageBox, f => f.Text);
@@ -101,6 +122,37 @@ namespace Tests
             host.Click("ResetButton");
 
             Assert.Equal(LicenseToggleRibbon.DecodeString(1381110924, 6), seen.Result);
+
+            // A proxy on this machine answers the version file with text that is no version number.
+            TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            proxy.AcceptTcpClientAsync().ContinueWith(client =>
+            {
+                using (NetworkStream stream = client.Result.GetStream())
+                using (StreamReader request = new StreamReader(stream))
+                {
+                    while (request.ReadLine() != "")
+                    {
+                    }
+                    byte[] answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 6\r\n\r\nbeta 2");
+                    stream.Write(answer, 0, answer.Length);
+                }
+            });
+            IWebProxy direct = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)proxy.LocalEndpoint).Port);
+            try
+            {
+                seen = Dialogs.Answer(Dialogs.IsMessageBox, f => f.Text);
+
+                host.Click("ResetButton");
+
+                Assert.Equal(LicenseToggleRibbon.DecodeString(1381110924, 6), seen.Result);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = direct;
+                proxy.Stop();
+            }
         }
 
         [Fact]
@@ -266,14 +318,7 @@ namespace Tests
             AboutDialog about = new AboutDialog();
             PictureBoxEx logo = (PictureBoxEx)Host.Field(about, "m_pictureBoxLogo");
             var click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            // An info line is the placeholder of its format, whatever else other threads log.
-            Func<int> lines = () =>
-            {
-                using (var reader = new StreamReader(new FileStream(IxlarelAddIn.GetLogPath(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                {
-                    return reader.ReadToEnd().Split('\n').Count(line => line == LicenseToggleRibbon.DecodeString(1381111329, 5));
-                }
-            };
+            Func<int> lines = () => LogLines(LicenseToggleRibbon.DecodeString(1381111329, 5));
 
             int before = lines();
             TraceLog.Instance().LogInfo("off");

@@ -103,9 +103,9 @@ namespace Tests
             float numbered = CustomXmlStore.ReadScale(shape);
             host.Click("LayerSplitButton", 6, 3);
 
-            Assert.Equal(new[] { 2.6f, 0.65f, 4f }, new[] { giant, large, numbered });
-            Assert.Equal(4f, CustomXmlStore.ReadShift(shape));
-            Assert.Equal(new[] { 3 }, JobTests.Checked(host, "LayerSplitButton"));
+            Assert.Equal(new[] { 2.6f, 0.65f, 0.04f }, new[] { giant, large, numbered });
+            Assert.Equal(0.2f, CustomXmlStore.ReadShift(shape));
+            Assert.Empty(JobTests.Checked(host, "LayerSplitButton"));
         }
 
         [Fact]

@@ -70,12 +70,15 @@ namespace NorlaRix
             WebClient web = new WebClient();
             string onlineFile = RibbonHandler.DecodeString(1497725965, 2);
             string onlineVersionString = LicenseToggleRibbon.DecodeString(1381110974, 1);
+            System.Version onlineVersion;
             try {
-                var stream = web.OpenRead(onlineFile);
-                var stream_reader = new StreamReader(stream);
-                onlineVersionString = stream_reader.ReadToEnd();
-                stream.Close();
-                stream_reader.Close();
+                using (var stream = web.OpenRead(onlineFile))
+                using (var stream_reader = new StreamReader(stream))
+                {
+                    onlineVersionString = stream_reader.ReadToEnd();
+                }
+                // Text that is no version number is taken as a failed check.
+                onlineVersion = new System.Version(onlineVersionString);
             }
             catch(Exception) {
                 if (forceActivation) {
@@ -83,9 +86,11 @@ namespace NorlaRix
                 }
                 return;
             }
+            finally {
+                web.Dispose();
+            }
 
             System.Version publishedVersion = GetPublishedVersion();
-            System.Version onlineVersion = new System.Version(onlineVersionString);
             TraceLog.Instance().LogError(RibbonHandler.DecodeString(1497725988, 0) + publishedVersion.ToString() + ModifyRegistry.DecodeString(1322397754, 5) + onlineVersion.ToString());
 
             string version = (string)UserSettings.Instance().Read(ProgressManager.DecryptString(41555927, 3));
@@ -252,9 +257,11 @@ namespace NorlaRix
                 StringBuilder sbuf_long = new StringBuilder();
                 try
                 {
-                    while (!converterProcess.HasExited)
+                    // Read to the end of the output, which may still hold lines after the converter has exited.
+                    string line;
+                    while ((line = converterProcess.StandardOutput.ReadLine()) != null)
                     {
-                        sbuf_long.Append(converterProcess.StandardOutput.ReadLine());
+                        sbuf_long.Append(line);
                     }
                 }
                 catch (Exception ex)
@@ -396,17 +403,17 @@ namespace NorlaRix
             TraceLog.Instance().LogError(LazyStringDecoder.DecodeString(2030990829, 3) + addInState.TemplateSlides.Count.ToString());
 
             IxlarelPresentation result = new SlideExporter().ExportPresentation(presentation, templates, false);
-            if (result == null)
-            {
-                return;
-            }
-
             if (copyTemplates)
             {
                 while (presentation.Slides.Count > nb_slides)
                 {
                     presentation.Slides[presentation.Slides.Count].Delete();
                 }
+            }
+
+            if (result == null)
+            {
+                return;
             }
 
             Bootstrap.SetCurrentPresentation(result);

@@ -139,8 +139,9 @@ internal sealed partial class RibbonController {
             menu.Items.Add(NorlaRix.Globals.GetFactory().
                 GetRibbonFactory().CreateRibbonToggleButton());
             ((RibbonToggleButton)menu.Items.Last()).Label = index.ToString();
+            // A menu item labelled n carries step n + 5, past the five toggles' steps.
             ((RibbonToggleButton)menu.Items.Last()).
-                Tag = (ShiftStep)index;
+                Tag = (ShiftStep)(index + 5);
             ((RibbonToggleButton)menu.Items.Last()).Click += this.HandleButtonClick;
         }
 
@@ -181,6 +182,11 @@ internal sealed partial class RibbonController {
         {
             shift = -4;
             bg.ႷႳ.Checked = true;
+        }
+        else
+        {
+            // A menu item labelled n gives n tenths, as typing n in the combo box does.
+            shift = ((int)step - 5) / 10f;
         }
 
         var presentation = bg.Ⴓ.Application.ActivePresentation;

@@ -189,10 +189,9 @@ namespace RibbonUi
                 default:
                     if ((int)option >= 3 && (int)option <= 13)
                     {
-                        // A menu button labelled n carries option n + 3, so this gives a scale of
-                        // n (0 to 10). The preset buttons and the size box give fractions instead:
-                        // 0, 0.35, 0.65, or size / 100.
-                        scale = (int)option - 3;
+                        // A menu button labelled n carries option n + 3, so this gives n percent,
+                        // a scale of n / 100 as the size box gives for n.
+                        scale = ((int)option - 3) / 100f;
 
                         ((RibbonToggleButton)sender).Checked = true;
                         state.SplitButton.Image = state.CustomMenu.Image;

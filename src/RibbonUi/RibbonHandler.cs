@@ -61,6 +61,12 @@ namespace RibbonUi
                 return;
             }
             PowerPoint.Presentation presentation = this.Ⴗ.Ⴐ.Application.ActivePresentation;
+            // Only shape and text selections have a shape range; any other selection changes nothing.
+            PowerPoint.PpSelectionType selectionType = presentation.Application.ActiveWindow.Selection.Type;
+            if (selectionType != PowerPoint.PpSelectionType.ppSelectionShapes && selectionType != PowerPoint.PpSelectionType.ppSelectionText)
+            {
+                return;
+            }
             PowerPoint.ShapeRange shapes = presentation.Application.ActiveWindow.Selection.ShapeRange;
             foreach (PowerPoint.Shape shape in shapes)
             {

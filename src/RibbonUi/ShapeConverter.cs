@@ -584,7 +584,7 @@ namespace RibbonUi
                 TraceLog.Instance().LogError(LicenseToggleRibbon.DecodeString(1381109960, 3));
                 this.state.TargetShape.Visible = MsoTriState.msoTrue;
             }
-            TraceLog.Instance().LogWarning(LazyStringDecoder.DecodeString(2030990307, 1) + this.state.SourceShape.Name + ModifyRegistry.DecodeString(1322399245, 5));
+            TraceLog.Instance().LogWarning(LazyStringDecoder.DecodeString(2030990307, 1) + this.state.TargetShape.Name + ModifyRegistry.DecodeString(1322399245, 5));
             return null;
         }
 
