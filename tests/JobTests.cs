@@ -87,7 +87,8 @@ namespace Tests
             var progress = Dialogs.Answer(f => f is ProgressDlg, f => ((ProgressBar)Host.Field(Host.Field(f, "controls"), "ProgressBar")).Maximum);
 
             host.Click("PreviewButton");
-            int warnings = LogLines(LicenseToggleRibbon.DecodeString(1381111346, 4));
+            string warning = LicenseToggleRibbon.DecodeString(1381111346, 4);
+            int warnings = LogLines(warning);
 
             IxlarelPresentation exported = Exported();
             Assert.Equal(new[] { 1, 3 }, exported.slides.Select(s => s.SlideIndex));
@@ -96,7 +97,7 @@ namespace Tests
             Assert.Contains(RibbonState.ProductName, (string)Host.Field(host.AddIn, "converterArguments"));
             Assert.Contains("/viewer/run", (string)Host.Field(host.AddIn, "converterPath"));
             // The placeholder start tag opens no camera settings that parse, so reading it is logged as a warning.
-            Assert.True(SpinWait.SpinUntil(() => LogLines(LicenseToggleRibbon.DecodeString(1381111346, 4)) > warnings, 30000));
+            Assert.True(SpinWait.SpinUntil(() => LogLines(warning) > warnings, 30000));
         }
 
         [Fact]
