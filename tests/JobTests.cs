@@ -239,7 +239,7 @@ namespace Tests
             host.Select(first, second);
             string model = Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "model.obj");
             File.WriteAllBytes(model, new byte[] { 1, 2, 3, 250 });
-            FileDialog dialog = (FileDialog)Host.Field(Host.Field(Host.Field(Host.Field(host.AddIn, "addInState"), "HelpHandler"), "Ⴗ"), "Ⴄ");
+            FileDialog dialog = (FileDialog)Host.Field(Host.Field(Host.Field(Host.Field(host.AddIn, "addInState"), "HelpHandler"), "state"), "Dialog");
             var chosen = Dialogs.Answer(f => f.GetType().Name == "DialogForm", f =>
             {
                 ((ComboBox)Host.Field(dialog, "fileNameComboBox")).Text = model;

@@ -6,10 +6,10 @@ namespace RibbonUi {
 
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
         private struct ToggleState {
-            internal NorlaRix.IxlarelAddIn Ⴅ;
+            internal NorlaRix.IxlarelAddIn AddIn;
         }
 
-        private ToggleState Ⴍ;
+        private ToggleState state;
 
         /// <summary>
         /// The table behind these records is not part of the source, so nothing is decoded: each
@@ -20,7 +20,7 @@ namespace RibbonUi {
         }
 
         public LicenseToggleRibbon(NorlaRix.IxlarelAddIn addIn) {
-            this.Ⴍ.Ⴅ = addIn;
+            this.state.AddIn = addIn;
         }
 
         public bool HookToggleClick(Microsoft.Office.Tools.Ribbon.RibbonToggleButton toggleButton)

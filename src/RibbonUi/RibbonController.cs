@@ -31,22 +31,22 @@ internal sealed partial class RibbonController {
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
     private struct ShiftState
     {
-        internal RibbonToggleButton Ⴀ;
-        internal RibbonToggleButton Ⴍ;
-        internal RibbonToggleButton Ⴈ;
-        internal RibbonToggleButton Ⴜ;
-        internal RibbonToggleButton ႷႳ;
-        internal RibbonMenu ႷႤ;
-        internal RibbonMenu ႷႷ;
-        internal List<Image> Ⴄ;
-        internal List<string> Ⴅ;
-        internal List<int> Ⴃ;
-        internal List<Image> Ⴗ;
-        internal List<int> Ⴐ;
-        internal NorlaRix.IxlarelAddIn Ⴓ;
+        internal RibbonToggleButton LevelButton;
+        internal RibbonToggleButton Up2Button;
+        internal RibbonToggleButton Up4Button;
+        internal RibbonToggleButton Down2Button;
+        internal RibbonToggleButton Down4Button;
+        internal RibbonMenu ShiftMenu;
+        internal RibbonMenu NumberMenu;
+        internal List<Image> PresetImages;
+        internal List<string> PresetLabels;
+        internal List<int> PresetValues;
+        internal List<Image> RangeImages;
+        internal List<int> CustomValues;
+        internal NorlaRix.IxlarelAddIn AddIn;
     }
 
-    private ShiftState bg;
+    private ShiftState state;
 
     /// <summary>
     /// A preset's label is its value in the invariant culture, so typing a label parses back to
@@ -54,16 +54,16 @@ internal sealed partial class RibbonController {
     /// </summary>
     public RibbonController(NorlaRix.IxlarelAddIn addIn)
     {
-        bg.Ⴓ = addIn;
-        bg.Ⴃ = new List<int>();
-        bg.Ⴅ = new List<string>();
+        state.AddIn = addIn;
+        state.PresetValues = new List<int>();
+        state.PresetLabels = new List<string>();
         for (int value = -50; value <= 50; value += 10)
         {
-            bg.Ⴃ.Add(value);
-            bg.Ⴅ.Add(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            state.PresetValues.Add(value);
+            state.PresetLabels.Add(value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         // Each preset image matches the toggle or end image of the same value.
-        bg.Ⴄ = new List<Image>
+        state.PresetImages = new List<Image>
         {
             ImageResources.BitmapResource46(), ImageResources.BitmapResource45(), ImageResources.BitmapResource44(),
             ImageResources.BitmapResource43(), ImageResources.BitmapResource42(), ImageResources.BitmapResource39(),
@@ -71,59 +71,59 @@ internal sealed partial class RibbonController {
             ImageResources.BitmapResource41(), ImageResources.BitmapResource52()
         };
         // A value between two presets shows the image of the lower one.
-        bg.Ⴗ = bg.Ⴄ.GetRange(0, 10);
-        bg.Ⴐ = new List<int>();
+        state.RangeImages = state.PresetImages.GetRange(0, 10);
+        state.CustomValues = new List<int>();
     }
 
     public void BuildRibbonControls(IList<RibbonControl> controls)
     {
-        bg.Ⴀ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-        bg.Ⴀ.Label = LazyStringDecoder.DecodeString(2030990191, 1);
-        bg.Ⴀ.Tag = ShiftStep.Level;
-        bg.Ⴀ.Click += this.HandleButtonClick;
-        bg.Ⴀ.Image = ImageResources.BitmapResource39();
-        bg.Ⴀ.ShowImage = true;
-        bg.Ⴀ.Description = LicenseToggleRibbon.DecodeString(1381110238, 4);
+        state.LevelButton = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        state.LevelButton.Label = LazyStringDecoder.DecodeString(2030990191, 1);
+        state.LevelButton.Tag = ShiftStep.Level;
+        state.LevelButton.Click += this.HandleButtonClick;
+        state.LevelButton.Image = ImageResources.BitmapResource39();
+        state.LevelButton.ShowImage = true;
+        state.LevelButton.Description = LicenseToggleRibbon.DecodeString(1381110238, 4);
 
-        bg.Ⴍ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-        bg.Ⴍ.Label = RibbonHandler.DecodeString(1497726479, 2);
-        bg.Ⴍ.Tag = ShiftStep.Up2;
-        bg.Ⴍ.Click += this.HandleButtonClick;
-        bg.Ⴍ.Image = ImageResources.BitmapResource40();
-        bg.Ⴍ.ShowImage = true;
-        bg.Ⴍ.Description = NorlaRix.progress.ProgressManager.DecryptString(41554099, 1);
+        state.Up2Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        state.Up2Button.Label = RibbonHandler.DecodeString(1497726479, 2);
+        state.Up2Button.Tag = ShiftStep.Up2;
+        state.Up2Button.Click += this.HandleButtonClick;
+        state.Up2Button.Image = ImageResources.BitmapResource40();
+        state.Up2Button.ShowImage = true;
+        state.Up2Button.Description = NorlaRix.progress.ProgressManager.DecryptString(41554099, 1);
 
-        bg.Ⴈ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-        bg.Ⴈ.Label = LazyStringDecoder.DecodeString(2030989994, 5);
-        bg.Ⴈ.Tag = ShiftStep.Up4;
-        bg.Ⴈ.Click += this.HandleButtonClick;
-        bg.Ⴈ.Image = ImageResources.BitmapResource41();
-        bg.Ⴈ.ShowImage = true;
-        bg.Ⴈ.Description = RibbonHandler.DecodeString(1497726493, 0);
+        state.Up4Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        state.Up4Button.Label = LazyStringDecoder.DecodeString(2030989994, 5);
+        state.Up4Button.Tag = ShiftStep.Up4;
+        state.Up4Button.Click += this.HandleButtonClick;
+        state.Up4Button.Image = ImageResources.BitmapResource41();
+        state.Up4Button.ShowImage = true;
+        state.Up4Button.Description = RibbonHandler.DecodeString(1497726493, 0);
 
-        bg.Ⴜ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-        bg.Ⴜ.Label = NorlaRix.registry.ModifyRegistry.DecodeString(1322399147, 0);
-        bg.Ⴜ.Tag = ShiftStep.Down2;
-        bg.Ⴜ.Click += this.HandleButtonClick;
-        bg.Ⴜ.Image = ImageResources.BitmapResource43();
-        bg.Ⴜ.ShowImage = true;
-        bg.Ⴜ.Description = NorlaRix.progress.ProgressManager.DecryptString(41554106, 8);
+        state.Down2Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        state.Down2Button.Label = NorlaRix.registry.ModifyRegistry.DecodeString(1322399147, 0);
+        state.Down2Button.Tag = ShiftStep.Down2;
+        state.Down2Button.Click += this.HandleButtonClick;
+        state.Down2Button.Image = ImageResources.BitmapResource43();
+        state.Down2Button.ShowImage = true;
+        state.Down2Button.Description = NorlaRix.progress.ProgressManager.DecryptString(41554106, 8);
 
-        bg.ႷႳ = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-        bg.ႷႳ.Label = LicenseToggleRibbon.DecodeString(1381110215, 4);
-        bg.ႷႳ.Tag = ShiftStep.Down4;
-        bg.ႷႳ.Click += this.HandleButtonClick;
-        bg.ႷႳ.Image = ImageResources.BitmapResource45();
-        bg.ႷႳ.ShowImage = true;
-        bg.ႷႳ.Description = RibbonHandler.DecodeString(1497726493, 0);
+        state.Down4Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
+        state.Down4Button.Label = LicenseToggleRibbon.DecodeString(1381110215, 4);
+        state.Down4Button.Tag = ShiftStep.Down4;
+        state.Down4Button.Click += this.HandleButtonClick;
+        state.Down4Button.Image = ImageResources.BitmapResource45();
+        state.Down4Button.ShowImage = true;
+        state.Down4Button.Description = RibbonHandler.DecodeString(1497726493, 0);
 
         // The order of these Add calls sets the order of the buttons on the ribbon. The numbered
         // menu comes last.
-        controls.Add(bg.Ⴀ);
-        controls.Add(bg.Ⴍ);
-        controls.Add(bg.Ⴈ);
-        controls.Add(bg.Ⴜ);
-        controls.Add(bg.ႷႳ);
+        controls.Add(state.LevelButton);
+        controls.Add(state.Up2Button);
+        controls.Add(state.Up4Button);
+        controls.Add(state.Down2Button);
+        controls.Add(state.Down4Button);
         this.BuildShiftMenu(controls);
     }
     private void BuildShiftMenu(IList<RibbonControl> controls)
@@ -133,7 +133,7 @@ internal sealed partial class RibbonController {
         menu.Label = NorlaRix.registry.ModifyRegistry.DecodeString(1322399575, 3);
         menu.Image = (Image)ImageResources.BitmapResource52();
 
-        bg.ႷႤ = menu;
+        state.ShiftMenu = menu;
 
         for (int index = 0; index <= 10; index++) {
             menu.Items.Add(NorlaRix.Globals.GetFactory().
@@ -146,7 +146,7 @@ internal sealed partial class RibbonController {
         }
 
         controls.Add(menu);
-        bg.ႷႷ = menu;
+        state.NumberMenu = menu;
     }
     public void HandleButtonClick(object sender, RibbonControlEventArgs e)
     {
@@ -154,34 +154,34 @@ internal sealed partial class RibbonController {
         float shift = 0f;
         // All five toggles are cleared first, so that only the one matching the clicked step ends
         // up checked.
-        bg.Ⴀ.Checked = bg.Ⴍ.Checked = bg.Ⴈ.Checked = bg.Ⴜ.Checked = bg.ႷႳ.Checked = false;
+        state.LevelButton.Checked = state.Up2Button.Checked = state.Up4Button.Checked = state.Down2Button.Checked = state.Down4Button.Checked = false;
         var tag = ((Microsoft.Office.Tools.Ribbon.RibbonToggleButton)sender).Tag;
         step = (ShiftStep)tag;
 
         if (step == ShiftStep.Level)
         {
             shift = 0;
-            bg.Ⴀ.Checked = true;
+            state.LevelButton.Checked = true;
         }
         else if (step == ShiftStep.Up2)
         {
             shift = 2f;
-            bg.Ⴍ.Checked = true;
+            state.Up2Button.Checked = true;
         }
         else if (step == ShiftStep.Up4)
         {
             shift = 4;
-            bg.Ⴈ.Checked = true;
+            state.Up4Button.Checked = true;
         }
         else if (step == ShiftStep.Down2)
         {
             shift = -2;
-            bg.Ⴜ.Checked = true;
+            state.Down2Button.Checked = true;
         }
         else if (step == ShiftStep.Down4)
         {
             shift = -4;
-            bg.ႷႳ.Checked = true;
+            state.Down4Button.Checked = true;
         }
         else
         {
@@ -189,7 +189,7 @@ internal sealed partial class RibbonController {
             shift = ((int)step - 5) / 10f;
         }
 
-        var presentation = bg.Ⴓ.Application.ActivePresentation;
+        var presentation = state.AddIn.Application.ActivePresentation;
         var selectionType = presentation.Application.ActiveWindow.Selection.Type;
         // Both shape and text selections expose a ShapeRange. Any other selection type only logs
         // and leaves the shapes unchanged.
@@ -216,13 +216,13 @@ internal sealed partial class RibbonController {
         // exactly the first 11.
         for (int index = 0; index < 11; index++)
         {
-            this.AddDropDownItem(comboBox, bg.Ⴄ[index], bg.Ⴅ[index]);
+            this.AddDropDownItem(comboBox, state.PresetImages[index], state.PresetLabels[index]);
         }
     }
     public void CollectShapeSizes(Presentation presentation)
     {
         Microsoft.Office.Tools.Ribbon.RibbonComboBox comboBox
-            = bg.Ⴓ.getGuiInstance().FontComboBox;
+            = state.AddIn.getGuiInstance().FontComboBox;
         // Custom items are stripped here before the scan so that AddCustomItems can add them again
         // without doubling the list.
         this.RemoveExtraItems(comboBox);
@@ -239,7 +239,7 @@ internal sealed partial class RibbonController {
                 int value = ((int)((shapeShift + ((shapeShift <= 0) ? -1 : 1) * 0.05f) * 10f));
 
                 if (this.IndexOfPreset(value) == -1)
-                    bg.Ⴐ.Add(value);
+                    state.CustomValues.Add(value);
             }
         }
 
@@ -255,7 +255,7 @@ internal sealed partial class RibbonController {
     public string GetLabelForValue(int value)
     {
         for (int index = 0; index < 11; index++)
-            if (value == bg.Ⴃ[index]) return bg.Ⴅ[index];
+            if (value == state.PresetValues[index]) return state.PresetLabels[index];
 
         // A value that is not a preset is shown as an invariant-culture number, so that the combo
         // box can parse it back.
@@ -264,7 +264,7 @@ internal sealed partial class RibbonController {
     private int IndexOfPreset(int value)
     {
         for (int index = 0; index < 11; index++)
-            if (value == bg.Ⴃ[index]) return index;
+            if (value == state.PresetValues[index]) return index;
         return -1;
     }
     private void RemoveExtraItems(RibbonComboBox comboBox)
@@ -276,7 +276,7 @@ internal sealed partial class RibbonController {
     }
     private void AddCustomItems(RibbonComboBox comboBox)
     {
-        foreach (int value in bg.Ⴐ)
+        foreach (int value in state.CustomValues)
             this.AddDropDownItem(comboBox, this.GetImageForValue(value), value.ToString(IxlarelRibbon.GetInvariantCulture(957, 908)));
     }
     private System.Drawing.Image GetImageForValue(int value)
@@ -290,7 +290,7 @@ internal sealed partial class RibbonController {
 
         // Only values from -49 to 49 reach this line, so the index runs from 0 to 9. For example,
         // -49 maps to 0, 0 maps to 5 and 49 maps to 9.
-        return bg.Ⴗ[(value + 50) / 10];
+        return state.RangeImages[(value + 50) / 10];
     }
     private void OnShiftTextChanged(object sender, RibbonControlEventArgs e)
     {
@@ -311,16 +311,16 @@ internal sealed partial class RibbonController {
             // list. A preset value instead replaces the typed text with that preset's label.
             if (this.IndexOfPreset(value) == -1)
             {
-                bg.Ⴐ.Add(value);
+                state.CustomValues.Add(value);
                 this.RemoveExtraItems(comboBox);
                 this.AddCustomItems(comboBox);
             }
             else
             {
                 for (int index = 0; index < 11; index++)
-                    if (value == bg.Ⴃ[index])
+                    if (value == state.PresetValues[index])
                     {
-                        comboBox.Text = bg.Ⴅ[index];
+                        comboBox.Text = state.PresetLabels[index];
                         break;
                     }
             }
@@ -329,14 +329,14 @@ internal sealed partial class RibbonController {
         {
             // If the text fails to parse, the value falls back to preset index 5, and the text
             // shows that preset's label.
-            value = bg.Ⴃ[5];
-            comboBox.Text = bg.Ⴅ[5];
+            value = state.PresetValues[5];
+            comboBox.Text = state.PresetLabels[5];
         }
 
         TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate
             (NorlaRix.registry.ModifyRegistry.DecodeString(1322399167, 5), comboBox.Text, 583, 579));
 
-        var presentation = bg.Ⴓ.Application.ActivePresentation;
+        var presentation = state.AddIn.Application.ActivePresentation;
         var selectionType = presentation.Application.ActiveWindow.Selection.Type;
         switch (selectionType)
         {

@@ -30,21 +30,21 @@ namespace RibbonUi
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
         private struct ModelState
         {
-            internal OpenFileDialog Ⴄ;
-            internal IxlarelAddIn Ⴐ;
+            internal OpenFileDialog Dialog;
+            internal IxlarelAddIn AddIn;
         }
 
-        private ModelState Ⴗ;
+        private ModelState state;
 
         public RibbonHandler(IxlarelAddIn addIn)
         {
             // The dialog is stored before SetDialogTitle runs, because that call reads it back
-            // from this.Ⴗ.Ⴄ. The same dialog is reused for every click, so it keeps its last
+            // from this.state.Dialog. The same dialog is reused for every click, so it keeps its last
             // selection between clicks.
             OpenFileDialog dialog = new OpenFileDialog();
-            this.Ⴗ.Ⴄ = dialog;
-            this.Ⴗ.Ⴐ = addIn;
-            IxlarelSlideMaster.SetDialogTitle(this.Ⴗ.Ⴄ, LazyStringDecoder.DecodeString(2030990716, 1), 251, 250);
+            this.state.Dialog = dialog;
+            this.state.AddIn = addIn;
+            IxlarelSlideMaster.SetDialogTitle(this.state.Dialog, LazyStringDecoder.DecodeString(2030990716, 1), 251, 250);
         }
 
         public void BindButtonClick(RibbonButton button)
@@ -56,11 +56,11 @@ namespace RibbonUi
         {
             // Anything other than OK, such as Cancel or closing the dialog, leaves every shape
             // untouched.
-            if (OfflineActivationDialog.ShowDialogResult(this.Ⴗ.Ⴄ, 691, 693) != DialogResult.OK)
+            if (OfflineActivationDialog.ShowDialogResult(this.state.Dialog, 691, 693) != DialogResult.OK)
             {
                 return;
             }
-            PowerPoint.Presentation presentation = this.Ⴗ.Ⴐ.Application.ActivePresentation;
+            PowerPoint.Presentation presentation = this.state.AddIn.Application.ActivePresentation;
             // Only shape and text selections have a shape range; any other selection changes nothing.
             PowerPoint.PpSelectionType selectionType = presentation.Application.ActiveWindow.Selection.Type;
             if (selectionType != PowerPoint.PpSelectionType.ppSelectionShapes && selectionType != PowerPoint.PpSelectionType.ppSelectionText)
@@ -72,10 +72,10 @@ namespace RibbonUi
             {
                 // The log entry is written before SaveModelFile, so a save that throws still
                 // leaves a record of the shape and file it was working on.
-                TraceLog.Instance().LogError(SizeSetter.ConcatStrings(ProgressManager.DecryptString(41555709, 8), shape.Name, DecodeString(1497726788, 4), DataValidator.GetSelectedFileName(this.Ⴗ.Ⴄ, 604, 554), 529, 550));
+                TraceLog.Instance().LogError(SizeSetter.ConcatStrings(ProgressManager.DecryptString(41555709, 8), shape.Name, DecodeString(1497726788, 4), DataValidator.GetSelectedFileName(this.state.Dialog, 604, 554), 529, 550));
                 // Each selected shape gets the same file name, because the dialog is not shown
                 // again inside the loop.
-                CustomXmlStore.SaveModelFile(shape, DataValidator.GetSelectedFileName(this.Ⴗ.Ⴄ, 898, 1012));
+                CustomXmlStore.SaveModelFile(shape, DataValidator.GetSelectedFileName(this.state.Dialog, 898, 1012));
             }
         }
 

@@ -69,7 +69,7 @@ namespace RibbonUi
                 {
                     // Call sites are built once and kept in static fields shared by all
                     // converters, so the null check avoids rebuilding the binder on every call.
-                    SlideParentSites.SlideParentSite = CallSite<Func<CallSite, object, Slide>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.Ⴍ(typeof(Slide).TypeHandle, 414, 484), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 368, 266), 921, 996));
+                    SlideParentSites.SlideParentSite = CallSite<Func<CallSite, object, Slide>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.GetTypeFromHandle(typeof(Slide).TypeHandle, 414, 484), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 368, 266), 921, 996));
                 }
                 Slide slide = SlideParentSites.SlideParentSite.Target(SlideParentSites.SlideParentSite, this.state.SourceShape.Parent);
                 return slide.SlideIndex;
@@ -170,37 +170,37 @@ namespace RibbonUi
                 {
                     if (PropertySites.FloatReadSite == null)
                     {
-                        PropertySites.FloatReadSite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.Ⴍ(typeof(float).TypeHandle, 280, 354), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 897, 1019), 57, 68));
+                        PropertySites.FloatReadSite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.GetTypeFromHandle(typeof(float).TypeHandle, 280, 354), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 897, 1019), 57, 68));
                     }
                     if (PropertySites.WidthSite == null)
                     {
-                        PropertySites.WidthSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ProgressManager.DecryptString(41554316, 5), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 988, 934), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 688, 640) }));
+                        PropertySites.WidthSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ProgressManager.DecryptString(41554316, 5), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 988, 934), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 688, 640) }));
                     }
                     if (PropertySites.HeightSite == null)
                     {
-                        PropertySites.HeightSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111659, 2), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 978, 936), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 921, 937) }));
+                        PropertySites.HeightSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111659, 2), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 978, 936), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 921, 937) }));
                     }
                     if (PropertySites.ParentSite == null)
                     {
-                        PropertySites.ParentSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399630, 8), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 218, 160), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 583, 631) }));
+                        PropertySites.ParentSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399630, 8), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 218, 160), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 583, 631) }));
                     }
                     width = PropertySites.FloatReadSite.Target(PropertySites.FloatReadSite, PropertySites.WidthSite.Target(PropertySites.WidthSite, PropertySites.HeightSite.Target(PropertySites.HeightSite, PropertySites.ParentSite.Target(PropertySites.ParentSite, this.state.SourceShape.Parent))));
 
                     if (PropertySites.DepthFloatSite == null)
                     {
-                        PropertySites.DepthFloatSite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.Ⴍ(typeof(float).TypeHandle, 565, 591), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 572, 582), 629, 520));
+                        PropertySites.DepthFloatSite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.GetTypeFromHandle(typeof(float).TypeHandle, 565, 591), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 572, 582), 629, 520));
                     }
                     if (PropertySites.ShadowSizeSite == null)
                     {
-                        PropertySites.ShadowSizeSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LazyStringDecoder.DecodeString(2030990226, 1), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 580, 574), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 867, 851) }));
+                        PropertySites.ShadowSizeSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LazyStringDecoder.DecodeString(2030990226, 1), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 580, 574), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 867, 851) }));
                     }
                     if (PropertySites.ShadowVisibleSite == null)
                     {
-                        PropertySites.ShadowVisibleSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111662, 7), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 96, 26), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 366, 350) }));
+                        PropertySites.ShadowVisibleSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111662, 7), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 96, 26), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 366, 350) }));
                     }
                     if (PropertySites.GlowRadiusSite == null)
                     {
-                        PropertySites.GlowRadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399618, 4), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 237, 151), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 553, 537) }));
+                        PropertySites.GlowRadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399618, 4), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 237, 151), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 553, 537) }));
                     }
                     height = PropertySites.DepthFloatSite.Target(PropertySites.DepthFloatSite, PropertySites.ShadowSizeSite.Target(PropertySites.ShadowSizeSite, PropertySites.ShadowVisibleSite.Target(PropertySites.ShadowVisibleSite, PropertySites.GlowRadiusSite.Target(PropertySites.GlowRadiusSite, this.state.SourceShape.Parent))));
                 }
@@ -208,45 +208,45 @@ namespace RibbonUi
                 {
                     if (PropertySites.FloatWriteSite == null)
                     {
-                        PropertySites.FloatWriteSite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.Ⴍ(typeof(float).TypeHandle, 110, 20), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 309, 335), 859, 806));
+                        PropertySites.FloatWriteSite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.GetTypeFromHandle(typeof(float).TypeHandle, 110, 20), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 309, 335), 859, 806));
                     }
                     if (PropertySites.RotationSite == null)
                     {
-                        PropertySites.RotationSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ProgressManager.DecryptString(41554305, 8), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 531, 617), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 647, 695) }));
+                        PropertySites.RotationSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ProgressManager.DecryptString(41554305, 8), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 531, 617), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 647, 695) }));
                     }
                     if (PropertySites.LeftSite == null)
                     {
-                        PropertySites.LeftSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111661, 4), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 23, 109), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 226, 210) }));
+                        PropertySites.LeftSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111661, 4), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 23, 109), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 226, 210) }));
                     }
                     if (PropertySites.TopSite == null)
                     {
-                        PropertySites.TopSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399616, 6), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 521, 627), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 437, 389) }));
+                        PropertySites.TopSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399616, 6), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 521, 627), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 437, 389) }));
                     }
                     if (PropertySites.NameSite == null)
                     {
-                        PropertySites.NameSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399622, 0), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 1011, 905), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 173, 157) }));
+                        PropertySites.NameSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399622, 0), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 1011, 905), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 173, 157) }));
                     }
                     width = PropertySites.FloatWriteSite.Target(PropertySites.FloatWriteSite, PropertySites.RotationSite.Target(PropertySites.RotationSite, PropertySites.LeftSite.Target(PropertySites.LeftSite, PropertySites.TopSite.Target(PropertySites.TopSite, PropertySites.NameSite.Target(PropertySites.NameSite, this.state.SourceShape.Parent)))));
 
                     if (PropertySites.FloatReadSiteTwo == null)
                     {
-                        PropertySites.FloatReadSiteTwo = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.Ⴍ(typeof(float).TypeHandle, 383, 261), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 836, 830), 134, 251));
+                        PropertySites.FloatReadSiteTwo = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.GetTypeFromHandle(typeof(float).TypeHandle, 383, 261), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 836, 830), 134, 251));
                     }
                     if (PropertySites.TextSite == null)
                     {
-                        PropertySites.TextSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LazyStringDecoder.DecodeString(2030990226, 1), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 495, 405), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 710, 758) }));
+                        PropertySites.TextSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LazyStringDecoder.DecodeString(2030990226, 1), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 495, 405), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 710, 758) }));
                     }
                     if (PropertySites.FontSite == null)
                     {
-                        PropertySites.FontSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111649, 8), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 466, 424), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 691, 643) }));
+                        PropertySites.FontSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111649, 8), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 466, 424), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 691, 643) }));
                     }
                     if (PropertySites.LineSite == null)
                     {
-                        PropertySites.LineSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399616, 6), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 343, 301), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 260, 308) }));
+                        PropertySites.LineSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399616, 6), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 343, 301), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 260, 308) }));
                     }
                     if (PropertySites.ForeColorSite == null)
                     {
-                        PropertySites.ForeColorSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399621, 3), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 135, 253), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 811, 795) }));
+                        PropertySites.ForeColorSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399621, 3), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 135, 253), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 811, 795) }));
                     }
                     height = PropertySites.FloatReadSiteTwo.Target(PropertySites.FloatReadSiteTwo, PropertySites.TextSite.Target(PropertySites.TextSite, PropertySites.FontSite.Target(PropertySites.FontSite, PropertySites.LineSite.Target(PropertySites.LineSite, PropertySites.ForeColorSite.Target(PropertySites.ForeColorSite, this.state.SourceShape.Parent)))));
                 }
@@ -254,29 +254,29 @@ namespace RibbonUi
                 {
                     if (PropertySites.FloatGlowSite == null)
                     {
-                        PropertySites.FloatGlowSite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.Ⴍ(typeof(float).TypeHandle, 833, 827), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 644, 766), 318, 323));
+                        PropertySites.FloatGlowSite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.GetTypeFromHandle(typeof(float).TypeHandle, 833, 827), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 644, 766), 318, 323));
                     }
                     if (PropertySites.GlowSite == null)
                     {
-                        PropertySites.GlowSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ProgressManager.DecryptString(41554312, 1), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 670, 740), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 433, 385) }));
+                        PropertySites.GlowSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ProgressManager.DecryptString(41554312, 1), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 670, 740), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 433, 385) }));
                     }
                     if (PropertySites.TransparencySite == null)
                     {
-                        PropertySites.TransparencySite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111660, 5), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 637, 519), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 921, 937) }));
+                        PropertySites.TransparencySite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LicenseToggleRibbon.DecodeString(1381111660, 5), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 637, 519), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 921, 937) }));
                     }
                     if (PropertySites.RadiusSite == null)
                     {
-                        PropertySites.RadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399617, 7), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 428, 470), new CSharpArgumentInfo[] { ModifyRegistry.ႣႠ(CSharpArgumentInfoFlags.None, null, 758, 710) }));
+                        PropertySites.RadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399617, 7), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 428, 470), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 758, 710) }));
                     }
                     width = PropertySites.FloatGlowSite.Target(PropertySites.FloatGlowSite, PropertySites.GlowSite.Target(PropertySites.GlowSite, PropertySites.TransparencySite.Target(PropertySites.TransparencySite, PropertySites.RadiusSite.Target(PropertySites.RadiusSite, this.state.SourceShape.Parent))));
 
                     if (PropertySites.FloatOpacitySite == null)
                     {
-                        PropertySites.FloatOpacitySite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.Ⴍ(typeof(float).TypeHandle, 884, 782), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 608, 538), 205, 176));
+                        PropertySites.FloatOpacitySite = CallSite<Func<CallSite, object, float>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.GetTypeFromHandle(typeof(float).TypeHandle, 884, 782), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 608, 538), 205, 176));
                     }
                     if (PropertySites.TypeSite == null)
                     {
-                        PropertySites.TypeSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LazyStringDecoder.DecodeString(2030990230, 5), ProgressDlg.Ⴍ(typeof(ShapeConverter).TypeHandle, 169, 211), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                        PropertySites.TypeSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, LazyStringDecoder.DecodeString(2030990230, 5), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 169, 211), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                     }
                     if (PropertySites.ClassSite == null)
                     {
@@ -411,7 +411,7 @@ namespace RibbonUi
 
         private bool ExportImage()
         {
-            Type declaringType = ProgressDlg.Ⴍ(typeof(Shape).TypeHandle, 200, 178);
+            Type declaringType = ProgressDlg.GetTypeFromHandle(typeof(Shape).TypeHandle, 200, 178);
             // The argument order is file name, format, width, height. The pixel size comes from
             // ComputeScale.
             object[] arguments = new object[] { this.state.SourceName, ShapeExportFormat.Png, this.state.OffsetX, this.state.OffsetY };
@@ -445,7 +445,7 @@ namespace RibbonUi
             {
                 return;
             }
-            MessageHelper.Ⴓ(path, bytes, 213, 207);
+            MessageHelper.WriteAllBytes(path, bytes, 213, 207);
             ixlarelShape.StereoPairPath = path;
         }
 

@@ -26,7 +26,7 @@ namespace RibbonUi
         // path.
         System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(logPath, false);
         this.state.Writer = streamWriter;
-        IxlarelShape.ႰႭ(RibbonController2.GetTraceListeners(761, 709), new TextWriterTraceListener((System.IO.TextWriter) this.state.Writer), 87, 107);
+        IxlarelShape.AddTraceListener(RibbonController2.GetTraceListeners(761, 709), new TextWriterTraceListener((System.IO.TextWriter) this.state.Writer), 87, 107);
         // AutoFlush sends every trace line to the file straight away, so lines written just before
         // a crash are not lost.
         Trace.AutoFlush = true;
@@ -42,7 +42,7 @@ namespace RibbonUi
       try
       {
         messageInformation = ImageResources.FormatText(ModifyRegistry.DecodeString(1322397739, 2), this.GetTimestamp(), this.GetCallerInfo(), message, 277, 286);
-        IxlarelPresentation.Ⴃ(messageInformation, 694, 694);
+        IxlarelPresentation.WriteTrace(messageInformation, 694, 694);
       }
       catch (Exception)
       {
@@ -55,7 +55,7 @@ namespace RibbonUi
       try
       {
         messageInformation = ImageResources.FormatText(LicenseToggleRibbon.DecodeString(1381111346, 4), this.GetTimestamp(), this.GetCallerInfo(), message, 403, 408);
-        IxlarelPresentation.Ⴃ(messageInformation, 531, 531);
+        IxlarelPresentation.WriteTrace(messageInformation, 531, 531);
       }
       catch (Exception)
       {
@@ -71,7 +71,7 @@ namespace RibbonUi
       try
       {
         messageInformation = IxlarelSlide.FormatText(LicenseToggleRibbon.DecodeString(1381111329, 5), this.GetTimestamp(), message, 237, 165);
-        IxlarelPresentation.Ⴃ(messageInformation, 500, 500);
+        IxlarelPresentation.WriteTrace(messageInformation, 500, 500);
       }
       catch (Exception)
       {
@@ -106,7 +106,7 @@ namespace RibbonUi
     {
       StackTrace stackTrace = new StackTrace();
       string callerInfo = LicenseToggleRibbon.DecodeString(1381110972, 3);
-      callerInfo = ActivationDialog.Concatenate(callerInfo, ProgressDlg.ႰႳ(ModifyRegistry.ႣႣ(IxlarelSlideCustomLayout.GetStackMethod(IxlarelSlide.CameraSettings.GetStackFrame(stackTrace, 2, 532, 627), 683, 697), 711, 700), 413, 401), 935, 931);
+      callerInfo = ActivationDialog.Concatenate(callerInfo, ProgressDlg.GetFullName(ModifyRegistry.GetDeclaringType(IxlarelSlideCustomLayout.GetStackMethod(IxlarelSlide.CameraSettings.GetStackFrame(stackTrace, 2, 532, 627), 683, 697), 711, 700), 413, 401), 935, 931);
       callerInfo += RibbonHandler.DecodeString(1497726038, 3);
       callerInfo += stackTrace.GetFrame(2).GetMethod().Name;
       return callerInfo;

@@ -34,16 +34,16 @@ namespace NorlaRix.powerpoint
         /// State of one custom layout: its id, its master's id, name, background flag and shapes.
         /// </summary>
         [StructLayout(LayoutKind.Auto)]
-        internal struct Ⴜ
+        internal struct LayoutEntry
         {
-            internal int Ⴗ;
-            internal int Ⴓ;
-            internal string Ⴐ;
-            internal int Ⴄ;
-            internal List<IxlarelShape> Ⴅ;
+            internal int Id;
+            internal int SlideMasterId;
+            internal string Name;
+            internal int FollowMasterBackground;
+            internal List<IxlarelShape> Shapes;
         }
 
-        internal static void Ⴃ(string message, int key1, int key2)
+        internal static void WriteTrace(string message, int key1, int key2)
         {
             Trace.WriteLine(message);
         }

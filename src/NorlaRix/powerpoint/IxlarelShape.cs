@@ -57,7 +57,7 @@ namespace NorlaRix.powerpoint
             return text.Trim();
         }
 
-        internal static int ႰႭ(TraceListenerCollection listeners, TraceListener listener, int key1, int key2)
+        internal static int AddTraceListener(TraceListenerCollection listeners, TraceListener listener, int key1, int key2)
         {
             return listeners.Add(listener);
         }

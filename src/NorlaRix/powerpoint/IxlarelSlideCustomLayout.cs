@@ -8,21 +8,21 @@ namespace NorlaRix.powerpoint
 	using System.Xml.Serialization;
 
 	/// <summary>
-	/// Every property reads or writes a member of p; the class keeps no other state.
+	/// Every property reads or writes a member of entry; the class keeps no other state.
 	/// </summary>
 	public class IxlarelSlideCustomLayout
 	{
-		private IxlarelPresentation.Ⴜ p;
+		private IxlarelPresentation.LayoutEntry entry;
 
 		public int SlideCustomLayoutId
 		{
 			get
 			{
-				return this.p.Ⴗ;
+				return this.entry.Id;
 			}
 			set
 			{
-				this.p.Ⴗ = value;
+				this.entry.Id = value;
 			}
 		}
 
@@ -30,11 +30,11 @@ namespace NorlaRix.powerpoint
 		{
 			get
 			{
-				return this.p.Ⴓ;
+				return this.entry.SlideMasterId;
 			}
 			set
 			{
-				this.p.Ⴓ = value;
+				this.entry.SlideMasterId = value;
 			}
 		}
 
@@ -42,11 +42,11 @@ namespace NorlaRix.powerpoint
 		{
 			get
 			{
-				return this.p.Ⴐ;
+				return this.entry.Name;
 			}
 			set
 			{
-				this.p.Ⴐ = value;
+				this.entry.Name = value;
 			}
 		}
 
@@ -54,11 +54,11 @@ namespace NorlaRix.powerpoint
 		{
 			get
 			{
-				return this.p.Ⴄ;
+				return this.entry.FollowMasterBackground;
 			}
 			set
 			{
-				this.p.Ⴄ = value;
+				this.entry.FollowMasterBackground = value;
 			}
 		}
 
@@ -66,11 +66,11 @@ namespace NorlaRix.powerpoint
 		{
 			get
 			{
-				return this.p.Ⴅ;
+				return this.entry.Shapes;
 			}
 			set
 			{
-				this.p.Ⴅ = value;
+				this.entry.Shapes = value;
 			}
 		}
 

@@ -26,7 +26,7 @@ namespace NorlaRix.powerpoint
             internal int slideIndex;
         }
 
-        internal static void Ⴓ(string path, byte[] bytes, int key1, int key2)
+        internal static void WriteAllBytes(string path, byte[] bytes, int key1, int key2)
         {
             File.WriteAllBytes(path, bytes);
         }

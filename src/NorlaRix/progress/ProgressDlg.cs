@@ -101,12 +101,12 @@ namespace NorlaRix.progress
             return Path.GetDirectoryName(path);
         }
 
-        internal static Type Ⴍ(RuntimeTypeHandle handle, int key1, int key2)
+        internal static Type GetTypeFromHandle(RuntimeTypeHandle handle, int key1, int key2)
         {
             return Type.GetTypeFromHandle(handle);
         }
 
-        internal static string ႰႳ(Type type, int key1, int key2)
+        internal static string GetFullName(Type type, int key1, int key2)
         {
             return type.FullName;
         }

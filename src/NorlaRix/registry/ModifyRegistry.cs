@@ -63,12 +63,12 @@ namespace NorlaRix.registry
             return (token ^ salt).ToString("x");
         }
 
-        internal static Type ႣႣ(MethodBase method, int key1, int key2)
+        internal static Type GetDeclaringType(MethodBase method, int key1, int key2)
         {
             return method.DeclaringType;
         }
 
-        internal static CSharpArgumentInfo ႣႠ(CSharpArgumentInfoFlags flags, string name, int key1, int key2)
+        internal static CSharpArgumentInfo CreateArgumentInfo(CSharpArgumentInfoFlags flags, string name, int key1, int key2)
         {
             return CSharpArgumentInfo.Create(flags, name);
         }
