@@ -25,7 +25,7 @@ namespace Tests
     {
         internal static IxlarelPresentation Exported()
         {
-            using (StreamReader reader = new StreamReader(RibbonState.ProductName))
+            using (StreamReader reader = new StreamReader(RibbonState.PresentationPath))
             {
                 return (IxlarelPresentation)new XmlSerializer(typeof(IxlarelPresentation)).Deserialize(reader);
             }
@@ -62,7 +62,7 @@ namespace Tests
             PowerPointHost host = new PowerPointHost();
 
             Assert.True(Directory.Exists(IxlarelAddIn.GetGarlaDorDocumentsFolder()));
-            Assert.Equal("/opt/viewer/run", RibbonState.ConfigPath);
+            Assert.Equal("/opt/viewer/run", RibbonState.ConverterPath);
             Assert.Equal(new[] { 1 }, Checked(host, "ExportSplitButton"));
             Assert.Equal(new[] { 2 }, Checked(host, "ImportSplitButton"));
             Assert.Equal(11, ((RibbonComboBox)host.Control("FontComboBox")).Items.Count);
@@ -78,8 +78,8 @@ namespace Tests
             host.AddSlide("Content", "Office", hidden: true);
             host.AddSlide("Content", "Office");
             // A converter that exits at once; its last line, where camera settings start, comes a second later.
-            RibbonState.ConfigPath = "/viewer/run";
-            string converter = ProgressManager.DecryptString(41555491, 4) + RibbonState.ConfigPath + ProgressManager.DecryptString(41555490, 5);
+            RibbonState.ConverterPath = "/viewer/run";
+            string converter = ProgressManager.DecryptString(41555491, 4) + RibbonState.ConverterPath + ProgressManager.DecryptString(41555490, 5);
             Directory.CreateDirectory(Path.GetDirectoryName(converter));
             File.WriteAllText(converter, "#!/bin/sh\n(sleep 1; echo; echo '" + LazyStringDecoder.DecodeString(2030990934, 4) + "') &\nprintf first\n");
             Process.Start("chmod", "+x " + converter).WaitForExit();
@@ -94,7 +94,7 @@ namespace Tests
             Assert.Equal(new[] { 1, 3 }, exported.slides.Select(s => s.SlideIndex));
             Assert.True(File.Exists(exported.slides[0].FaceFilePath));
             Assert.Equal(1, progress.Result);
-            Assert.Contains(RibbonState.ProductName, (string)Host.Field(host.AddIn, "converterArguments"));
+            Assert.Contains(RibbonState.PresentationPath, (string)Host.Field(host.AddIn, "converterArguments"));
             Assert.Contains("/viewer/run", (string)Host.Field(host.AddIn, "converterPath"));
             // The placeholder start tag opens no camera settings that parse, so reading it is logged as a warning.
             Assert.True(SpinWait.SpinUntil(() => LogLines(warning) > warnings, 30000));
@@ -106,7 +106,7 @@ namespace Tests
             PowerPointHost host = new PowerPointHost();
             host.AddSlide("Title", "Office", hidden: true);
             host.AddSlide("Content", "Office");
-            RibbonState.ConfigPath = "/opt/viewer/run";
+            RibbonState.ConverterPath = "/opt/viewer/run";
             Host.NagAfterConversion(false);
 
             host.Click("InsertButton");
@@ -263,10 +263,10 @@ namespace Tests
             PowerPointHost host = new PowerPointHost();
 
             host.Click("GridToggleButton");
-            int on = RibbonState.ActiveIndex;
+            int on = RibbonState.AutoScale;
             host.Click("GridToggleButton");
 
-            Assert.Equal(new[] { 1, 0 }, new[] { on, RibbonState.ActiveIndex });
+            Assert.Equal(new[] { 1, 0 }, new[] { on, RibbonState.AutoScale });
         }
 
         [Fact]
@@ -296,7 +296,7 @@ namespace Tests
         {
             PowerPointHost host = new PowerPointHost();
             host.AddSlide("Title", "Office");
-            RibbonState.ConfigPath = "/opt/viewer/run";
+            RibbonState.ConverterPath = "/opt/viewer/run";
             Host.NagAfterConversion(true);
             var nag = Dialogs.Answer(f => f is Nag, f =>
             {
@@ -343,7 +343,7 @@ namespace Tests
             UserSettings nextRun = (UserSettings)Activator.CreateInstance(typeof(UserSettings), true);
             PowerPointHost host = new PowerPointHost();
             host.AddSlide("Title", "Office");
-            RibbonState.ConfigPath = "/opt/viewer/run";
+            RibbonState.ConverterPath = "/opt/viewer/run";
             Host.NagAfterConversion(false);
 
             host.Click("PreviewButton");

@@ -82,7 +82,7 @@ namespace Tests
             host.Click("AlignSplitButton", 4, 5);
 
             Assert.Equal(new[] { 2 }, JobTests.Checked(host, "ExportSplitButton"));
-            Assert.Equal(RibbonState.OptionKind.Option2, RibbonState.SelectedOption);
+            Assert.Equal(RibbonState.OptionKind.Option2, RibbonState.DisplayMode);
             Assert.Equal(new[] { 3 }, JobTests.Checked(host, "ImportSplitButton"));
             Assert.Empty(JobTests.Checked(host, "AlignSplitButton"));
             Assert.Equal(new[] { 5 }, JobTests.Checked(host, "AlignSplitButton", 4));
@@ -135,7 +135,7 @@ namespace Tests
             host.AddSlide("C", "M2");
             host.AddShape("Box");
             string folder = Directory.CreateDirectory(Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "export")).FullName;
-            RibbonState.ProductName = Path.Combine(folder, "deck.xml");
+            RibbonState.PresentationPath = Path.Combine(folder, "deck.xml");
 
             IxlarelPresentation shown = new SlideExporter().ExportPresentation(host.Deck, null, true);
             IxlarelPresentation all = new SlideExporter().ExportPresentation(host.Deck, null, false);
@@ -230,7 +230,7 @@ namespace Tests
         public void ThePresentationFileReadsBackWhole()
         {
             Directory.CreateDirectory(IxlarelAddIn.GetGarlaDorDocumentsFolder());
-            RibbonState.ProductName = Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "roundtrip.xml");
+            RibbonState.PresentationPath = Path.Combine(IxlarelAddIn.GetGarlaDorDocumentsFolder(), "roundtrip.xml");
             IxlarelPresentation written = new IxlarelPresentation { Name = "deck", Width = 960, Height = 540, DisplayMode = 4, AutoScale = 1 };
             IxlarelSlide slide = new IxlarelSlide { SlideIndex = 2, SlideCustomLayoutId = 1, FaceFilePath = "face.png", camera = new IxlarelSlide.CameraSettings { CamOriW = 0.5f, CamRotSet = true } };
             slide.shapes.Add(new IxlarelShape { Name = "Box", ShapeType = IxlarelShapeType.PST_TEXT_SHAPE, OutlineType = IxlarelShapeOutlineType.PSO_SIMPLE, ZDepth = -2f, Extrudness = 0.35f, StereoPairPath = "m.obj" });

@@ -69,15 +69,15 @@ namespace NorlaRix
       /// These references are stored without being released. Whoever fills the struct controls how
       /// long the shapes stay referenced.
       /// </summary>
-      internal PowerPoint.Shape SourceShape;
-      internal PowerPoint.Shape TargetShape;
-      internal string SourceName;
-      internal string TargetName;
-      internal float OffsetX;
-      internal float OffsetY;
-      internal float Width;
-      internal float Height;
-      internal int Index;
+      internal PowerPoint.Shape Copy;
+      internal PowerPoint.Shape Original;
+      internal string ImagePath;
+      internal string ExportFolder;
+      internal float PixelWidth;
+      internal float PixelHeight;
+      internal float Rotation;
+      internal float Zoom;
+      internal int ZOrderPosition;
       internal powerpoint.IxlarelPresentation Presentation;
     }
   }

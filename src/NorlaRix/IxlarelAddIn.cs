@@ -49,8 +49,8 @@ namespace NorlaRix
             addInState.Registry = registry;
             addInState.Registry.SubKey = RibbonHandler.DecodeString(1497726034, 3);
             addInState.Registry.ShowError = true;
-            RibbonState.ConfigPath = addInState.Registry.Read(LicenseToggleRibbon.DecodeString(1381111338, 3));
-            TraceLog.Instance().LogError(LicenseToggleRibbon.DecodeString(1381111366, 0) + RibbonState.ConfigPath);
+            RibbonState.ConverterPath = addInState.Registry.Read(LicenseToggleRibbon.DecodeString(1381111338, 3));
+            TraceLog.Instance().LogError(LicenseToggleRibbon.DecodeString(1381111366, 0) + RibbonState.ConverterPath);
             startVersionUpdateChecker(false);
         }
 
@@ -59,7 +59,7 @@ namespace NorlaRix
 
         }
 
-        private void ckLicense(bool forceActivation = true)
+        private void checkVersion(bool forceCheck = true)
         {
             NativeWindow window = GetPowerPointNativeWindow();
             if (window == null)
@@ -81,7 +81,7 @@ namespace NorlaRix
                 onlineVersion = new System.Version(onlineVersionString);
             }
             catch(Exception) {
-                if (forceActivation) {
+                if (forceCheck) {
                     MessageBox.Show(window, ProgressManager.DecryptString(41555859, 4), LicenseToggleRibbon.DecodeString(1381110924, 6));
                 }
                 return;
@@ -107,7 +107,7 @@ namespace NorlaRix
 
             if (onlineVersion > publishedVersion)
             {
-                if (forceActivation || onlineVersion != lastVersion)
+                if (forceCheck || onlineVersion != lastVersion)
                 {
                     string message = string.Concat(new string[] {
                         ModifyRegistry.DecodeString(1322397709, 2),
@@ -123,7 +123,7 @@ namespace NorlaRix
                     }
                 }
             }
-            else if (forceActivation)
+            else if (forceCheck)
             {
                 MessageBox.Show(window, ModifyRegistry.DecodeString(1322398111, 8), LicenseToggleRibbon.DecodeString(1381110925, 7));
             }
@@ -131,34 +131,34 @@ namespace NorlaRix
 
         private void startVersionUpdateChecker(bool forceCheck = true)
         {
-            Thread t = new Thread(new ParameterizedThreadStart(runVersionUpdateCkeckerThreadWrapper));
+            Thread t = new Thread(new ParameterizedThreadStart(runVersionUpdateCheckerThreadWrapper));
             t.Start(forceCheck);
         }
 
-        public void runVersionUpdateCkeckerThreadWrapper(object data)
+        public void runVersionUpdateCheckerThreadWrapper(object data)
         {
             bool forceCheck = (bool)data;
             if (!forceCheck)
             {
                 Thread.Sleep(20000);
             }
-            ckLicense((bool)data);
+            checkVersion(forceCheck);
         }
 
         private void launchConverter()
         {
-            if (RibbonState.ConfigPath == null)
+            if (RibbonState.ConverterPath == null)
             {
                 DialogResult dialogRes = addInState.ConverterFileDialog.ShowDialog();
                 if (dialogRes != DialogResult.OK)
                 {
                     return;
                 }
-                RibbonState.ConfigPath = addInState.ConverterFileDialog.FileName;
+                RibbonState.ConverterPath = addInState.ConverterFileDialog.FileName;
             }
 
-            converterPath = ProgressManager.DecryptString(41555491, 4) + RibbonState.ConfigPath + ProgressManager.DecryptString(41555490, 5);
-            converterArguments = ProgressManager.DecryptString(41555495, 0) + RibbonState.ProductName + ProgressManager.DecryptString(41555492, 3);
+            converterPath = ProgressManager.DecryptString(41555491, 4) + RibbonState.ConverterPath + ProgressManager.DecryptString(41555490, 5);
+            converterArguments = ProgressManager.DecryptString(41555495, 0) + RibbonState.PresentationPath + ProgressManager.DecryptString(41555492, 3);
 
             Thread t = new Thread(new ThreadStart(IxlarelAddIn.runConverter));
             t.Start();
@@ -254,14 +254,14 @@ namespace NorlaRix
                 converterProcess.StartInfo = converterProcessInfo;
                 converterProcess.Start();
 
-                StringBuilder sbuf_long = new StringBuilder();
+                StringBuilder outputBuilder = new StringBuilder();
                 try
                 {
                     // Read to the end of the output, which may still hold lines after the converter has exited.
                     string line;
                     while ((line = converterProcess.StandardOutput.ReadLine()) != null)
                     {
-                        sbuf_long.Append(line);
+                        outputBuilder.Append(line);
                     }
                 }
                 catch (Exception ex)
@@ -270,9 +270,9 @@ namespace NorlaRix
                 }
 
                 converterProcess.Close();
-                string sCMD_long = sbuf_long.ToString();
-                TraceLog.Instance().LogError(LicenseToggleRibbon.DecodeString(1381111397, 8) + sCMD_long);
-                parseConverterOutput(sCMD_long);
+                string output = outputBuilder.ToString();
+                TraceLog.Instance().LogError(LicenseToggleRibbon.DecodeString(1381111397, 8) + output);
+                parseConverterOutput(output);
                 TraceLog.Instance().LogError(ModifyRegistry.DecodeString(1322398168, 6));
             }
             catch (Exception ex)
@@ -329,10 +329,10 @@ namespace NorlaRix
 
         public static string GetLogPath()
         {
-            string libs = GetGarlaDorDocumentsFolder();
-            string rep = ModifyRegistry.DecodeString(1322398024, 8);
-            string running_log = libs + ProgressManager.DecryptString(41555466, 6) + rep;
-            return running_log;
+            string documentsFolder = GetGarlaDorDocumentsFolder();
+            string logName = ModifyRegistry.DecodeString(1322398024, 8);
+            string logPath = documentsFolder + ProgressManager.DecryptString(41555466, 6) + logName;
+            return logPath;
         }
 
         private void prepareWorkingFolder()
@@ -345,8 +345,8 @@ namespace NorlaRix
 
             string dosLikePath = ProgressManager.DecryptString(41555466, 2);
             string workingPath = dirName + dosLikePath;
-            RibbonState.ProductName = workingPath;
-            RibbonState.ResourceKey = dirName;
+            RibbonState.PresentationPath = workingPath;
+            RibbonState.WorkingFolder = dirName;
 
             TraceLog.Instance().LogError(RibbonHandler.DecodeString(1497726932, 8) + workingPath);
         }
@@ -379,20 +379,20 @@ namespace NorlaRix
 
             if (copyTemplates)
             {
-                List<int> test = new List<int>();
+                List<int> copiedSlides = new List<int>();
                 for (int i = 1; i <= addInState.TemplateSlides.Count; i++)
                 {
                     try
                     {
                         presentation.Slides.AddSlide(presentation.Slides.Count + 1, addInState.TemplateSlides[i].CustomLayout);
-                        test.Add(presentation.Slides.Count);
+                        copiedSlides.Add(presentation.Slides.Count);
                         index++;
                     }
                     catch (Exception ex) {
                         TraceLog.Instance().LogWarning(LicenseToggleRibbon.DecodeString(1381111694, 1) + ex.Message);
                     }
                 }
-                templates = presentation.Slides.Range(test.ToArray());
+                templates = presentation.Slides.Range(copiedSlides.ToArray());
             }
             else
             {
@@ -610,7 +610,7 @@ namespace NorlaRix
             ribbon.ApplyButton.Click += new RibbonControlEventHandler(About_handler);
             addInState.MainRibbon.AddControls(ribbon.ExportSplitButton.Items);
             addInState.ToggleController.BuildButtons(ribbon.ImportSplitButton.Items);
-            addInState.ToggleController.SelectFirstButton();
+            addInState.ToggleController.SelectLargeButton();
             addInState.DistanceController.ConfigureComboBox(ribbon.FontComboBox);
             addInState.DistanceController.BuildRibbonControls(ribbon.LayerSplitButton.Items);
             addInState.SizeController.InitializeSizeComboBox(ribbon.SizeComboBox);

@@ -24,7 +24,7 @@ namespace RibbonUi
         /// </summary>
         internal static void SetCurrentPresentation(IxlarelPresentation presentation)
         {
-            using (StreamWriter writer = new StreamWriter(RibbonState.ProductName))
+            using (StreamWriter writer = new StreamWriter(RibbonState.PresentationPath))
             {
                 new XmlSerializer(typeof(IxlarelPresentation)).Serialize(writer, presentation);
             }

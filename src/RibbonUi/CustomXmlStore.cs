@@ -22,7 +22,7 @@ namespace RibbonUi
         static string ShiftKey;
         static string FileNameKey;
         static string ModelKey;
-        static string ProgressKey;
+        static string DisplayModeKey;
         static string CamPosXkey;
         static string CamPosYkey;
         static string CamPosZkey;
@@ -42,7 +42,7 @@ namespace RibbonUi
             ShiftKey =                                  "91175AAF";
             FileNameKey =                               "91175AB0";
             ModelKey =                                  "91175ACE";
-            ProgressKey =                               "91175AB1";
+            DisplayModeKey =                            "91175AB1";
             CamPosXkey =                                "91175AB5";
             CamPosYkey =                                "91175AB6";
             CamPosZkey =                                "91175AB7";
@@ -136,9 +136,9 @@ namespace RibbonUi
             return null;
         }
 
-        public static void WriteProgress( Microsoft.Office.Interop.PowerPoint.Presentation _pres, RibbonState.OptionKind _state )
+        public static void WriteDisplayMode( Microsoft.Office.Interop.PowerPoint.Presentation _pres, RibbonState.OptionKind _mode )
         {
-            WriteXmlPart( _pres.CustomerData, ProgressKey, _state.ToString() );
+            WriteXmlPart( _pres.CustomerData, DisplayModeKey, _mode.ToString() );
         }
 
         /// <summary>

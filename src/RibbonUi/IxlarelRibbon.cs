@@ -92,7 +92,7 @@ internal sealed partial class IxlarelRibbon
             controls.Add(this.option8Button);
             // Checked directly rather than through SelectOption, so loading the ribbon writes
             // nothing into the presentation. This matches the starting value of
-            // RibbonState.SelectedOption.
+            // RibbonState.DisplayMode.
             this.option1Button.Checked = true;
             return true;
         }
@@ -111,7 +111,7 @@ private void SelectOption(RibbonState.OptionKind option)
   this.option7Button.Checked = false;
   this.option8Button.Checked = false;
   // Stored before the switch, so the shared setting is updated even when no case matches.
-  RibbonState.SelectedOption = option;
+  RibbonState.DisplayMode = option;
   switch (option)
   {
     case RibbonState.OptionKind.Option1:
@@ -142,7 +142,7 @@ private void SelectOption(RibbonState.OptionKind option)
       break;
   }
   // Writes into whichever presentation is active at the time of the click.
-  CustomXmlStore.WriteProgress(this.addIn.Application.ActivePresentation, RibbonState.SelectedOption);
+  CustomXmlStore.WriteDisplayMode(this.addIn.Application.ActivePresentation, RibbonState.DisplayMode);
 }
 
         /// <summary>
@@ -152,15 +152,15 @@ private void SelectOption(RibbonState.OptionKind option)
         /// </summary>
         public void OnButtonClick(object sender, RibbonControlEventArgs e)
         {
-            RibbonToggleButton ToggleButton = (RibbonToggleButton)sender;
-            string Tag = (string)((RibbonComponent)ToggleButton).Tag;
+            RibbonToggleButton toggleButton = (RibbonToggleButton)sender;
+            string tag = (string)((RibbonComponent)toggleButton).Tag;
             // Depends on the Tag text that AddControls produced for this button. The two must stay
             // in step when options are added or renamed.
-            RibbonState.OptionKind TargetModel = (RibbonState.OptionKind)RibbonToggleController.ParseEnumValue(typeof(RibbonState.OptionKind), Tag, 659, 728);
-            this.SelectOption(TargetModel);
+            RibbonState.OptionKind option = (RibbonState.OptionKind)RibbonToggleController.ParseEnumValue(typeof(RibbonState.OptionKind), tag, 659, 728);
+            this.SelectOption(option);
             // Logged after SelectOption returns, so the entry is written only if saving into the
             // presentation did not throw.
-            TraceLog.Instance().LogError(ModifyRegistry.DecodeString(1322399585, 1) + Tag);
+            TraceLog.Instance().LogError(ModifyRegistry.DecodeString(1322399585, 1) + tag);
         }
 
         internal static System.Globalization.CultureInfo GetInvariantCulture(int key1, int key2)

@@ -34,12 +34,12 @@ namespace RibbonUi {
             Microsoft.Office.Tools.Ribbon.RibbonToggleButton toggleButton = (Microsoft.Office.Tools.Ribbon.RibbonToggleButton)sender;
             if (toggleButton.Checked)
             {
-                RibbonState.ActiveIndex = 1;
+                RibbonState.AutoScale = 1;
                 TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.DecodeString(1322399263, 8), NorlaRix.registry.ModifyRegistry.DecodeString(1322399336, 8), 803, 807));
             }
             else
             {
-                RibbonState.ActiveIndex = 0;
+                RibbonState.AutoScale = 0;
                 TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.DecodeString(1322399263, 8), RibbonHandler.DecodeString(1497726802, 8), 803, 807));
             }
         }

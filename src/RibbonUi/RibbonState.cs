@@ -1,15 +1,15 @@
 namespace RibbonUi {
 internal sealed partial class RibbonState {
-	public static string ProductName;
-	public static string ResourceKey;
-	public static string ConfigPath;
+	public static string PresentationPath;
+	public static string WorkingFolder;
+	public static string ConverterPath;
 	public static float ZoomLevel = 1f;
 	/// <summary>
 	/// Starts at Option1, matching the button that AddControls checks first.
 	/// </summary>
-	public static RibbonState.OptionKind SelectedOption = RibbonState.OptionKind.Option1;
+	public static RibbonState.OptionKind DisplayMode = RibbonState.OptionKind.Option1;
 	public static int RetryCount;
-	public static int ActiveIndex;
+	public static int AutoScale;
 
 	/// <summary>
 	/// The eight display modes, one for each option button.

@@ -81,7 +81,7 @@ namespace RibbonUi
         /// Checks index 1, the Large button, and sets zoom 2, the same value a click on Large
         /// gives. It must run after BuildButtons, because buttons is null until then.
         /// </summary>
-        public void SelectFirstButton()
+        public void SelectLargeButton()
         {
             RibbonToggleButton button = (RibbonToggleButton)buttons[1];
             button.Checked = true;

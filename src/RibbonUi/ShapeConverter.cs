@@ -30,30 +30,30 @@ namespace RibbonUi
         private NorlaRix.GarlaDor.ShapeState state;
 
         /// <summary>
-        /// Duplicates the shape and hides the original. OffsetX, OffsetY and Height start at 1
-        /// until ComputeScale sets them.
+        /// Duplicates the shape and hides the original. PixelWidth, PixelHeight and Zoom start at
+        /// 1 until ComputeScale sets them.
         /// </summary>
         public ShapeConverter(Shape shape, IxlarelPresentation presentation)
         {
-            this.state.SourceName = LicenseToggleRibbon.DecodeString(1381110968, 7);
-            this.state.TargetName = LicenseToggleRibbon.DecodeString(1381110970, 5);
-            this.state.OffsetX = 1f;
-            this.state.OffsetY = 1f;
-            this.state.Height = 1f;
+            this.state.ImagePath = LicenseToggleRibbon.DecodeString(1381110968, 7);
+            this.state.ExportFolder = LicenseToggleRibbon.DecodeString(1381110970, 5);
+            this.state.PixelWidth = 1f;
+            this.state.PixelHeight = 1f;
+            this.state.Zoom = 1f;
             ShapeRange range = shape.Duplicate();
 
             Shape duplicate = range[1];
 
-            this.state.SourceShape = duplicate;
-            this.state.TargetShape = shape;
+            this.state.Copy = duplicate;
+            this.state.Original = shape;
             // Moves the copy onto the original's position, since Duplicate places it offset from
             // the source.
-            this.state.SourceShape.Left = this.state.TargetShape.Left;
-            this.state.SourceShape.Top = this.state.TargetShape.Top;
+            this.state.Copy.Left = this.state.Original.Left;
+            this.state.Copy.Top = this.state.Original.Top;
             // The original stays hidden until Render's cleanup shows it again. A converter that is
             // built but never rendered leaves it hidden and the copy on the slide.
-            this.state.TargetShape.Visible = MsoTriState.msoFalse;
-            this.state.Index = this.state.TargetShape.ZOrderPosition;
+            this.state.Original.Visible = MsoTriState.msoFalse;
+            this.state.ZOrderPosition = this.state.Original.ZOrderPosition;
             this.state.Presentation = presentation;
         }
 
@@ -63,7 +63,7 @@ namespace RibbonUi
         /// </summary>
         private int GetSlideIndex()
         {
-            if (this.state.SourceShape.Parent is Slide)
+            if (this.state.Copy.Parent is Slide)
             {
                 if (SlideParentSites.SlideParentSite == null)
                 {
@@ -71,16 +71,16 @@ namespace RibbonUi
                     // converters, so the null check avoids rebuilding the binder on every call.
                     SlideParentSites.SlideParentSite = CallSite<Func<CallSite, object, Slide>>.Create(RibbonHandler.CreateConvertBinder(CSharpBinderFlags.None, ProgressDlg.GetTypeFromHandle(typeof(Slide).TypeHandle, 414, 484), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 368, 266), 921, 996));
                 }
-                Slide slide = SlideParentSites.SlideParentSite.Target(SlideParentSites.SlideParentSite, this.state.SourceShape.Parent);
+                Slide slide = SlideParentSites.SlideParentSite.Target(SlideParentSites.SlideParentSite, this.state.Copy.Parent);
                 return slide.SlideIndex;
             }
-            if (this.state.SourceShape.Parent is CustomLayout)
+            if (this.state.Copy.Parent is CustomLayout)
             {
                 // Layouts and masters have no slide number, so they take the next number after
                 // those already held in the presentation's lists.
                 return (this.state.Presentation.clslides.Count + 1);
             }
-            if (this.state.SourceShape.Parent is Master)
+            if (this.state.Copy.Parent is Master)
             {
                 return (this.state.Presentation.mslides.Count + 1);
             }
@@ -92,8 +92,8 @@ namespace RibbonUi
         {
             try
             {
-                FileInfo productInfo = new FileInfo(RibbonState.ProductName);
-                string path = ActivationDialog.Concatenate(RibbonHandler.GetDirectoryName(productInfo, 644, 666), ProgressManager.DecryptString(41555470, 2), 824, 828);
+                FileInfo presentationFile = new FileInfo(RibbonState.PresentationPath);
+                string path = ActivationDialog.Concatenate(RibbonHandler.GetDirectoryName(presentationFile, 644, 666), ProgressManager.DecryptString(41555470, 2), 824, 828);
                 int index = this.GetSlideIndex();
                 // -1 means the parent is not a slide, layout or master. The path cannot be
                 // numbered, so the throw below becomes a false return.
@@ -103,15 +103,15 @@ namespace RibbonUi
                     TraceLog.Instance().LogWarning(message);
                     throw new Exception(message);
                 }
-                if (this.state.SourceShape.Parent is Slide)
+                if (this.state.Copy.Parent is Slide)
                 {
                     path = ActivationDialog.Concatenate(path, ProgressManager.DecryptString(41554228, 7), 766, 762);
                 }
-                else if (this.state.SourceShape.Parent is CustomLayout)
+                else if (this.state.Copy.Parent is CustomLayout)
                 {
                     path = ActivationDialog.Concatenate(path, ModifyRegistry.DecodeString(1322399628, 1), 731, 735);
                 }
-                else if (this.state.SourceShape.Parent is Master)
+                else if (this.state.Copy.Parent is Master)
                 {
                     path = ActivationDialog.Concatenate(path, ProgressManager.DecryptString(41554312, 4), 862, 858);
                 }
@@ -119,9 +119,9 @@ namespace RibbonUi
 
                 FileInfo info = new FileInfo(path);
                 char[] invalidChars = FrameworkShims.GetInvalidFileNameChars(478, 448);
-                string name = this.state.SourceShape.Name;
+                string name = this.state.Copy.Name;
                 // Replaces each character not allowed in a file name, so the shape name can form
-                // part of SourceName.
+                // part of ImagePath.
                 foreach (char invalidChar in invalidChars)
                 {
                     name = RibbonHandler.ReplaceOrJoin(name, invalidChar.ToString(), LazyStringDecoder.DecodeString(2030990227, 4), 855, 850);
@@ -130,19 +130,18 @@ namespace RibbonUi
                 ProgressCancelException.EnsureDirectory(RibbonHandler.GetDirectoryName(info, 227, 253), 845, 803);
 
                 // The counter makes the name unique even when two shapes share a name and id.
-                this.state.SourceName = string.Concat(new string[]
+                this.state.ImagePath = string.Concat(new string[]
                 {
                     RibbonHandler.GetDirectoryName(info, 759, 745),
                     ProgressManager.DecryptString(41555471, 3),
                     (exportCounter++).ToString(),
                     LazyStringDecoder.DecodeString(2030990228, 3),
                     name,
-                    this.state.SourceShape.Id.ToString(),
+                    this.state.Copy.Id.ToString(),
                     ModifyRegistry.DecodeString(1322399350, 4)
                 });
-                // TargetName becomes the export directory, and SaveStereoModel later confines
-                // stereo files to it.
-                this.state.TargetName = info.DirectoryName;
+                // SaveStereoModel later confines stereo files to the export directory.
+                this.state.ExportFolder = info.DirectoryName;
             }
             catch (Exception exception)
             {
@@ -154,8 +153,8 @@ namespace RibbonUi
 
         /// <summary>
         /// Computes the export pixel size from the parent's dimensions, read through dynamic call
-        /// sites, and the zoom level. On failure it logs, returns false, and OffsetX and OffsetY
-        /// keep their defaults of 1.
+        /// sites, and the zoom level. On failure it logs, returns false, and PixelWidth and
+        /// PixelHeight keep their defaults of 1.
         /// </summary>
         private bool ComputeScale()
         {
@@ -163,10 +162,9 @@ namespace RibbonUi
             {
                 float width = 0f;
                 float height = 0f;
-                // state.Height holds the zoom factor here, not a shape height.
-                this.state.Height = RibbonState.ZoomLevel;
+                this.state.Zoom = RibbonState.ZoomLevel;
 
-                if (this.state.SourceShape.Parent is Slide)
+                if (this.state.Copy.Parent is Slide)
                 {
                     if (PropertySites.FloatReadSite == null)
                     {
@@ -184,7 +182,7 @@ namespace RibbonUi
                     {
                         PropertySites.ParentSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399630, 8), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 218, 160), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 583, 631) }));
                     }
-                    width = PropertySites.FloatReadSite.Target(PropertySites.FloatReadSite, PropertySites.WidthSite.Target(PropertySites.WidthSite, PropertySites.HeightSite.Target(PropertySites.HeightSite, PropertySites.ParentSite.Target(PropertySites.ParentSite, this.state.SourceShape.Parent))));
+                    width = PropertySites.FloatReadSite.Target(PropertySites.FloatReadSite, PropertySites.WidthSite.Target(PropertySites.WidthSite, PropertySites.HeightSite.Target(PropertySites.HeightSite, PropertySites.ParentSite.Target(PropertySites.ParentSite, this.state.Copy.Parent))));
 
                     if (PropertySites.DepthFloatSite == null)
                     {
@@ -202,9 +200,9 @@ namespace RibbonUi
                     {
                         PropertySites.GlowRadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399618, 4), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 237, 151), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 553, 537) }));
                     }
-                    height = PropertySites.DepthFloatSite.Target(PropertySites.DepthFloatSite, PropertySites.ShadowSizeSite.Target(PropertySites.ShadowSizeSite, PropertySites.ShadowVisibleSite.Target(PropertySites.ShadowVisibleSite, PropertySites.GlowRadiusSite.Target(PropertySites.GlowRadiusSite, this.state.SourceShape.Parent))));
+                    height = PropertySites.DepthFloatSite.Target(PropertySites.DepthFloatSite, PropertySites.ShadowSizeSite.Target(PropertySites.ShadowSizeSite, PropertySites.ShadowVisibleSite.Target(PropertySites.ShadowVisibleSite, PropertySites.GlowRadiusSite.Target(PropertySites.GlowRadiusSite, this.state.Copy.Parent))));
                 }
-                else if (this.state.SourceShape.Parent is CustomLayout)
+                else if (this.state.Copy.Parent is CustomLayout)
                 {
                     if (PropertySites.FloatWriteSite == null)
                     {
@@ -226,7 +224,7 @@ namespace RibbonUi
                     {
                         PropertySites.NameSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399622, 0), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 1011, 905), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 173, 157) }));
                     }
-                    width = PropertySites.FloatWriteSite.Target(PropertySites.FloatWriteSite, PropertySites.RotationSite.Target(PropertySites.RotationSite, PropertySites.LeftSite.Target(PropertySites.LeftSite, PropertySites.TopSite.Target(PropertySites.TopSite, PropertySites.NameSite.Target(PropertySites.NameSite, this.state.SourceShape.Parent)))));
+                    width = PropertySites.FloatWriteSite.Target(PropertySites.FloatWriteSite, PropertySites.RotationSite.Target(PropertySites.RotationSite, PropertySites.LeftSite.Target(PropertySites.LeftSite, PropertySites.TopSite.Target(PropertySites.TopSite, PropertySites.NameSite.Target(PropertySites.NameSite, this.state.Copy.Parent)))));
 
                     if (PropertySites.FloatReadSiteTwo == null)
                     {
@@ -248,9 +246,9 @@ namespace RibbonUi
                     {
                         PropertySites.ForeColorSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399621, 3), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 135, 253), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 811, 795) }));
                     }
-                    height = PropertySites.FloatReadSiteTwo.Target(PropertySites.FloatReadSiteTwo, PropertySites.TextSite.Target(PropertySites.TextSite, PropertySites.FontSite.Target(PropertySites.FontSite, PropertySites.LineSite.Target(PropertySites.LineSite, PropertySites.ForeColorSite.Target(PropertySites.ForeColorSite, this.state.SourceShape.Parent)))));
+                    height = PropertySites.FloatReadSiteTwo.Target(PropertySites.FloatReadSiteTwo, PropertySites.TextSite.Target(PropertySites.TextSite, PropertySites.FontSite.Target(PropertySites.FontSite, PropertySites.LineSite.Target(PropertySites.LineSite, PropertySites.ForeColorSite.Target(PropertySites.ForeColorSite, this.state.Copy.Parent)))));
                 }
-                else if (this.state.SourceShape.Parent is Master)
+                else if (this.state.Copy.Parent is Master)
                 {
                     if (PropertySites.FloatGlowSite == null)
                     {
@@ -268,7 +266,7 @@ namespace RibbonUi
                     {
                         PropertySites.RadiusSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399617, 7), ProgressDlg.GetTypeFromHandle(typeof(ShapeConverter).TypeHandle, 428, 470), new CSharpArgumentInfo[] { ModifyRegistry.CreateArgumentInfo(CSharpArgumentInfoFlags.None, null, 758, 710) }));
                     }
-                    width = PropertySites.FloatGlowSite.Target(PropertySites.FloatGlowSite, PropertySites.GlowSite.Target(PropertySites.GlowSite, PropertySites.TransparencySite.Target(PropertySites.TransparencySite, PropertySites.RadiusSite.Target(PropertySites.RadiusSite, this.state.SourceShape.Parent))));
+                    width = PropertySites.FloatGlowSite.Target(PropertySites.FloatGlowSite, PropertySites.GlowSite.Target(PropertySites.GlowSite, PropertySites.TransparencySite.Target(PropertySites.TransparencySite, PropertySites.RadiusSite.Target(PropertySites.RadiusSite, this.state.Copy.Parent))));
 
                     if (PropertySites.FloatOpacitySite == null)
                     {
@@ -286,24 +284,24 @@ namespace RibbonUi
                     {
                         PropertySites.ValueSite = CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(CSharpBinderFlags.None, ModifyRegistry.DecodeString(1322399616, 6), typeof(ShapeConverter), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                     }
-                    height = PropertySites.FloatOpacitySite.Target(PropertySites.FloatOpacitySite, PropertySites.TypeSite.Target(PropertySites.TypeSite, PropertySites.ClassSite.Target(PropertySites.ClassSite, PropertySites.ValueSite.Target(PropertySites.ValueSite, this.state.SourceShape.Parent))));
+                    height = PropertySites.FloatOpacitySite.Target(PropertySites.FloatOpacitySite, PropertySites.TypeSite.Target(PropertySites.TypeSite, PropertySites.ClassSite.Target(PropertySites.ClassSite, PropertySites.ValueSite.Target(PropertySites.ValueSite, this.state.Copy.Parent))));
                 }
 
                 float ratio = width / height;
                 // Scales the parent's width by the zoom factor and derives the height from the
                 // aspect ratio. For example, width 960, height 540 and zoom 2 give ratio 1.78,
-                // OffsetX 1920 and OffsetY 1080.
-                this.state.OffsetX = width * this.state.Height;
-                this.state.OffsetY = this.state.OffsetX / ratio;
+                // a pixel size of 1920 by 1080.
+                this.state.PixelWidth = width * this.state.Zoom;
+                this.state.PixelHeight = this.state.PixelWidth / ratio;
                 // Caps the export width at 2700 and shrinks the height by the same ratio, so the
                 // aspect is kept. For example, 960 at zoom 4 gives 3840 by 2160, and removing 1140
                 // and 641.25 leaves 2700 by 1518.75.
-                if (this.state.OffsetX > 2700f)
+                if (this.state.PixelWidth > 2700f)
                 {
-                    float excessWidth = this.state.OffsetX - 2700f;
+                    float excessWidth = this.state.PixelWidth - 2700f;
                     float excessHeight = excessWidth / ratio;
-                    this.state.OffsetX = this.state.OffsetX - excessWidth;
-                    this.state.OffsetY = this.state.OffsetY - excessHeight;
+                    this.state.PixelWidth = this.state.PixelWidth - excessWidth;
+                    this.state.PixelHeight = this.state.PixelHeight - excessHeight;
                 }
             }
             catch (Exception exception)
@@ -318,12 +316,12 @@ namespace RibbonUi
         {
             try
             {
-                // state.Width holds the rotation, not a width. It is saved before the reset below
-                // and later reported as the shape's Rotation.
-                this.state.Width = this.state.SourceShape.Rotation;
+                // The rotation is saved before the reset below and later reported as the shape's
+                // Rotation.
+                this.state.Rotation = this.state.Copy.Rotation;
                 // Turning by the negative of the current angle brings the copy to zero, so the
                 // exported image is unrotated and the viewer gets the angle separately.
-                this.state.SourceShape.IncrementRotation(-1f * this.state.SourceShape.Rotation);
+                this.state.Copy.IncrementRotation(-1f * this.state.Copy.Rotation);
                 return true;
             }
             catch
@@ -338,11 +336,11 @@ namespace RibbonUi
             {
                 // Shadows are cleared only on shapes whose stored scale is positive, the same
                 // value later reported as Extrudness. Other shapes export with their shadow.
-                if (CustomXmlStore.ReadScale(this.state.SourceShape) > 0f)
+                if (CustomXmlStore.ReadScale(this.state.Copy) > 0f)
                 {
-                    if (this.state.SourceShape.Shadow.Visible != MsoTriState.msoFalse)
+                    if (this.state.Copy.Shadow.Visible != MsoTriState.msoFalse)
                     {
-                        this.state.SourceShape.Shadow.Size = 0f;
+                        this.state.Copy.Shadow.Size = 0f;
                         // Returns true only when a shadow was actually changed. Render ignores the
                         // result.
                         return true;
@@ -360,12 +358,12 @@ namespace RibbonUi
         {
             try
             {
-                if (CustomXmlStore.ReadScale(this.state.SourceShape) > 0f)
+                if (CustomXmlStore.ReadScale(this.state.Copy) > 0f)
                 {
-                    if (RibbonToggleController.IsNegativeInfiniteValue(this.state.SourceShape.Glow.Transparency, 157, 216))
+                    if (RibbonToggleController.IsNegativeInfiniteValue(this.state.Copy.Glow.Transparency, 157, 216))
                     {
-                        this.state.SourceShape.Glow.Radius = 0f;
-                        this.state.SourceShape.Glow.Transparency = 0f;
+                        this.state.Copy.Glow.Radius = 0f;
+                        this.state.Copy.Glow.Transparency = 0f;
                     }
                     // Unlike RemoveShadow, this reports true for any shape with a positive scale,
                     // whether or not the glow was changed.
@@ -383,9 +381,9 @@ namespace RibbonUi
         {
             try
             {
-                if (CustomXmlStore.ReadScale(this.state.SourceShape) > 0f)
+                if (CustomXmlStore.ReadScale(this.state.Copy) > 0f)
                 {
-                    TextFrame2 textFrame = this.state.SourceShape.TextFrame2;
+                    TextFrame2 textFrame = this.state.Copy.TextFrame2;
                     // A shape without text may give null here or throw. Both end in false, and a
                     // throw also logs a warning.
                     if (textFrame != null)
@@ -395,7 +393,7 @@ namespace RibbonUi
                         {
                             if (textRange.Font.Shadow.Visible != MsoTriState.msoFalse)
                             {
-                                this.state.SourceShape.TextFrame2.TextRange.Font.Shadow.Size = 0f;
+                                this.state.Copy.TextFrame2.TextRange.Font.Shadow.Size = 0f;
                                 return true;
                             }
                         }
@@ -414,34 +412,34 @@ namespace RibbonUi
             Type declaringType = ProgressDlg.GetTypeFromHandle(typeof(Shape).TypeHandle, 200, 178);
             // The argument order is file name, format, width, height. The pixel size comes from
             // ComputeScale.
-            object[] arguments = new object[] { this.state.SourceName, ShapeExportFormat.Png, this.state.OffsetX, this.state.OffsetY };
+            object[] arguments = new object[] { this.state.ImagePath, ShapeExportFormat.Png, this.state.PixelWidth, this.state.PixelHeight };
             RibbonHandler.FindMethod(declaringType, ModifyRegistry.DecodeString(1322399728, 8), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod, 893, 877);
             try
             {
-                RibbonHandler.InvokeMethod(declaringType, ModifyRegistry.DecodeString(1322399738, 2), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod, null, this.state.SourceShape, arguments, 1000, 1002);
+                RibbonHandler.InvokeMethod(declaringType, ModifyRegistry.DecodeString(1322399738, 2), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod, null, this.state.Copy, arguments, 1000, 1002);
                 return true;
             }
             catch (Exception exception)
             {
-                TraceLog.Instance().LogWarning(LicenseToggleRibbon.DecodeString(1381109919, 2) + this.state.SourceShape.Name + ProgressManager.DecryptString(41554401, 0) + exception.Message);
+                TraceLog.Instance().LogWarning(LicenseToggleRibbon.DecodeString(1381109919, 2) + this.state.Copy.Name + ProgressManager.DecryptString(41554401, 0) + exception.Message);
                 return false;
             }
         }
 
         private void SaveStereoModel(IxlarelShape ixlarelShape)
         {
-            byte[] bytes = CustomXmlStore.ReadModelBytes(this.state.SourceShape);
-            string fileName = CustomXmlStore.ReadFileName(this.state.SourceShape);
+            byte[] bytes = CustomXmlStore.ReadModelBytes(this.state.Copy);
+            string fileName = CustomXmlStore.ReadFileName(this.state.Copy);
             // Both the model bytes and their file name must be stored on the shape. If either is
             // missing, nothing is written and StereoPairPath stays unset.
             if (bytes == null || fileName == null)
             {
                 return;
             }
-            string path = RibbonHandler.ReplaceOrJoin(this.state.TargetName, ModifyRegistry.DecodeString(1322399731, 2), fileName, 418, 422);
+            string path = RibbonHandler.ReplaceOrJoin(this.state.ExportFolder, ModifyRegistry.DecodeString(1322399731, 2), fileName, 418, 422);
             // A stored file name that resolves outside the export directory, including an absolute
             // one, is skipped and StereoPairPath stays unset.
-            if (!IsInsideDirectory(path, this.state.TargetName))
+            if (!IsInsideDirectory(path, this.state.ExportFolder))
             {
                 return;
             }
@@ -472,7 +470,7 @@ namespace RibbonUi
             MsoLineStyle textLineStyle = MsoLineStyle.msoLineStyleMixed;
             // Only text boxes count as text shapes. Every other shape type, including shapes that
             // hold text, is regular.
-            if (this.state.SourceShape.Type == MsoShapeType.msoTextBox)
+            if (this.state.Copy.Type == MsoShapeType.msoTextBox)
             {
                 shape.ShapeType = IxlarelShapeType.PST_TEXT_SHAPE;
             }
@@ -484,8 +482,8 @@ namespace RibbonUi
             // Any failure while reading the line styles leaves the outline type at PSO_NO_OUTLINE.
             try
             {
-                regularShapeLineStyle = this.state.SourceShape.Line.Style;
-                textLineStyle = this.state.SourceShape.TextFrame2.TextRange.Font.Line.Style;
+                regularShapeLineStyle = this.state.Copy.Line.Style;
+                textLineStyle = this.state.Copy.TextFrame2.TextRange.Font.Line.Style;
                 if ((regularShapeLineStyle != MsoLineStyle.msoLineStyleMixed) && (textLineStyle != MsoLineStyle.msoLineStyleMixed))
                 {
                     shape.OutlineType = IxlarelShapeOutlineType.PSO_NO_OUTLINE;
@@ -493,31 +491,31 @@ namespace RibbonUi
                 else if (regularShapeLineStyle != MsoLineStyle.msoLineStyleMixed)
                 {
                     shape.OutlineType = IxlarelShapeOutlineType.PSO_SIMPLE;
-                    shape.OutlineColor = this.state.SourceShape.Line.ForeColor.RGB;
+                    shape.OutlineColor = this.state.Copy.Line.ForeColor.RGB;
                 }
                 else if (textLineStyle != MsoLineStyle.msoLineStyleMixed)
                 {
                     shape.OutlineType = IxlarelShapeOutlineType.PSO_SIMPLE;
-                    shape.OutlineColor = this.state.SourceShape.TextFrame2.TextRange.Font.Line.ForeColor.RGB;
+                    shape.OutlineColor = this.state.Copy.TextFrame2.TextRange.Font.Line.ForeColor.RGB;
                 }
             }
             catch (Exception)
             {
             }
-            shape.Name = this.state.SourceShape.Name;
-            shape.Left = this.state.SourceShape.Left;
-            shape.Top = this.state.SourceShape.Top;
-            shape.Width = this.state.SourceShape.Width;
-            shape.Height = this.state.SourceShape.Height;
-            shape.Rotation = this.state.Width;
-            shape.FilePath = this.state.SourceName;
+            shape.Name = this.state.Copy.Name;
+            shape.Left = this.state.Copy.Left;
+            shape.Top = this.state.Copy.Top;
+            shape.Width = this.state.Copy.Width;
+            shape.Height = this.state.Copy.Height;
+            shape.Rotation = this.state.Rotation;
+            shape.FilePath = this.state.ImagePath;
             // Z order is taken from the original, because the copy sits at a different place in
             // the stacking order.
-            shape.ZOrder = this.state.TargetShape.ZOrderPosition;
-            shape.Extrudness = CustomXmlStore.ReadScale(this.state.SourceShape);
-            shape.ZDepth = CustomXmlStore.ReadShift(this.state.SourceShape);
-            shape.ID = this.state.SourceShape.Id;
-            // Runs last because it needs TargetName from CreateUniquePath. An exception there
+            shape.ZOrder = this.state.Original.ZOrderPosition;
+            shape.Extrudness = CustomXmlStore.ReadScale(this.state.Copy);
+            shape.ZDepth = CustomXmlStore.ReadShift(this.state.Copy);
+            shape.ID = this.state.Copy.Id;
+            // Runs last because it needs ExportFolder from CreateUniquePath. An exception there
             // reaches Render's catch, and no shape is returned.
             this.SaveStereoModel(shape);
             return shape;
@@ -534,13 +532,13 @@ namespace RibbonUi
             {
                 try
                 {
-                    TraceLog.Instance().LogError(RibbonHandler.ReplaceOrJoin(ModifyRegistry.DecodeString(1322399687, 7), this.state.SourceShape.Name, ModifyRegistry.DecodeString(1322399243, 3), 1000, 1004));
-                    // The path comes first because ExportImage writes to SourceName.
+                    TraceLog.Instance().LogError(RibbonHandler.ReplaceOrJoin(ModifyRegistry.DecodeString(1322399687, 7), this.state.Copy.Name, ModifyRegistry.DecodeString(1322399243, 3), 1000, 1004));
+                    // The path comes first because ExportImage writes to ImagePath.
                     if (!this.CreateUniquePath())
                     {
                         return null;
                     }
-                    TraceLog.Instance().LogError(RibbonHandler.ReplaceOrJoin(LicenseToggleRibbon.DecodeString(1381109943, 7), this.state.TargetName, ModifyRegistry.DecodeString(1322399240, 0), 613, 609));
+                    TraceLog.Instance().LogError(RibbonHandler.ReplaceOrJoin(LicenseToggleRibbon.DecodeString(1381109943, 7), this.state.ExportFolder, ModifyRegistry.DecodeString(1322399240, 0), 613, 609));
                     if (!this.ComputeScale())
                     {
                         return null;
@@ -548,15 +546,15 @@ namespace RibbonUi
                     TraceLog.Instance().LogError(RibbonHandler.ConcatStrings(new string[]
                     {
                         LicenseToggleRibbon.DecodeString(1381109929, 6),
-                        this.state.OffsetX.ToString(),
+                        this.state.PixelWidth.ToString(),
                         RibbonHandler.DecodeString(1497726723, 3),
-                        this.state.OffsetY.ToString(),
+                        this.state.PixelHeight.ToString(),
                         ModifyRegistry.DecodeString(1322399247, 7)
                     }, 613, 623));
                     // Rotation, shadows and glow must be removed before ExportImage, which
                     // captures the copy as it stands.
                     this.ResetRotation();
-                    TraceLog.Instance().LogError(ActivationDialog.Concatenate(LazyStringDecoder.DecodeString(2030990273, 0), this.state.Width.ToString(), 623, 619));
+                    TraceLog.Instance().LogError(ActivationDialog.Concatenate(LazyStringDecoder.DecodeString(2030990273, 0), this.state.Rotation.ToString(), 623, 619));
                     this.RemoveShadow();
                     TraceLog.Instance().LogError(ProgressManager.DecryptString(41554422, 4));
                     this.RemoveTextShadow();
@@ -580,11 +578,11 @@ namespace RibbonUi
                 // Runs on every exit, including the early null returns and the swallowed
                 // exception, so the copy is removed and the original shown again after the
                 // constructor hid it.
-                this.state.SourceShape.Delete();
+                this.state.Copy.Delete();
                 TraceLog.Instance().LogError(LicenseToggleRibbon.DecodeString(1381109960, 3));
-                this.state.TargetShape.Visible = MsoTriState.msoTrue;
+                this.state.Original.Visible = MsoTriState.msoTrue;
             }
-            TraceLog.Instance().LogWarning(LazyStringDecoder.DecodeString(2030990307, 1) + this.state.TargetShape.Name + ModifyRegistry.DecodeString(1322399245, 5));
+            TraceLog.Instance().LogWarning(LazyStringDecoder.DecodeString(2030990307, 1) + this.state.Original.Name + ModifyRegistry.DecodeString(1322399245, 5));
             return null;
         }
 

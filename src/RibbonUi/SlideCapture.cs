@@ -18,9 +18,9 @@ namespace RibbonUi
 			IDisposable disposable;
 			Microsoft.Office.Interop.PowerPoint.Shape shape;
 			NorlaRix.powerpoint.IxlarelShape ixlarelShape;
-			NorlaRix.powerpoint.IxlarelSlide e = new NorlaRix.powerpoint.IxlarelSlide();
+			NorlaRix.powerpoint.IxlarelSlide ixlarelSlide = new NorlaRix.powerpoint.IxlarelSlide();
 			TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.DecodeString(1322399497, 1), slide.Name, 492, 488));
-			this.CopySlideProperties(e, slide);
+			this.CopySlideProperties(ixlarelSlide, slide);
 			System.Collections.IEnumerator enumerator = slide.Shapes.GetEnumerator();
 			try
 			{
@@ -43,7 +43,7 @@ namespace RibbonUi
 							ixlarelShape = converter.Render();
 							if (ixlarelShape != null)
 							{
-								e.shapes.Add(ixlarelShape);
+								ixlarelSlide.shapes.Add(ixlarelShape);
 							}
 						}
 						catch (Exception)
@@ -65,9 +65,9 @@ namespace RibbonUi
 					disposable.Dispose();
 				}
 			}
-			this.ExportSlideThumbnail(e, slide, presentation);
-			SizeSetter.ApplySlideSize(e, slide, presentation);
-			return e;
+			this.ExportSlideThumbnail(ixlarelSlide, slide, presentation);
+			SizeSetter.ApplySlideSize(ixlarelSlide, slide, presentation);
+			return ixlarelSlide;
 		}
 
 		protected void CopySlideProperties(NorlaRix.powerpoint.IxlarelSlide target, Microsoft.Office.Interop.PowerPoint.Slide slide)
@@ -81,40 +81,40 @@ namespace RibbonUi
 
 		private void ExportSlideThumbnail(NorlaRix.powerpoint.IxlarelSlide ixlarelSlide, Microsoft.Office.Interop.PowerPoint.Slide slide, Microsoft.Office.Interop.PowerPoint.Presentation presentation)
 		{
-			string str;
-			FileInfo info;
-			FileInfo info2;
-			float num4;
-			info2 = new FileInfo(RibbonState.ProductName);
-			string basePath = SizeSetter.ConcatStrings(RibbonHandler.GetDirectoryName(info2, 397, 403), NorlaRix.progress.ProgressManager.DecryptString(41554235, 8), slide.SlideIndex.ToString(), NorlaRix.progress.ProgressManager.DecryptString(41555460, 8), 178, 133);
-			info = new FileInfo(basePath);
-			str = Bootstrap.ConcatValues(new object[] { RibbonHandler.GetDirectoryName(info, 261, 283), NorlaRix.progress.ProgressManager.DecryptString(41554372, 5), slide.SlideIndex, NorlaRix.registry.ModifyRegistry.DecodeString(1322399350, 4) }, 4, 53);
-			TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.DecodeString(1322399517, 3), str, 991, 987));
+			string facePath;
+			FileInfo baseFile;
+			FileInfo presentationFile;
+			float ratio;
+			presentationFile = new FileInfo(RibbonState.PresentationPath);
+			string basePath = SizeSetter.ConcatStrings(RibbonHandler.GetDirectoryName(presentationFile, 397, 403), NorlaRix.progress.ProgressManager.DecryptString(41554235, 8), slide.SlideIndex.ToString(), NorlaRix.progress.ProgressManager.DecryptString(41555460, 8), 178, 133);
+			baseFile = new FileInfo(basePath);
+			facePath = Bootstrap.ConcatValues(new object[] { RibbonHandler.GetDirectoryName(baseFile, 261, 283), NorlaRix.progress.ProgressManager.DecryptString(41554372, 5), slide.SlideIndex, NorlaRix.registry.ModifyRegistry.DecodeString(1322399350, 4) }, 4, 53);
+			TraceLog.Instance().LogError(NorlaRix.license.ActivationDialog.Concatenate(NorlaRix.registry.ModifyRegistry.DecodeString(1322399517, 3), facePath, 991, 987));
 			try
 			{
 				// A failure here is only logged; the export below is still attempted.
-				NorlaRix.progress.ProgressCancelException.EnsureDirectory(RibbonHandler.GetDirectoryName(info, 870, 888), 815, 833);
+				NorlaRix.progress.ProgressCancelException.EnsureDirectory(RibbonHandler.GetDirectoryName(baseFile, 870, 888), 815, 833);
 			}
 			catch (Exception exception)
 			{
-				TraceLog.Instance().LogWarning(SizeSetter.ConcatStrings(LicenseToggleRibbon.DecodeString(1381111593, 5), RibbonHandler.GetDirectoryName(info, 237, 243), RibbonHandler.DecodeString(1497726728, 8), NorlaRix.Globals.GetMessage(exception, 782, 775), 693, 642));
+				TraceLog.Instance().LogWarning(SizeSetter.ConcatStrings(LicenseToggleRibbon.DecodeString(1381111593, 5), RibbonHandler.GetDirectoryName(baseFile, 237, 243), RibbonHandler.DecodeString(1497726728, 8), NorlaRix.Globals.GetMessage(exception, 782, 775), 693, 642));
 			}
 			float slideWidth = presentation.PageSetup.SlideWidth;
 			float slideHeight = presentation.PageSetup.SlideHeight;
 			// Aspect ratio of the slide; for 960 by 540 points it is about 1.78.
-			num4 = slideWidth / slideHeight;
+			ratio = slideWidth / slideHeight;
 			try
 			{
 				// Width is fixed at 128 pixels and height follows the ratio, so 1.78 gives 72
 				// after truncation.
-				slide.Export(str, NorlaRix.registry.ModifyRegistry.DecodeString(1322399351, 2), 128, (int) (128f / num4));
+				slide.Export(facePath, NorlaRix.registry.ModifyRegistry.DecodeString(1322399351, 2), 128, (int) (128f / ratio));
 			}
 			catch (Exception exception2)
 			{
 				TraceLog.Instance().LogWarning(NorlaRix.progress.ProgressManager.DecryptString(41554385, 8) + exception2.Message);
 			}
 			// Set even when the export failed, so the file may not exist.
-			ixlarelSlide.FaceFilePath = str;
+			ixlarelSlide.FaceFilePath = facePath;
 		}
 
 		public static void ClearCameraSettings()

@@ -136,14 +136,14 @@ namespace RibbonUi
         protected void CopyPresentationProperties(IxlarelPresentation ixlarelPresentation, PowerPoint.Presentation presentation)
         {
             ixlarelPresentation.FullName = presentation.FullName;
-            ixlarelPresentation.Path = RibbonState.ResourceKey;
+            ixlarelPresentation.Path = RibbonState.WorkingFolder;
             ixlarelPresentation.Name = presentation.Name;
             // Height and width come from the deck's page setup, in PowerPoint points, not from any
             // single slide.
             ixlarelPresentation.Height = presentation.PageSetup.SlideHeight;
             ixlarelPresentation.Width = presentation.PageSetup.SlideWidth;
-            ixlarelPresentation.AutoScale = RibbonState.ActiveIndex;
-            ixlarelPresentation.DisplayMode = (int)RibbonState.SelectedOption;
+            ixlarelPresentation.AutoScale = RibbonState.AutoScale;
+            ixlarelPresentation.DisplayMode = (int)RibbonState.DisplayMode;
         }
 
 

@@ -777,13 +777,13 @@ namespace NorlaRix.license
       string strDLLTempPath = RibbonController.GetUriLocalPath( new Uri( ProgressDlg.GetDirectoryName(
         RibbonController.GetAssemblyCodeBase( SlideExporter.ResolveAssembly( typeof( Licenser ), 121, 15 ), 442, 489 ), 846, 848 ) ), 143, 233 );
 
-      if ( !ProgressCancelException.IsEmptyOrDirectoryExists( ActivationDialog.Concatenate( strOutPath, ModifyRegistry.DecodeString( 1322398389, 0 ), 920, 924 ), 190, 156 ) )
+      if ( !ProgressCancelException.DirectoryExists( ActivationDialog.Concatenate( strOutPath, ModifyRegistry.DecodeString( 1322398389, 0 ), 920, 924 ), 190, 156 ) )
       {
         ProgressCancelException.EnsureDirectory( ActivationDialog.Concatenate( strOutPath, ModifyRegistry.DecodeString( 1322398390, 3 ), 938, 942 ), 34, 76 );
       }
 
       //If the directory doesn't exist then create it.
-      if ( !ProgressCancelException.IsEmptyOrDirectoryExists( ActivationDialog.Concatenate( strOutPath, ModifyRegistry.DecodeString( 1322398344, 4 ), 207, 203 ), 264, 298 ) )
+      if ( !ProgressCancelException.DirectoryExists( ActivationDialog.Concatenate( strOutPath, ModifyRegistry.DecodeString( 1322398344, 4 ), 207, 203 ), 264, 298 ) )
       {
         Directory.CreateDirectory( strOutPath + ModifyRegistry.DecodeString( 1322398350, 2 ) );
       }

@@ -24,11 +24,11 @@ namespace NorlaRix.powerpoint
         {
             get
             {
-                return this.entry.Index;
+                return this.entry.Id;
             }
             set
             {
-                this.entry.Index = value;
+                this.entry.Id = value;
             }
         }
 
@@ -36,11 +36,11 @@ namespace NorlaRix.powerpoint
         {
             get
             {
-                return this.entry.Label;
+                return this.entry.Name;
             }
             set
             {
-                this.entry.Label = value;
+                this.entry.Name = value;
             }
         }
 

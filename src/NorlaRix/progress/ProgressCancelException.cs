@@ -21,7 +21,7 @@ namespace NorlaRix.progress
             return System.Text.Encoding.UTF8;
         }
 
-        internal static bool IsEmptyOrDirectoryExists(string path, int key1, int key2)
+        internal static bool DirectoryExists(string path, int key1, int key2)
         {
             return System.IO.Directory.Exists(path);
         }

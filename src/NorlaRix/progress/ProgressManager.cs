@@ -104,8 +104,8 @@ namespace NorlaRix.progress
         [StructLayout(LayoutKind.Auto)]
         internal struct ShapeEntry
         {
-            internal int Index;
-            internal string Label;
+            internal int Id;
+            internal string Name;
             internal List<IxlarelShape> Shapes;
         }
     }
