@@ -164,14 +164,14 @@ namespace Tests
             {
                 var activation = Dialogs.Answer(a => a is OfflineActivationDialog, a =>
                 {
-                    TextBox key = (TextBox)Host.Field(a, "KeyTextBox");
+                    TextBox key = (TextBox)Host.Field(a, "ActivationKeyTextBox");
                     key.Text = "abcde12345xyz";
                     var refusal = Dialogs.Answer(Dialogs.IsMessageBox, m => m.Text);
                     ((Button)Host.Field(a, "OkButton")).PerformClick();
                     return key.Text + "|" + refusal.Result;
                 });
                 ((Button)Host.Field(f, "m_buttonActivate")).PerformClick();
-                return ((Label)Host.Field(f, "m_labelVersion")).Text + "|" + ((Label)Host.Field(f, "m_gbActivationStatus")).Text + "|" + activation.Result;
+                return ((Label)Host.Field(f, "m_labelVersion")).Text + "|" + ((Label)Host.Field(f, "m_labelActivationStatus")).Text + "|" + activation.Result;
             });
 
             host.Click("ApplyButton");
@@ -292,7 +292,7 @@ namespace Tests
         }
 
         [Fact]
-        public void NagAfterAConversionOpensAboutAndItsActivateButtonClosesIt()
+        public void NagAfterAConversionOpensAboutAndItsCloseButtonClosesIt()
         {
             PowerPointHost host = new PowerPointHost();
             host.AddSlide("Title", "Office");
@@ -303,7 +303,7 @@ namespace Tests
                 var about = Dialogs.Answer(a => a is AboutDialog, a => true);
                 ((Button)Host.Field(f, "moreInfoButton")).PerformClick();
                 bool openAfterAbout = f.Visible;
-                ((Button)Host.Field(f, "activateButton")).PerformClick();
+                ((Button)Host.Field(f, "closeButton")).PerformClick();
                 return new[] { about.Result, openAfterAbout, f.Visible };
             });
 

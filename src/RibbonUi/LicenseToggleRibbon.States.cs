@@ -46,15 +46,15 @@ namespace RibbonUi {
             internal NorlaRix.progress.PictureBoxEx Logo;
             internal System.Windows.Forms.Label TitleLabel;
             internal System.Windows.Forms.Button OkButton;
-            internal System.Windows.Forms.Button CancelButton;
-            internal System.Windows.Forms.Button RegisterButton;
-            internal System.Windows.Forms.Button ActivateButton;
-            internal System.Windows.Forms.TextBox KeyTextBox;
-            internal System.Windows.Forms.TextBox NameTextBox;
-            internal System.Windows.Forms.TextBox CompanyTextBox;
-            internal System.Windows.Forms.Label NameLabel;
-            internal System.Windows.Forms.Label KeyLabel;
-            internal System.Windows.Forms.Label StatusLabel;
+            internal System.Windows.Forms.Button WebsiteButton;
+            internal System.Windows.Forms.Button CloseButton;
+            internal System.Windows.Forms.Button BuyNowButton;
+            internal System.Windows.Forms.TextBox ActivationKeyTextBox;
+            internal System.Windows.Forms.TextBox ActivationRequestTextBox;
+            internal System.Windows.Forms.TextBox LicenseKeyTextBox;
+            internal System.Windows.Forms.Label ActivationKeyLabel;
+            internal System.Windows.Forms.Label ActivationRequestLabel;
+            internal System.Windows.Forms.Label LicenseKeyLabel;
         }
 
         [StructLayout(LayoutKind.Auto)]

@@ -25,25 +25,25 @@ namespace NorlaRix.license
         protected int m_nClicks = 0;  // Clicks on the logo; every fifth one switches tracing on
 
         private System.ComponentModel.IContainer components = null;
-        private Licenser m_aps;
+        private Licenser m_licenser;
         private Label m_labelStatusCaption;
         private Label m_labelLicenseKeyCaption;
         private Label m_labelActivationRequestCaption;
         private Label m_labelActivationKeyCaption;
-        private TextBox m_labelYourLicenseKey;
+        private TextBox m_textBoxLicenseKey;
         private TextBox m_textBoxActivationRequest;
-        private TextBox m_labelYourActivationKey;
+        private TextBox m_textBoxActivationKey;
         private Button m_buttonActivate;
         private Button m_buttonClose;
         private Button m_buttonBuyNow;
         private Label m_labelVersionCaption;
         private Label m_labelVersion;
-        private Label m_gbActivationStatus;
+        private Label m_labelActivationStatus;
         private PictureBoxEx m_pictureBoxLogo;
 
         public AboutDialog()
         {
-            m_aps = new Licenser();
+            m_licenser = new Licenser();
 
             InitializeComponent();
         }
@@ -57,13 +57,13 @@ namespace NorlaRix.license
         /// Runs on Form.Load, so the fields are filled before the dialog first shows. An activated
         /// install focuses Close, any other focuses Buy Now.
         /// </summary>
-        private void PS_OnClick_UpdateStatus(object sender, EventArgs e)
+        private void PS_OnLoad_UpdateStatus(object sender, EventArgs e)
         {
             m_labelVersion.Text = Convert.ToString(IxlarelAddIn.GetPublishedVersion());
 
             UpdateActivationStatusFields();
 
-            if (m_aps.GetCurrentActivationStatus())
+            if (m_licenser.GetCurrentActivationStatus())
             {
                 m_buttonClose.Focus();
             }
@@ -132,41 +132,41 @@ namespace NorlaRix.license
         {
             // Must run before the getters below, or they would return keys from before an outside
             // change.
-            m_aps.ReReadKeys();      // License key has to be reread from the OS in case it changed from the outside
-            m_aps.GetCurrentActivationStatus(); // Force a read from the license key to catch possible activation changes from the outside
+            m_licenser.ReReadKeys();      // License key has to be reread from the OS in case it changed from the outside
+            m_licenser.GetCurrentActivationStatus(); // Force a read from the license key to catch possible activation changes from the outside
 
-            String strLicenseKey = m_aps.GetLicenseKey();
+            String strLicenseKey = m_licenser.GetLicenseKey();
             if(strLicenseKey != null && 0 < strLicenseKey.Length)
             {
-                m_labelYourLicenseKey.Text = GetDisplayKey(strLicenseKey);
+                m_textBoxLicenseKey.Text = GetDisplayKey(strLicenseKey);
             }
             else
             {
-                m_labelYourLicenseKey.Text = "No current license key";
+                m_textBoxLicenseKey.Text = "No current license key";
             }
 
-            String strActivationKey = m_aps.GetActivationKey();
+            String strActivationKey = m_licenser.GetActivationKey();
             if(strActivationKey != null && 0 < strActivationKey.Length)
             {
-                m_labelYourActivationKey.Text = GetDisplayKey(strActivationKey);
+                m_textBoxActivationKey.Text = GetDisplayKey(strActivationKey);
             }
             else
             {
-                m_labelYourActivationKey.Text = "No current activation key";
+                m_textBoxActivationKey.Text = "No current activation key";
             }
 
             // The activation request is shown only when both a license key and an activation key
             // exist.
             if ( strLicenseKey != null && 0 < strLicenseKey.Length && strActivationKey != null && 0 < strActivationKey.Length)
             {
-                m_textBoxActivationRequest.Text = m_aps.GetActivationRequest();
+                m_textBoxActivationRequest.Text = m_licenser.GetActivationRequest();
             }
             else
             {
                 m_textBoxActivationRequest.Text = "No current activation key";
             }
 
-            m_gbActivationStatus.Text = GetActivationStatus();
+            m_labelActivationStatus.Text = GetActivationStatus();
         }
 
         // Return the current activation status as text
@@ -174,19 +174,19 @@ namespace NorlaRix.license
         {
             string strRet;
 
-            if (true == m_aps.GetCurrentActivationStatus())
+            if (true == m_licenser.GetCurrentActivationStatus())
             {
                 strRet = "Activated subscription";
 
-                bool daysBased      = m_aps.IsDaysBased();      // Limit by number of days
-                bool dateBased      = m_aps.IsDateBased();      // Limit by date
+                bool daysBased      = m_licenser.IsDaysBased();      // Limit by number of days
+                bool dateBased      = m_licenser.IsDateBased();      // Limit by date
 
                 if (daysBased || dateBased)
                 {
                     if (daysBased)
                     {
                         // Only a certain number of days are left
-                        strRet += (m_aps.GetRemainingDays() + " days left");
+                        strRet += (m_licenser.GetRemainingDays() + " days left");
                     }
 
                     if (dateBased)
@@ -199,9 +199,9 @@ namespace NorlaRix.license
 
                         // Each date component gets its own copy because GetDateComponent takes the
                         // date by ref.
-                        DateTime firstDate  = m_aps.GetExpirationDate();
-                        DateTime secondDate = m_aps.GetExpirationDate();
-                        DateTime dayDate    = m_aps.GetExpirationDate();
+                        DateTime firstDate  = m_licenser.GetExpirationDate();
+                        DateTime secondDate = m_licenser.GetExpirationDate();
+                        DateTime dayDate    = m_licenser.GetExpirationDate();
                         strRet += ("Valid until " + GarlaDor.GetDateComponent(ref firstDate, 399, 388)
                             + RibbonHandler.DecodeString(1497726205, 5) + GarlaDor.GetDateComponent(ref secondDate, 683, 679)
                             + RibbonHandler.DecodeString(1497726202, 2) + dayDate.Day);
@@ -228,7 +228,7 @@ namespace NorlaRix.license
         // Activation status dialog
         private void PS_ButtonActivate_Click(object sender, EventArgs e)
         {
-            OfflineActivationDialog dialog = new OfflineActivationDialog(m_aps, this);
+            OfflineActivationDialog dialog = new OfflineActivationDialog(m_licenser, this);
             // ShowDialog blocks, so the fields are refreshed only after the activation dialog has
             // closed, picking up any new keys.
             dialog.ShowDialog();
@@ -268,15 +268,15 @@ namespace NorlaRix.license
             this.m_labelLicenseKeyCaption = new System.Windows.Forms.Label();
             this.m_labelActivationRequestCaption = new System.Windows.Forms.Label();
             this.m_labelActivationKeyCaption = new System.Windows.Forms.Label();
-            this.m_labelYourLicenseKey = new System.Windows.Forms.TextBox();
+            this.m_textBoxLicenseKey = new System.Windows.Forms.TextBox();
             this.m_textBoxActivationRequest = new System.Windows.Forms.TextBox();
-            this.m_labelYourActivationKey = new System.Windows.Forms.TextBox();
+            this.m_textBoxActivationKey = new System.Windows.Forms.TextBox();
             this.m_buttonActivate = new System.Windows.Forms.Button();
             this.m_buttonClose = new System.Windows.Forms.Button();
             this.m_buttonBuyNow = new System.Windows.Forms.Button();
             this.m_labelVersionCaption = new System.Windows.Forms.Label();
             this.m_labelVersion = new System.Windows.Forms.Label();
-            this.m_gbActivationStatus = new System.Windows.Forms.Label();
+            this.m_labelActivationStatus = new System.Windows.Forms.Label();
             this.m_pictureBoxLogo = new NorlaRix.progress.PictureBoxEx();
             ((System.ComponentModel.ISupportInitialize)(this.m_pictureBoxLogo)).BeginInit();
             this.SuspendLayout();
@@ -321,16 +321,16 @@ namespace NorlaRix.license
             this.m_labelActivationKeyCaption.TabIndex = 8;
             this.m_labelActivationKeyCaption.Text = LazyStringDecoder.DecodeString(2030990986, 3);
             // 
-            // m_labelYourLicenseKey
+            // m_textBoxLicenseKey
             // 
-            this.m_labelYourLicenseKey.Font = new System.Drawing.Font(RibbonHandler.DecodeString(1497726308, 3), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.m_labelYourLicenseKey.Location = new System.Drawing.Point(374, 63);
-            this.m_labelYourLicenseKey.MaxLength = 64;
-            this.m_labelYourLicenseKey.Name = LazyStringDecoder.DecodeString(2030991226, 4);
-            this.m_labelYourLicenseKey.ReadOnly = true;
-            this.m_labelYourLicenseKey.Size = new System.Drawing.Size(514, 22);
-            this.m_labelYourLicenseKey.TabIndex = 5;
-            this.m_labelYourLicenseKey.Text = ProgressManager.DecryptString(41555123, 4);
+            this.m_textBoxLicenseKey.Font = new System.Drawing.Font(RibbonHandler.DecodeString(1497726308, 3), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.m_textBoxLicenseKey.Location = new System.Drawing.Point(374, 63);
+            this.m_textBoxLicenseKey.MaxLength = 64;
+            this.m_textBoxLicenseKey.Name = LazyStringDecoder.DecodeString(2030991226, 4);
+            this.m_textBoxLicenseKey.ReadOnly = true;
+            this.m_textBoxLicenseKey.Size = new System.Drawing.Size(514, 22);
+            this.m_textBoxLicenseKey.TabIndex = 5;
+            this.m_textBoxLicenseKey.Text = ProgressManager.DecryptString(41555123, 4);
             // 
             // m_textBoxActivationRequest
             // 
@@ -343,16 +343,16 @@ namespace NorlaRix.license
             this.m_textBoxActivationRequest.TabIndex = 7;
             this.m_textBoxActivationRequest.Text = LicenseToggleRibbon.DecodeString(1381111158, 7);
             // 
-            // m_labelYourActivationKey
+            // m_textBoxActivationKey
             // 
-            this.m_labelYourActivationKey.Font = new System.Drawing.Font(RibbonHandler.DecodeString(1497726310, 1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.m_labelYourActivationKey.Location = new System.Drawing.Point(374, 115);
-            this.m_labelYourActivationKey.MaxLength = 64;
-            this.m_labelYourActivationKey.Name = ProgressManager.DecryptString(41555113, 6);
-            this.m_labelYourActivationKey.ReadOnly = true;
-            this.m_labelYourActivationKey.Size = new System.Drawing.Size(514, 22);
-            this.m_labelYourActivationKey.TabIndex = 9;
-            this.m_labelYourActivationKey.Text = RibbonHandler.DecodeString(1497726324, 1);
+            this.m_textBoxActivationKey.Font = new System.Drawing.Font(RibbonHandler.DecodeString(1497726310, 1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.m_textBoxActivationKey.Location = new System.Drawing.Point(374, 115);
+            this.m_textBoxActivationKey.MaxLength = 64;
+            this.m_textBoxActivationKey.Name = ProgressManager.DecryptString(41555113, 6);
+            this.m_textBoxActivationKey.ReadOnly = true;
+            this.m_textBoxActivationKey.Size = new System.Drawing.Size(514, 22);
+            this.m_textBoxActivationKey.TabIndex = 9;
+            this.m_textBoxActivationKey.Text = RibbonHandler.DecodeString(1497726324, 1);
             // 
             // m_buttonActivate
             // 
@@ -407,15 +407,15 @@ namespace NorlaRix.license
             this.m_labelVersion.TabIndex = 1;
             this.m_labelVersion.Text = ModifyRegistry.DecodeString(1322397907, 8);
             // 
-            // m_gbActivationStatus
+            // m_labelActivationStatus
             // 
-            this.m_gbActivationStatus.AutoSize = true;
-            this.m_gbActivationStatus.Font = new System.Drawing.Font(LazyStringDecoder.DecodeString(2030991297, 6), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.m_gbActivationStatus.Location = new System.Drawing.Point(460, 37);
-            this.m_gbActivationStatus.Name = LazyStringDecoder.DecodeString(2030990876, 1);
-            this.m_gbActivationStatus.Size = new System.Drawing.Size(103, 15);
-            this.m_gbActivationStatus.TabIndex = 3;
-            this.m_gbActivationStatus.Text = ProgressManager.DecryptString(41555885, 6);
+            this.m_labelActivationStatus.AutoSize = true;
+            this.m_labelActivationStatus.Font = new System.Drawing.Font(LazyStringDecoder.DecodeString(2030991297, 6), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.m_labelActivationStatus.Location = new System.Drawing.Point(460, 37);
+            this.m_labelActivationStatus.Name = LazyStringDecoder.DecodeString(2030990876, 1);
+            this.m_labelActivationStatus.Size = new System.Drawing.Size(103, 15);
+            this.m_labelActivationStatus.TabIndex = 3;
+            this.m_labelActivationStatus.Text = ProgressManager.DecryptString(41555885, 6);
             // 
             // m_pictureBoxLogo
             // 
@@ -435,15 +435,15 @@ namespace NorlaRix.license
             this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(894, 184);
             this.ControlBox = false;
-            this.Controls.Add(this.m_gbActivationStatus);
+            this.Controls.Add(this.m_labelActivationStatus);
             this.Controls.Add(this.m_labelVersion);
             this.Controls.Add(this.m_labelVersionCaption);
             this.Controls.Add(this.m_buttonBuyNow);
             this.Controls.Add(this.m_buttonClose);
             this.Controls.Add(this.m_buttonActivate);
-            this.Controls.Add(this.m_labelYourActivationKey);
+            this.Controls.Add(this.m_textBoxActivationKey);
             this.Controls.Add(this.m_textBoxActivationRequest);
-            this.Controls.Add(this.m_labelYourLicenseKey);
+            this.Controls.Add(this.m_textBoxLicenseKey);
             this.Controls.Add(this.m_labelActivationKeyCaption);
             this.Controls.Add(this.m_labelActivationRequestCaption);
             this.Controls.Add(this.m_labelLicenseKeyCaption);
@@ -456,7 +456,7 @@ namespace NorlaRix.license
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = ProgressManager.DecryptString(41555891, 4);
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.PS_OnClick_UpdateStatus);
+            this.Load += new System.EventHandler(this.PS_OnLoad_UpdateStatus);
             ((System.ComponentModel.ISupportInitialize)(this.m_pictureBoxLogo)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

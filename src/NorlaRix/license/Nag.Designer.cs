@@ -23,23 +23,23 @@ namespace NorlaRix.license
         }
 
         #region Web site hyperlink events
-        void slideLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        void websiteLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             PictureBoxEx.StartProcess(LicenseToggleRibbon.DecodeString(1381110817, 0), 790, 863);
         }
 
-        void licenseManLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        void messageLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             PictureBoxEx.StartProcess(LicenseToggleRibbon.DecodeString(1381110817, 0), 188, 245);
         }
 
-        void purchaseActivationLabel_Click(object sender, EventArgs e)
+        void buyNowButton_Click(object sender, EventArgs e)
         {
             PictureBoxEx.StartProcess(LicenseToggleRibbon.DecodeString(1381110819, 2), 988, 917);
         }
         #endregion
 
-        #region More Information and Activate button events
+        #region More Information and Close button events
         void moreInfoButton_Click(object sender, EventArgs e)
         {
             // Display the About box
@@ -54,7 +54,7 @@ namespace NorlaRix.license
             }
         }
 
-        void activateButton_Click(object sender, EventArgs e)
+        void closeButton_Click(object sender, EventArgs e)
         {
             SlideCopier.CloseForm(this, 456, 447);
         }
@@ -78,10 +78,10 @@ namespace NorlaRix.license
             this.messageLabel = new System.Windows.Forms.Label();
             this.contactLabel = new System.Windows.Forms.Label();
             this.detailLabel = new System.Windows.Forms.Label();
-            this.slideLinkLabel = new System.Windows.Forms.LinkLabel();
+            this.websiteLinkLabel = new System.Windows.Forms.LinkLabel();
             this.copyrightLabel2 = new System.Windows.Forms.Label();
-            this.purchaseActivationLabel = new System.Windows.Forms.Button();
-            this.activateButton = new System.Windows.Forms.Button();
+            this.buyNowButton = new System.Windows.Forms.Button();
+            this.closeButton = new System.Windows.Forms.Button();
             this.moreInfoButton = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.companyLogo)).BeginInit();
             this.SuspendLayout();
@@ -118,7 +118,7 @@ namespace NorlaRix.license
             this.messageLinkLabel.TabIndex = 4;
             this.messageLinkLabel.TabStop = true;
             this.messageLinkLabel.Text = RibbonHandler.DecodeString(1497726287, 3);
-            this.messageLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.licenseManLinkLabel_LinkClicked);
+            this.messageLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.messageLinkLabel_LinkClicked);
             // 
             // messageLabel
             // 
@@ -150,18 +150,18 @@ namespace NorlaRix.license
             this.detailLabel.TabIndex = 7;
             this.detailLabel.Text = ModifyRegistry.DecodeString(1322398659, 1);
             // 
-            // slideLinkLabel
+            // websiteLinkLabel
             // 
-            this.slideLinkLabel.AutoSize = true;
-            this.slideLinkLabel.Font = new System.Drawing.Font(LazyStringDecoder.DecodeString(2030991298, 5), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.slideLinkLabel.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
-            this.slideLinkLabel.Location = new System.Drawing.Point(395, 65);
-            this.slideLinkLabel.Name = LicenseToggleRibbon.DecodeString(1381111176, 1);
-            this.slideLinkLabel.Size = new System.Drawing.Size(226, 20);
-            this.slideLinkLabel.TabIndex = 8;
-            this.slideLinkLabel.TabStop = true;
-            this.slideLinkLabel.Text = LicenseToggleRibbon.DecodeString(1381110822, 7);
-            this.slideLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.slideLinkLabel_LinkClicked);
+            this.websiteLinkLabel.AutoSize = true;
+            this.websiteLinkLabel.Font = new System.Drawing.Font(LazyStringDecoder.DecodeString(2030991298, 5), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.websiteLinkLabel.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
+            this.websiteLinkLabel.Location = new System.Drawing.Point(395, 65);
+            this.websiteLinkLabel.Name = LicenseToggleRibbon.DecodeString(1381111176, 1);
+            this.websiteLinkLabel.Size = new System.Drawing.Size(226, 20);
+            this.websiteLinkLabel.TabIndex = 8;
+            this.websiteLinkLabel.TabStop = true;
+            this.websiteLinkLabel.Text = LicenseToggleRibbon.DecodeString(1381110822, 7);
+            this.websiteLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.websiteLinkLabel_LinkClicked);
             // 
             // copyrightLabel2
             // 
@@ -173,27 +173,27 @@ namespace NorlaRix.license
             this.copyrightLabel2.TabIndex = 9;
             this.copyrightLabel2.Text = ModifyRegistry.DecodeString(1322398681, 3);
             // 
-            // purchaseActivationLabel
+            // buyNowButton
             // 
-            this.purchaseActivationLabel.Font = new System.Drawing.Font(LazyStringDecoder.DecodeString(2030991298, 5), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.purchaseActivationLabel.Location = new System.Drawing.Point(709, 103);
-            this.purchaseActivationLabel.Name = ProgressManager.DecryptString(41555414, 0);
-            this.purchaseActivationLabel.Size = new System.Drawing.Size(180, 29);
-            this.purchaseActivationLabel.TabIndex = 11;
-            this.purchaseActivationLabel.Text = LazyStringDecoder.DecodeString(2030991320, 8);
-            this.purchaseActivationLabel.UseVisualStyleBackColor = true;
-            this.purchaseActivationLabel.Click += new System.EventHandler(this.purchaseActivationLabel_Click);
+            this.buyNowButton.Font = new System.Drawing.Font(LazyStringDecoder.DecodeString(2030991298, 5), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.buyNowButton.Location = new System.Drawing.Point(709, 103);
+            this.buyNowButton.Name = ProgressManager.DecryptString(41555414, 0);
+            this.buyNowButton.Size = new System.Drawing.Size(180, 29);
+            this.buyNowButton.TabIndex = 11;
+            this.buyNowButton.Text = LazyStringDecoder.DecodeString(2030991320, 8);
+            this.buyNowButton.UseVisualStyleBackColor = true;
+            this.buyNowButton.Click += new System.EventHandler(this.buyNowButton_Click);
             // 
-            // activateButton
+            // closeButton
             // 
-            this.activateButton.Font = new System.Drawing.Font(LazyStringDecoder.DecodeString(2030991299, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.activateButton.Location = new System.Drawing.Point(229, 103);
-            this.activateButton.Name = LicenseToggleRibbon.DecodeString(1381111257, 5);
-            this.activateButton.Size = new System.Drawing.Size(180, 29);
-            this.activateButton.TabIndex = 12;
-            this.activateButton.Text = RibbonHandler.DecodeString(1497726298, 2);
-            this.activateButton.UseVisualStyleBackColor = true;
-            this.activateButton.Click += new System.EventHandler(this.activateButton_Click);
+            this.closeButton.Font = new System.Drawing.Font(LazyStringDecoder.DecodeString(2030991299, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.closeButton.Location = new System.Drawing.Point(229, 103);
+            this.closeButton.Name = LicenseToggleRibbon.DecodeString(1381111257, 5);
+            this.closeButton.Size = new System.Drawing.Size(180, 29);
+            this.closeButton.TabIndex = 12;
+            this.closeButton.Text = RibbonHandler.DecodeString(1497726298, 2);
+            this.closeButton.UseVisualStyleBackColor = true;
+            this.closeButton.Click += new System.EventHandler(this.closeButton_Click);
             // 
             // moreInfoButton
             // 
@@ -214,10 +214,10 @@ namespace NorlaRix.license
             this.ClientSize = new System.Drawing.Size(894, 136);
             this.ControlBox = false;
             this.Controls.Add(this.moreInfoButton);
-            this.Controls.Add(this.activateButton);
-            this.Controls.Add(this.purchaseActivationLabel);
+            this.Controls.Add(this.closeButton);
+            this.Controls.Add(this.buyNowButton);
             this.Controls.Add(this.copyrightLabel2);
-            this.Controls.Add(this.slideLinkLabel);
+            this.Controls.Add(this.websiteLinkLabel);
             this.Controls.Add(this.detailLabel);
             this.Controls.Add(this.contactLabel);
             this.Controls.Add(this.messageLabel);
@@ -318,10 +318,10 @@ namespace NorlaRix.license
         private System.Windows.Forms.Label messageLabel;
         private System.Windows.Forms.Label contactLabel;
         private System.Windows.Forms.Label detailLabel;
-        private System.Windows.Forms.LinkLabel slideLinkLabel;
+        private System.Windows.Forms.LinkLabel websiteLinkLabel;
         private System.Windows.Forms.Label copyrightLabel2;
-        private System.Windows.Forms.Button activateButton;
+        private System.Windows.Forms.Button closeButton;
         private System.Windows.Forms.Button moreInfoButton;
-        private System.Windows.Forms.Button purchaseActivationLabel;
+        private System.Windows.Forms.Button buyNowButton;
     }
 }

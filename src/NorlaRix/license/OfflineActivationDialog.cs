@@ -12,21 +12,17 @@ namespace NorlaRix.license
     {
         private Label TitleLabel;
         private Button OkButton;
-        /// <summary>
-        /// The new modifier hides Form.CancelButton, so assigning this field does not make the
-        /// button the form's Esc button.
-        /// </summary>
-        private new Button CancelButton;
-        private Button RegisterButton;
-        private Button ActivateButton;
+        private Button WebsiteButton;
+        private Button CloseButton;
+        private Button BuyNowButton;
         private NorlaRix.progress.PictureBoxEx Logo;
         private Licenser LicenseService;
-        TextBox KeyTextBox;
-        TextBox NameTextBox;
-        TextBox CompanyTextBox;
-        Label NameLabel;
-        Label KeyLabel;
-        Label StatusLabel;
+        TextBox ActivationKeyTextBox;
+        TextBox ActivationRequestTextBox;
+        TextBox LicenseKeyTextBox;
+        Label ActivationKeyLabel;
+        Label ActivationRequestLabel;
+        Label LicenseKeyLabel;
         private AboutDialog AboutForm;
         private System.ComponentModel.IContainer Components;
 
@@ -42,10 +38,9 @@ namespace NorlaRix.license
         }
 
         /// <summary>
-        /// Wired to RegisterButton's Click, not to a Closed event; it closes the dialog without
-        /// storing anything.
+        /// Closes the dialog without storing anything.
         /// </summary>
-        private void Form1_Closed(object sender, EventArgs e)
+        private void btnClose_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -54,29 +49,29 @@ namespace NorlaRix.license
         {
             // The stored license key is stripped to its naked form and then formatted again, so it
             // is shown the same way the handler below formats a typed activation key.
-            this.CompanyTextBox.Text = AboutDialog.GetDisplayKey(AboutDialog.GetNakedKey(this.LicenseService.GetLicenseKey()));
+            this.LicenseKeyTextBox.Text = AboutDialog.GetDisplayKey(AboutDialog.GetNakedKey(this.LicenseService.GetLicenseKey()));
 
-            this.NameTextBox.Text = this.LicenseService.GetActivationRequest();
+            this.ActivationRequestTextBox.Text = this.LicenseService.GetActivationRequest();
 
             // If the box held text, clearing it raises TextChanged, and the handler passes the key
             // made from empty text to the licenser, replacing any activation key set before Load.
-            KeyTextBox.Text = String.Empty;
+            ActivationKeyTextBox.Text = String.Empty;
 
             // Focus goes to the read-only request box, not to the key box the user types into.
-            this.NameTextBox.Select();
+            this.ActivationRequestTextBox.Select();
         }
 
         void txtActivationKey_TextChanged(object sender, EventArgs e)
         {
-            string nakedKey = AboutDialog.GetNakedKey(this.KeyTextBox.Text);
+            string nakedKey = AboutDialog.GetNakedKey(this.ActivationKeyTextBox.Text);
             string displayKey = AboutDialog.GetDisplayKey(nakedKey);
             // Assigning Text can raise TextChanged again and re-enter this handler with the
             // formatted text, so formatting an already displayed key has to give back the same
             // text for the calls to stop.
-            this.KeyTextBox.Text = displayKey;
+            this.ActivationKeyTextBox.Text = displayKey;
             // Replacing Text moves the caret to the start; putting it at the end keeps typing in
             // order, but an edit in the middle of the key sends the caret to the end.
-            this.KeyTextBox.SelectionStart = displayKey.Length;
+            this.ActivationKeyTextBox.SelectionStart = displayKey.Length;
             // The licenser receives the naked key on every change, so btnValidate_Click checks
             // whatever was typed last, not a value read when the button is clicked.
             this.LicenseService.SetActivationKey(nakedKey);
@@ -90,7 +85,7 @@ namespace NorlaRix.license
         }
 
 
-        void btnCopy_Click(object sender, EventArgs e)
+        void btnWebsite_Click(object sender, EventArgs e)
         {
             // Process.Start hands the string to the shell and throws Win32Exception if nothing can
             // open it.
@@ -132,16 +127,16 @@ namespace NorlaRix.license
         {
             this.TitleLabel = new System.Windows.Forms.Label();
             this.OkButton = new System.Windows.Forms.Button();
-            this.CancelButton = new System.Windows.Forms.Button();
-            this.RegisterButton = new System.Windows.Forms.Button();
-            this.ActivateButton = new System.Windows.Forms.Button();
+            this.WebsiteButton = new System.Windows.Forms.Button();
+            this.CloseButton = new System.Windows.Forms.Button();
+            this.BuyNowButton = new System.Windows.Forms.Button();
             this.Logo = new NorlaRix.progress.PictureBoxEx();
-            this.KeyTextBox = new System.Windows.Forms.TextBox();
-            this.NameTextBox = new System.Windows.Forms.TextBox();
-            this.CompanyTextBox = new System.Windows.Forms.TextBox();
-            this.NameLabel = new System.Windows.Forms.Label();
-            this.KeyLabel = new System.Windows.Forms.Label();
-            this.StatusLabel = new System.Windows.Forms.Label();
+            this.ActivationKeyTextBox = new System.Windows.Forms.TextBox();
+            this.ActivationRequestTextBox = new System.Windows.Forms.TextBox();
+            this.LicenseKeyTextBox = new System.Windows.Forms.TextBox();
+            this.ActivationKeyLabel = new System.Windows.Forms.Label();
+            this.ActivationRequestLabel = new System.Windows.Forms.Label();
+            this.LicenseKeyLabel = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.Logo)).BeginInit();
             // Layout is suspended until every control is added and resumed at the end, so it runs
             // once.
@@ -173,43 +168,42 @@ namespace NorlaRix.license
             // The OK button runs the check and store in btnValidate_Click.
             this.OkButton.Click += new System.EventHandler(this.btnValidate_Click);
             // 
-            // CancelButton
+            // WebsiteButton
             // 
-            this.CancelButton.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991302, 1), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.CancelButton.Location = new System.Drawing.Point(600, 185);
-            this.CancelButton.Margin = new System.Windows.Forms.Padding(4);
-            this.CancelButton.Name = NorlaRix.progress.ProgressManager.DecryptString(41555022, 7);
-            this.CancelButton.Size = new System.Drawing.Size(267, 36);
-            this.CancelButton.TabIndex = 9;
-            this.CancelButton.Text = RibbonUi.LazyStringDecoder.DecodeString(2030991185, 6);
-            this.CancelButton.UseVisualStyleBackColor = true;
-            // CancelButton runs btnCopy_Click, which opens a page and leaves the dialog open.
-            this.CancelButton.Click += new System.EventHandler(this.btnCopy_Click);
+            this.WebsiteButton.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991302, 1), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.WebsiteButton.Location = new System.Drawing.Point(600, 185);
+            this.WebsiteButton.Margin = new System.Windows.Forms.Padding(4);
+            this.WebsiteButton.Name = NorlaRix.progress.ProgressManager.DecryptString(41555022, 7);
+            this.WebsiteButton.Size = new System.Drawing.Size(267, 36);
+            this.WebsiteButton.TabIndex = 9;
+            this.WebsiteButton.Text = RibbonUi.LazyStringDecoder.DecodeString(2030991185, 6);
+            this.WebsiteButton.UseVisualStyleBackColor = true;
+            // The web site opens and the dialog stays open.
+            this.WebsiteButton.Click += new System.EventHandler(this.btnWebsite_Click);
             // 
-            // RegisterButton
+            // CloseButton
             // 
-            this.RegisterButton.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991298, 5), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.RegisterButton.Location = new System.Drawing.Point(917, 185);
-            this.RegisterButton.Margin = new System.Windows.Forms.Padding(4);
-            this.RegisterButton.Name = RibbonUi.LicenseToggleRibbon.DecodeString(1381111262, 2);
-            this.RegisterButton.Size = new System.Drawing.Size(267, 36);
-            this.RegisterButton.TabIndex = 10;
-            this.RegisterButton.Text = RibbonUi.LicenseToggleRibbon.DecodeString(1381111117, 3);
-            this.RegisterButton.UseVisualStyleBackColor = true;
-            this.RegisterButton.Click += new System.EventHandler(this.Form1_Closed);
+            this.CloseButton.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991298, 5), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.CloseButton.Location = new System.Drawing.Point(917, 185);
+            this.CloseButton.Margin = new System.Windows.Forms.Padding(4);
+            this.CloseButton.Name = RibbonUi.LicenseToggleRibbon.DecodeString(1381111262, 2);
+            this.CloseButton.Size = new System.Drawing.Size(267, 36);
+            this.CloseButton.TabIndex = 10;
+            this.CloseButton.Text = RibbonUi.LicenseToggleRibbon.DecodeString(1381111117, 3);
+            this.CloseButton.UseVisualStyleBackColor = true;
+            this.CloseButton.Click += new System.EventHandler(this.btnClose_Click);
             // 
-            // ActivateButton
+            // BuyNowButton
             // 
-            this.ActivateButton.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991297, 6), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.ActivateButton.Location = new System.Drawing.Point(8, 185);
-            this.ActivateButton.Margin = new System.Windows.Forms.Padding(4);
-            this.ActivateButton.Name = NorlaRix.progress.ProgressManager.DecryptString(41555414, 0);
-            this.ActivateButton.Size = new System.Drawing.Size(267, 36);
-            this.ActivateButton.TabIndex = 7;
-            this.ActivateButton.Text = RibbonUi.LazyStringDecoder.DecodeString(2030991315, 3);
-            this.ActivateButton.UseVisualStyleBackColor = true;
-            // ActivateButton runs the buy handler.
-            this.ActivateButton.Click += new System.EventHandler(this.button_BuyNow_Click);
+            this.BuyNowButton.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991297, 6), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.BuyNowButton.Location = new System.Drawing.Point(8, 185);
+            this.BuyNowButton.Margin = new System.Windows.Forms.Padding(4);
+            this.BuyNowButton.Name = NorlaRix.progress.ProgressManager.DecryptString(41555414, 0);
+            this.BuyNowButton.Size = new System.Drawing.Size(267, 36);
+            this.BuyNowButton.TabIndex = 7;
+            this.BuyNowButton.Text = RibbonUi.LazyStringDecoder.DecodeString(2030991315, 3);
+            this.BuyNowButton.UseVisualStyleBackColor = true;
+            this.BuyNowButton.Click += new System.EventHandler(this.button_BuyNow_Click);
             // 
             // Logo
             // 
@@ -224,76 +218,76 @@ namespace NorlaRix.license
             this.Logo.TabIndex = 1;
             this.Logo.TabStop = false;
             // 
-            // KeyTextBox
+            // ActivationKeyTextBox
             // 
-            this.KeyTextBox.Font = new System.Drawing.Font(RibbonUi.RibbonHandler.DecodeString(1497726310, 1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.KeyTextBox.Location = new System.Drawing.Point(499, 142);
-            this.KeyTextBox.Margin = new System.Windows.Forms.Padding(4);
-            this.KeyTextBox.Name = NorlaRix.progress.ProgressManager.DecryptString(41555114, 5);
-            this.KeyTextBox.Size = new System.Drawing.Size(684, 26);
-            this.KeyTextBox.TabIndex = 6;
-            this.KeyTextBox.Text = RibbonUi.RibbonHandler.DecodeString(1497726325, 0);
-            this.KeyTextBox.TextChanged += new System.EventHandler(this.txtActivationKey_TextChanged);
+            this.ActivationKeyTextBox.Font = new System.Drawing.Font(RibbonUi.RibbonHandler.DecodeString(1497726310, 1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.ActivationKeyTextBox.Location = new System.Drawing.Point(499, 142);
+            this.ActivationKeyTextBox.Margin = new System.Windows.Forms.Padding(4);
+            this.ActivationKeyTextBox.Name = NorlaRix.progress.ProgressManager.DecryptString(41555114, 5);
+            this.ActivationKeyTextBox.Size = new System.Drawing.Size(684, 26);
+            this.ActivationKeyTextBox.TabIndex = 6;
+            this.ActivationKeyTextBox.Text = RibbonUi.RibbonHandler.DecodeString(1497726325, 0);
+            this.ActivationKeyTextBox.TextChanged += new System.EventHandler(this.txtActivationKey_TextChanged);
             // 
-            // NameTextBox
+            // ActivationRequestTextBox
             // 
-            this.NameTextBox.Font = new System.Drawing.Font(RibbonUi.RibbonHandler.DecodeString(1497726310, 1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.NameTextBox.Location = new System.Drawing.Point(499, 110);
-            this.NameTextBox.Margin = new System.Windows.Forms.Padding(4);
-            this.NameTextBox.Name = RibbonUi.RibbonHandler.DecodeString(1497726210, 6);
+            this.ActivationRequestTextBox.Font = new System.Drawing.Font(RibbonUi.RibbonHandler.DecodeString(1497726310, 1), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.ActivationRequestTextBox.Location = new System.Drawing.Point(499, 110);
+            this.ActivationRequestTextBox.Margin = new System.Windows.Forms.Padding(4);
+            this.ActivationRequestTextBox.Name = RibbonUi.RibbonHandler.DecodeString(1497726210, 6);
             // Read-only, so the request can be selected and copied but not edited.
-            this.NameTextBox.ReadOnly = true;
-            this.NameTextBox.Size = new System.Drawing.Size(684, 26);
-            this.NameTextBox.TabIndex = 4;
-            this.NameTextBox.Text = RibbonUi.LicenseToggleRibbon.DecodeString(1381111154, 3);
+            this.ActivationRequestTextBox.ReadOnly = true;
+            this.ActivationRequestTextBox.Size = new System.Drawing.Size(684, 26);
+            this.ActivationRequestTextBox.TabIndex = 4;
+            this.ActivationRequestTextBox.Text = RibbonUi.LicenseToggleRibbon.DecodeString(1381111154, 3);
             // 
-            // CompanyTextBox
+            // LicenseKeyTextBox
             // 
-            this.CompanyTextBox.Font = new System.Drawing.Font(RibbonUi.RibbonHandler.DecodeString(1497726311, 0), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.CompanyTextBox.Location = new System.Drawing.Point(499, 78);
-            this.CompanyTextBox.Margin = new System.Windows.Forms.Padding(4);
+            this.LicenseKeyTextBox.Font = new System.Drawing.Font(RibbonUi.RibbonHandler.DecodeString(1497726311, 0), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.LicenseKeyTextBox.Location = new System.Drawing.Point(499, 78);
+            this.LicenseKeyTextBox.Margin = new System.Windows.Forms.Padding(4);
             // MaxLength limits only what the user types; text assigned in code, as in Load, is not
             // cut.
-            this.CompanyTextBox.MaxLength = 128;
-            this.CompanyTextBox.Name = RibbonUi.LazyStringDecoder.DecodeString(2030991229, 3);
-            this.CompanyTextBox.ReadOnly = true;
-            this.CompanyTextBox.Size = new System.Drawing.Size(684, 26);
-            this.CompanyTextBox.TabIndex = 2;
-            this.CompanyTextBox.Text = NorlaRix.progress.ProgressManager.DecryptString(41555124, 3);
-            this.CompanyTextBox.WordWrap = false;
+            this.LicenseKeyTextBox.MaxLength = 128;
+            this.LicenseKeyTextBox.Name = RibbonUi.LazyStringDecoder.DecodeString(2030991229, 3);
+            this.LicenseKeyTextBox.ReadOnly = true;
+            this.LicenseKeyTextBox.Size = new System.Drawing.Size(684, 26);
+            this.LicenseKeyTextBox.TabIndex = 2;
+            this.LicenseKeyTextBox.Text = NorlaRix.progress.ProgressManager.DecryptString(41555124, 3);
+            this.LicenseKeyTextBox.WordWrap = false;
             // 
-            // NameLabel
+            // ActivationKeyLabel
             // 
-            this.NameLabel.AutoSize = true;
-            this.NameLabel.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991299, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.NameLabel.Location = new System.Drawing.Point(301, 144);
-            this.NameLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.NameLabel.Name = RibbonUi.LicenseToggleRibbon.DecodeString(1381111150, 4);
-            this.NameLabel.Size = new System.Drawing.Size(104, 18);
-            this.NameLabel.TabIndex = 5;
-            this.NameLabel.Text = RibbonUi.LazyStringDecoder.DecodeString(2030990989, 4);
+            this.ActivationKeyLabel.AutoSize = true;
+            this.ActivationKeyLabel.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991299, 4), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.ActivationKeyLabel.Location = new System.Drawing.Point(301, 144);
+            this.ActivationKeyLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.ActivationKeyLabel.Name = RibbonUi.LicenseToggleRibbon.DecodeString(1381111150, 4);
+            this.ActivationKeyLabel.Size = new System.Drawing.Size(104, 18);
+            this.ActivationKeyLabel.TabIndex = 5;
+            this.ActivationKeyLabel.Text = RibbonUi.LazyStringDecoder.DecodeString(2030990989, 4);
             // 
-            // KeyLabel
+            // ActivationRequestLabel
             // 
-            this.KeyLabel.AutoSize = true;
-            this.KeyLabel.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991302, 1), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.KeyLabel.Location = new System.Drawing.Point(301, 112);
-            this.KeyLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.KeyLabel.Name = RibbonUi.RibbonHandler.DecodeString(1497726255, 7);
-            this.KeyLabel.Size = new System.Drawing.Size(134, 18);
-            this.KeyLabel.TabIndex = 3;
-            this.KeyLabel.Text = RibbonUi.LazyStringDecoder.DecodeString(2030990998, 1);
+            this.ActivationRequestLabel.AutoSize = true;
+            this.ActivationRequestLabel.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991302, 1), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.ActivationRequestLabel.Location = new System.Drawing.Point(301, 112);
+            this.ActivationRequestLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.ActivationRequestLabel.Name = RibbonUi.RibbonHandler.DecodeString(1497726255, 7);
+            this.ActivationRequestLabel.Size = new System.Drawing.Size(134, 18);
+            this.ActivationRequestLabel.TabIndex = 3;
+            this.ActivationRequestLabel.Text = RibbonUi.LazyStringDecoder.DecodeString(2030990998, 1);
             // 
-            // StatusLabel
+            // LicenseKeyLabel
             // 
-            this.StatusLabel.AutoSize = true;
-            this.StatusLabel.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991297, 6), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.StatusLabel.Location = new System.Drawing.Point(301, 80);
-            this.StatusLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.StatusLabel.Name = RibbonUi.RibbonHandler.DecodeString(1497726242, 1);
-            this.StatusLabel.Size = new System.Drawing.Size(92, 18);
-            this.StatusLabel.TabIndex = 1;
-            this.StatusLabel.Text = RibbonUi.LicenseToggleRibbon.DecodeString(1381111451, 8);
+            this.LicenseKeyLabel.AutoSize = true;
+            this.LicenseKeyLabel.Font = new System.Drawing.Font(RibbonUi.LazyStringDecoder.DecodeString(2030991297, 6), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.LicenseKeyLabel.Location = new System.Drawing.Point(301, 80);
+            this.LicenseKeyLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.LicenseKeyLabel.Name = RibbonUi.RibbonHandler.DecodeString(1497726242, 1);
+            this.LicenseKeyLabel.Size = new System.Drawing.Size(92, 18);
+            this.LicenseKeyLabel.TabIndex = 1;
+            this.LicenseKeyLabel.Text = RibbonUi.LicenseToggleRibbon.DecodeString(1381111451, 8);
             // 
             // OfflineActivationDialog
             // 
@@ -304,15 +298,15 @@ namespace NorlaRix.license
             // Without a control box the title bar has no close button, so the dialog is normally
             // left through its buttons.
             this.ControlBox = false;
-            this.Controls.Add(this.KeyTextBox);
-            this.Controls.Add(this.NameTextBox);
-            this.Controls.Add(this.CompanyTextBox);
-            this.Controls.Add(this.NameLabel);
-            this.Controls.Add(this.KeyLabel);
-            this.Controls.Add(this.StatusLabel);
-            this.Controls.Add(this.ActivateButton);
-            this.Controls.Add(this.RegisterButton);
-            this.Controls.Add(this.CancelButton);
+            this.Controls.Add(this.ActivationKeyTextBox);
+            this.Controls.Add(this.ActivationRequestTextBox);
+            this.Controls.Add(this.LicenseKeyTextBox);
+            this.Controls.Add(this.ActivationKeyLabel);
+            this.Controls.Add(this.ActivationRequestLabel);
+            this.Controls.Add(this.LicenseKeyLabel);
+            this.Controls.Add(this.BuyNowButton);
+            this.Controls.Add(this.CloseButton);
+            this.Controls.Add(this.WebsiteButton);
             this.Controls.Add(this.OkButton);
             this.Controls.Add(this.TitleLabel);
             this.Controls.Add(this.Logo);
