@@ -45,8 +45,7 @@ namespace NorlaRix
             {
                 return;
             }
-            ModifyRegistry registry = new ModifyRegistry();
-            addInState.Registry = registry;
+            addInState.Registry = new ModifyRegistry();
             addInState.Registry.SubKey = RibbonHandler.DecodeString(1497726034, 3);
             addInState.Registry.ShowError = true;
             RibbonState.ConverterPath = addInState.Registry.Read(LicenseToggleRibbon.DecodeString(1381111338, 3));

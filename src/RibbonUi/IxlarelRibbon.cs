@@ -34,7 +34,7 @@ internal sealed partial class IxlarelRibbon
         {
             this.option1Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
             this.option1Button.Label = ProgressManager.DecryptString(41554031, 2);
-            ((RibbonComponent)this.option1Button).Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option1, 77, 81);
+            this.option1Button.Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option1, 77, 81);
             // All eight buttons share one handler, so the Tag set above is the only thing that
             // tells them apart.
             this.option1Button.Click += new RibbonControlEventHandler(this.OnButtonClick);
@@ -43,45 +43,45 @@ internal sealed partial class IxlarelRibbon
             this.option1Button.Description = LicenseToggleRibbon.DecodeString(1381109848, 8);
             this.option2Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
             this.option2Button.Label = RibbonHandler.DecodeString(1497726599, 6);
-            ((RibbonComponent)this.option2Button).Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option2, 441, 421);
+            this.option2Button.Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option2, 441, 421);
             this.option2Button.Click += new RibbonControlEventHandler(this.OnButtonClick);
             this.option2Button.Image = ImageResources.BitmapResource32();
             this.option3Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
             this.option3Button.Label = LicenseToggleRibbon.DecodeString(1381109838, 3);
-            ((RibbonComponent)this.option3Button).Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option3, 414, 386);
+            this.option3Button.Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option3, 414, 386);
             this.option3Button.Click += new RibbonControlEventHandler(this.OnButtonClick);
             this.option3Button.Image = ImageResources.BitmapResource03();
             this.option4Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
             this.option4Button.Label = LazyStringDecoder.DecodeString(2030990140, 4);
-            ((RibbonComponent)this.option4Button).Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option4, 237, 241);
+            this.option4Button.Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option4, 237, 241);
             this.option4Button.Click += new RibbonControlEventHandler(this.OnButtonClick);
             this.option4Button.Image = ImageResources.BitmapResource25();
             this.option5Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
             this.option5Button.Label = ProgressManager.DecryptString(41554016, 6);
-            ((RibbonComponent)this.option5Button).Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option5, 871, 891);
+            this.option5Button.Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option5, 871, 891);
             this.option5Button.Click += new RibbonControlEventHandler(this.OnButtonClick);
             this.option5Button.Image = ImageResources.BitmapResource04();
-            ((RibbonControl)this.option5Button).Enabled = true;
+            this.option5Button.Enabled = true;
             // Buttons six to eight are added disabled, so only the first five can be clicked until
             // something enables them.
             this.option6Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
             this.option6Button.Label = ProgressManager.DecryptString(41554033, 8);
-            ((RibbonComponent)this.option6Button).Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option6, 126, 98);
+            this.option6Button.Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option6, 126, 98);
             this.option6Button.Click += new RibbonControlEventHandler(this.OnButtonClick);
             this.option6Button.Image = ImageResources.BitmapResource08();
-            ((RibbonControl)this.option6Button).Enabled = false;
+            this.option6Button.Enabled = false;
             this.option7Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
             this.option7Button.Label = ProgressManager.DecryptString(41554033, 2);
-            ((RibbonComponent)this.option7Button).Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option7, 1006, 1010);
+            this.option7Button.Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option7, 1006, 1010);
             this.option7Button.Click += new RibbonControlEventHandler(this.OnButtonClick);
             this.option7Button.Image = ImageResources.BitmapResource37();
-            ((RibbonControl)this.option7Button).Enabled = false;
+            this.option7Button.Enabled = false;
             this.option8Button = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
             this.option8Button.Label = ProgressManager.DecryptString(41553999, 8);
-            ((RibbonComponent)this.option8Button).Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option8, 761, 741);
+            this.option8Button.Tag = ProgressCancelException.ObjectToText(RibbonState.OptionKind.Option8, 761, 741);
             this.option8Button.Click += new RibbonControlEventHandler(this.OnButtonClick);
             this.option8Button.Image = ImageResources.BitmapResource35();
-            ((RibbonControl)this.option8Button).Enabled = false;
+            this.option8Button.Enabled = false;
             controls.Add(this.option1Button);
             controls.Add(this.option2Button);
             controls.Add(this.option3Button);
@@ -153,7 +153,7 @@ private void SelectOption(RibbonState.OptionKind option)
         public void OnButtonClick(object sender, RibbonControlEventArgs e)
         {
             RibbonToggleButton toggleButton = (RibbonToggleButton)sender;
-            string tag = (string)((RibbonComponent)toggleButton).Tag;
+            string tag = (string)toggleButton.Tag;
             // Depends on the Tag text that AddControls produced for this button. The two must stay
             // in step when options are added or renamed.
             RibbonState.OptionKind option = (RibbonState.OptionKind)RibbonToggleController.ParseEnumValue(typeof(RibbonState.OptionKind), tag, 659, 728);

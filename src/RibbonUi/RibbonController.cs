@@ -131,7 +131,7 @@ internal sealed partial class RibbonController {
         RibbonMenu menu = NorlaRix.Globals.GetFactory().GetRibbonFactory().CreateRibbonMenu();
         menu.Dynamic = true;
         menu.Label = NorlaRix.registry.ModifyRegistry.DecodeString(1322399575, 3);
-        menu.Image = (Image)ImageResources.BitmapResource52();
+        menu.Image = ImageResources.BitmapResource52();
 
         state.ShiftMenu = menu;
 
@@ -155,8 +155,7 @@ internal sealed partial class RibbonController {
         // All five toggles are cleared first, so that only the one matching the clicked step ends
         // up checked.
         state.LevelButton.Checked = state.Up2Button.Checked = state.Up4Button.Checked = state.Down2Button.Checked = state.Down4Button.Checked = false;
-        var tag = ((Microsoft.Office.Tools.Ribbon.RibbonToggleButton)sender).Tag;
-        step = (ShiftStep)tag;
+        step = (ShiftStep)((RibbonToggleButton)sender).Tag;
 
         if (step == ShiftStep.Level)
         {

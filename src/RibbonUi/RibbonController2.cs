@@ -77,8 +77,7 @@ namespace RibbonUi
         {
             this.state.SplitButton = splitButton;
 
-            RibbonToggleButton smallButton = Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-            this.state.SmallButton = smallButton;
+            this.state.SmallButton = Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
 
             this.state.SmallButton.Label = LazyStringDecoder.DecodeString(2030990186, 4);
             // The Tag holds the ScaleOption that the shared OnToggleClick handler reads back to
@@ -91,8 +90,7 @@ namespace RibbonUi
             this.state.SmallButton.ShowImage = true;
             this.state.SmallButton.Description = RibbonHandler.DecodeString(1497726626, 4);
 
-            RibbonToggleButton mediumButton = Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-            this.state.MediumButton = mediumButton;
+            this.state.MediumButton = Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
 
             this.state.MediumButton.Label = ModifyRegistry.DecodeString(1322399560, 5);
             this.state.MediumButton.Tag = ScaleOption.Medium;
@@ -102,8 +100,7 @@ namespace RibbonUi
             this.state.MediumButton.ShowImage = true;
             this.state.MediumButton.Description = LazyStringDecoder.DecodeString(2030990180, 3);
 
-            RibbonToggleButton largeButton = Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
-            this.state.LargeButton = largeButton;
+            this.state.LargeButton = Globals.GetFactory().GetRibbonFactory().CreateRibbonToggleButton();
 
             this.state.LargeButton.Label = LicenseToggleRibbon.DecodeString(1381109871, 2);
             this.state.LargeButton.Tag = ScaleOption.Large;
@@ -138,8 +135,7 @@ namespace RibbonUi
                 ((RibbonToggleButton)menu.Items.Last()).Label = index.ToString();
                 // Menu options run from 3 to 13. OnToggleClick turns them back into 0 to 10 by
                 // subtracting 3, so this offset and the range check there must change together.
-                ScaleOption option = (ScaleOption)(index + 3);
-                ((RibbonToggleButton)menu.Items.Last()).Tag = option;
+                ((RibbonToggleButton)menu.Items.Last()).Tag = (ScaleOption)(index + 3);
                 ((RibbonToggleButton)menu.Items.Last()).Click += this.OnToggleClick;
                 index++;
             }
@@ -193,7 +189,7 @@ namespace RibbonUi
                         // a scale of n / 100 as the size box gives for n.
                         scale = ((int)option - 3) / 100f;
 
-                        ((RibbonToggleButton)sender).Checked = true;
+                        button.Checked = true;
                         state.SplitButton.Image = state.CustomMenu.Image;
                     }
                     break;
@@ -260,9 +256,7 @@ namespace RibbonUi
 
         private void AddComboItem(RibbonComboBox comboBox, Image image, string label)
         {
-            var factory = Globals.GetFactory().GetRibbonFactory();
-
-            RibbonDropDownItem item = factory.CreateRibbonDropDownItem();
+            RibbonDropDownItem item = Globals.GetFactory().GetRibbonFactory().CreateRibbonDropDownItem();
             item.Image = image;
             item.Label = label;
             comboBox.Items.Add(item);

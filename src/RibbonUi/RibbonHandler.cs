@@ -38,11 +38,9 @@ namespace RibbonUi
 
         public RibbonHandler(IxlarelAddIn addIn)
         {
-            // The dialog is stored before SetDialogTitle runs, because that call reads it back
-            // from this.state.Dialog. The same dialog is reused for every click, so it keeps its last
-            // selection between clicks.
-            OpenFileDialog dialog = new OpenFileDialog();
-            this.state.Dialog = dialog;
+            // The same dialog is reused for every click, so it keeps its last selection between
+            // clicks.
+            this.state.Dialog = new OpenFileDialog();
             this.state.AddIn = addIn;
             IxlarelSlideMaster.SetDialogTitle(this.state.Dialog, LazyStringDecoder.DecodeString(2030990716, 1), 251, 250);
         }

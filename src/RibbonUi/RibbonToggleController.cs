@@ -35,12 +35,9 @@ namespace RibbonUi
 
         public RibbonToggleController(IxlarelAddIn addIn)
         {
-            List<Bitmap> imageList = new List<Bitmap>();
-            images = imageList;
-            List<string> labelList = new List<string>();
-            labels = labelList;
-            IxlarelAddIn owner = addIn;
-            this.addIn = owner;
+            images = new List<Bitmap>();
+            labels = new List<string>();
+            this.addIn = addIn;
             // Images and labels must be added in enum order, or a button shows the wrong picture
             // or text for its size.
             images.Add(ImageResources.BitmapResource28());
@@ -70,7 +67,7 @@ namespace RibbonUi
                 // The click handler reads the size from Tag, not from the button's position.
                 button.Tag = (ZoomSize)index;
                 button.Click += new RibbonControlEventHandler(this.OnButtonClick);
-                button.Image = (Image)images[index];
+                button.Image = images[index];
                 button.ShowImage = true;
                 items.Add(button);
                 ++index;
@@ -78,12 +75,12 @@ namespace RibbonUi
         }
 
         /// <summary>
-        /// Checks index 1, the Large button, and sets zoom 2, the same value a click on Large
+        /// Checks the Large button and sets zoom 2, the same value a click on Large
         /// gives. It must run after BuildButtons, because buttons is null until then.
         /// </summary>
         public void SelectLargeButton()
         {
-            RibbonToggleButton button = (RibbonToggleButton)buttons[1];
+            RibbonToggleButton button = (RibbonToggleButton)buttons[(int)ZoomSize.Large];
             button.Checked = true;
             TraceLog.Instance().LogError(LicenseToggleRibbon.DecodeString(1381110159, 7));
             RibbonState.ZoomLevel = 2f;
@@ -101,7 +98,7 @@ namespace RibbonUi
             RibbonToggleButton clicked = (RibbonToggleButton)sender;
             clicked.Checked = true;
             ZoomSize size = (ZoomSize)clicked.Tag;
-            TraceLog.Instance().LogError(ActivationDialog.Concatenate(ModifyRegistry.DecodeString(1322398828, 5), ProgressCancelException.ObjectToText((object)size, 283, 263), 396, 392));
+            TraceLog.Instance().LogError(ActivationDialog.Concatenate(ModifyRegistry.DecodeString(1322398828, 5), ProgressCancelException.ObjectToText(size, 283, 263), 396, 392));
             Microsoft.Office.Interop.PowerPoint.Presentation presentation = addIn.Application.ActivePresentation;
             // Worked numbers: Small gives 2 × 0.5 = 1, Large gives 2 and Giant gives 2.6. Any Tag
             // outside the enum keeps 1 and yields 2.

@@ -11,7 +11,6 @@ using NorlaRix.powerpoint;
 using NorlaRix.progress;
 using NorlaRix.registry;
 using Shape = Microsoft.Office.Interop.PowerPoint.Shape;
-using ShapeRange = Microsoft.Office.Interop.PowerPoint.ShapeRange;
 using TextFrame2 = Microsoft.Office.Interop.PowerPoint.TextFrame2;
 
 namespace RibbonUi
@@ -40,11 +39,7 @@ namespace RibbonUi
             this.state.PixelWidth = 1f;
             this.state.PixelHeight = 1f;
             this.state.Zoom = 1f;
-            ShapeRange range = shape.Duplicate();
-
-            Shape duplicate = range[1];
-
-            this.state.Copy = duplicate;
+            this.state.Copy = shape.Duplicate()[1];
             this.state.Original = shape;
             // Moves the copy onto the original's position, since Duplicate places it offset from
             // the source.
@@ -565,8 +560,7 @@ namespace RibbonUi
                     {
                         return null;
                     }
-                    IxlarelShape shape = this.CreateIxlarelShape();
-                    return shape;
+                    return this.CreateIxlarelShape();
                 }
                 catch (Exception exception)
                 {

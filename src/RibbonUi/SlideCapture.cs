@@ -72,11 +72,9 @@ namespace RibbonUi
 
 		protected void CopySlideProperties(NorlaRix.powerpoint.IxlarelSlide target, Microsoft.Office.Interop.PowerPoint.Slide slide)
 		{
-			NorlaRix.powerpoint.IxlarelSlide.CameraSettings cameraSettings;
 			target.SlideIndex = slide.SlideIndex;
 			target.SlideNumber = slide.SlideNumber;
-			cameraSettings = CustomXmlStore.ReadCamera(slide);
-			target.camera = cameraSettings;
+			target.camera = CustomXmlStore.ReadCamera(slide);
 		}
 
 		private void ExportSlideThumbnail(NorlaRix.powerpoint.IxlarelSlide ixlarelSlide, Microsoft.Office.Interop.PowerPoint.Slide slide, Microsoft.Office.Interop.PowerPoint.Presentation presentation)

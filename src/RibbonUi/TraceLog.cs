@@ -24,9 +24,8 @@ namespace RibbonUi
         string logPath = IxlarelAddIn.GetLogPath();
         // Passing false overwrites the file, so each new logger replaces the previous log at that
         // path.
-        System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(logPath, false);
-        this.state.Writer = streamWriter;
-        IxlarelShape.AddTraceListener(RibbonController2.GetTraceListeners(761, 709), new TextWriterTraceListener((System.IO.TextWriter) this.state.Writer), 87, 107);
+        this.state.Writer = new System.IO.StreamWriter(logPath, false);
+        IxlarelShape.AddTraceListener(RibbonController2.GetTraceListeners(761, 709), new TextWriterTraceListener(this.state.Writer), 87, 107);
         // AutoFlush sends every trace line to the file straight away, so lines written just before
         // a crash are not lost.
         Trace.AutoFlush = true;

@@ -419,7 +419,7 @@ namespace NorlaRix.license
             // 
             // m_pictureBoxLogo
             // 
-            this.m_pictureBoxLogo.Image = ((System.Drawing.Image)(ImageResources.BitmapResource27()));
+            this.m_pictureBoxLogo.Image = ImageResources.BitmapResource27();
             this.m_pictureBoxLogo.Location = new System.Drawing.Point(-18, 16);
             this.m_pictureBoxLogo.Name = ProgressManager.DecryptString(41555328, 1);
             this.m_pictureBoxLogo.Size = new System.Drawing.Size(238, 122);

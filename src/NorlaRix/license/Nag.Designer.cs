@@ -284,8 +284,7 @@ namespace NorlaRix.license
         [System.Security.SecuritySafeCritical]
         internal static System.Reflection.AssemblyName GetAssemblyName(System.Reflection.Assembly assembly, int token1, int token2)
         {
-            System.Reflection.AssemblyName name = assembly.GetName();
-            return name;
+            return assembly.GetName();
         }
 
         [System.Security.SecuritySafeCritical]
